@@ -1,0 +1,242 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Linq;
+using PWGGlobals;
+using PWGEncDec;
+using PWGGruppo;
+using CommonResources;
+using System.Text;
+using System.IO;
+//----------------------------------------------------------------------------------------
+namespace MelviFen
+    {
+    public partial class ExtraFileForm : Form
+        {
+        CommonResources.ConvertValue CNV = new ConvertValue();  // Conversion value
+        PWGBACKUPDEFS.PWGSTRUCTURE U = new PWGBACKUPDEFS.PWGSTRUCTURE();  
+        //-------------------------------------------------------------------------------
+        // Feedback variable for manage file correctness  
+        private s_VinPin VinPin;
+
+        string[] ROW_vinPin = new string[] { "", "" };
+        byte PIN_volume = 1;
+        ushort FILE_versione = 0x0100;  // v 1.00
+        byte[] FILE_Marker = new byte[] { 0x5A, 0x5A, 0xcc, 0xEE };
+        ushort FILE_section = 0;  // VINPWG feature 
+        byte VIN_column = 0;
+                
+        //--------------------------------------------------------------------------
+        public ExtraFileForm()
+            {
+            InitializeComponent();
+            }
+
+
+        private void ExtraFileForm_Shown(object sender, EventArgs e)
+            {
+            //--------------------------------------------------------------------      
+            // Color Theme  
+            StaticGlobals.SetTheme(new[] { new StaticGlobals.s_PANEL(this, this.labelTitle) });
+            this.Dock = DockStyle.Fill;
+
+            VinPin.Pin = new Byte[5];
+            VinPin.Marker = new Byte[4];
+
+            this.DeviceVin.MaxInputLength = 17;
+            this.DevicePin.MaxInputLength = 10;
+
+            this.dataVinPinGrid.Rows.Add(ROW_vinPin);
+            }
+
+        private void buttonExport_Click(object sender, EventArgs e)
+            {
+            string sVin = "";
+            string sPin = "";
+            sVin = this.dataVinPinGrid[VIN_column, 0].Value.ToString().ToUpper();
+            sPin = this.dataVinPinGrid[PIN_volume, 0].Value.ToString().ToUpper();
+           
+
+            //VIN Code verification
+            if (sVin == "")
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_WRONG_VINCODE");
+                return;
+                }
+            //PIN code Verification
+            if (sPin == "")
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_WRONG_PINCODE");
+                return;
+                }
+
+            // verify vin code
+            string patternVin = "^[a-zA-Z0-9]{17}";
+            if (!System.Text.RegularExpressions.Regex.IsMatch(sVin, patternVin))
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_WRONG_VINCODE");
+                return;
+                }
+            //----------------------------------------
+            // verify Pin Code
+            string patternPin = "^[a-fA-F0-9]{10}";
+            if (!System.Text.RegularExpressions.Regex.IsMatch(sPin, patternPin))
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_WRONG_PINCODE");
+                return;
+                }
+
+            // Fill Vin Pin structure
+            this.VinPin.Version = this.FILE_versione;
+            this.VinPin.codFile = this.FILE_section;
+            this.VinPin.Vin = sVin;
+            Array.Copy(this.FILE_Marker, 0, this.VinPin.Marker, 0, 4);
+            //-------------------------------------------------------------
+            int num_char;
+            num_char = sPin.Length;
+            for (int j = 0; j < num_char; j += 2)
+                {
+
+                this.VinPin.Pin[j / 2] = Convert.ToByte(sPin.Substring(j, 2), 16);
+                }
+
+            Byte[] BUFF = this.VinPinToBuffer(this.VinPin);
+            if (this.U.GenericCompress(ref BUFF) != 0)  //la buffer verra' allocato dalla funizione
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_CREATEVINPIN_ERROR");
+                return;
+                }
+
+            this.Cript_Xor(BUFF);
+
+            SaveFileDialog Sfd = new SaveFileDialog();
+            if (Sfd.ShowDialog().Equals(DialogResult.OK))
+                {
+                File.WriteAllBytes(Sfd.FileName, BUFF);
+
+                this.Cursor = Cursors.Default;
+                StaticGlobals.LOC.WaitMessage("IDS_FILE_SAVED", Sfd.FileName);
+                }
+            StaticGlobals.DisplayStatus("IDS_READY");
+            }
+
+        // Create Buffer with VIN PIN
+        Byte[] VinPinToBuffer(MelviFen.s_VinPin VinPin)
+            {
+            ushort CRCVinPin;
+            // Reset Buffer
+            Byte[] DataBuff = (from o in Enumerable.Repeat<byte>(0xff, 128) select o).ToArray();
+            //--------------------------
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.Version)), 0, DataBuff, 0x20, 2);
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.codFile)), 0, DataBuff, 0x2C, 2);
+            //  Copy of VIN/PIN
+            byte[] vin_data = System.Text.Encoding.ASCII.GetBytes(VinPin.Vin);
+            Array.Copy(vin_data, 0, DataBuff, 0x30, vin_data.Length);    // VIN
+            Array.Copy(VinPin.Pin, 0, DataBuff, 0x41, 5);    // PIN 
+
+            //------------------------------
+            Array.Copy(VinPin.Marker, 0, DataBuff, 0x46, 4);    // Devic eMarker
+            CRCVinPin = this.Checksum5A5A(DataBuff);
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(CRCVinPin)), 0, DataBuff, 0x2e, 2);
+            //--------------------------
+            return DataBuff;
+            }
+
+        // Return VIN and PIN  structure
+        public void BufferToSWPC(Byte[] SrcBuffer, uint Offset, uint Size, ref s_VinPin VinPin)
+            {
+            ushort w;
+            ushort crc=0xffff;   
+            VinPin.Present = true;
+            //--------------------------
+            w = BitConverter.ToUInt16(SrcBuffer, (int)Offset + 0x20);
+            VinPin.Version = CNV.ReverseUInt16(w); 
+
+            byte[] vin = new byte[17];  
+            Array.Copy(SrcBuffer, Offset + 0x30, vin, 0, 17);
+            VinPin.Vin=Encoding.ASCII.GetString(vin);               
+            
+          
+            Array.Copy(SrcBuffer, Offset + 0x41, VinPin.Pin, 0, 5);
+
+            w = BitConverter.ToUInt16(SrcBuffer, (int)Offset + 0x2E);
+            VinPin.Cks = CNV.ReverseUInt16(w); 
+
+            //-----------------
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(crc)), 0, SrcBuffer, 0x2E, 2);
+            crc = this.Checksum5A5A(SrcBuffer);
+            if (crc != VinPin.Cks)
+                VinPin.Present = false;
+            //---------------------
+            Array.Copy(SrcBuffer, Offset + 0x46, VinPin.Marker, 0, 4);
+            }
+
+        ushort Checksum5A5A(Byte[] Buff)
+            {
+            ushort SrcCks=0;
+            for (int i = 0; i < Buff.Length; i++)
+                SrcCks += Buff[i];
+            SrcCks = (ushort)(0x5a5a - SrcCks);
+            return SrcCks;
+            }
+
+        void Cript_Xor(Byte[] Buff)
+            {
+            Byte Xor = 0x4b;
+            for (int i = 0; i < Buff.Length; i++) Buff[i] ^= Xor;
+            }
+
+        private void buttonImport_Click(object sender, EventArgs e)
+            {
+            Byte[] BUFF = null;
+            Byte[] MARKER = new Byte[4];
+            OpenFileDialog Sfd = new OpenFileDialog();
+            if (Sfd.ShowDialog() != DialogResult.OK)
+                {
+                StaticGlobals.ResetTreeMenu();
+                return;
+                }
+
+            BUFF = File.ReadAllBytes(Sfd.FileName);
+            this.Cript_Xor(BUFF);    //cripta la buffer src
+            if (this.U.GenericDecompress(ref BUFF) != 0)
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_LOADVINPIN_ERROR");
+                return;
+                }
+
+            this.BufferToSWPC(BUFF,0, (uint)BUFF.Length, ref this.VinPin);
+            if(!this.VinPin.Present)
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_LOADVINPIN_ERROR");
+                return;
+                }
+
+            Array.Copy(BUFF, 70, MARKER,0,4);
+            if(! MARKER.SequenceEqual(this.FILE_Marker))
+                {
+                StaticGlobals.ResetTreeMenu();
+                StaticGlobals.LOC.WarningMessage("IDS_LOADVINPIN_ERROR");
+                return;
+                }
+
+            string scArray="";
+            scArray = this.VinPin.Vin;
+            this.dataVinPinGrid[VIN_column, 0].Value = scArray.ToUpper();
+            scArray = "";
+            for (int i = 0; i < this.VinPin.Pin.Length; i++)
+                {
+                scArray += Convert.ToString(this.VinPin.Pin[i],16).PadLeft(2, '0');
+                }
+            this.dataVinPinGrid[PIN_volume, 0].Value = scArray.ToUpper();
+
+            }
+        }
+    }
