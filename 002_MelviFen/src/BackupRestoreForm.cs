@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using PWGGlobals;
-using ZCompression.Zip;
+using Ionic.Zip;
 
 namespace MelviFen
 {

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using System.Reflection;
-using SYRIMEXGlobals;
+using PWGGlobals;
 using PWGSERVICE;
 using MelviFen.Properties;
 using CommonComponents;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using MelviFen;
-using SYRIMEXGlobals;
+using PWGGlobals;
 using MelviFen.Properties;
 using System.Resources;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using PWGCommand;
+using PWGCOMMAND;
 namespace MelviFen
 {
     /// <summary>

@@ -1,4 +1,4 @@
-using SYRIMEXCommonResources;
+using CommonResources;
 
 namespace DALVINEX
 {

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using MelviFen.Properties;
+using PWGGlobals;
+
+namespace MelviFen
+{
+    /// <summary>
+    /// The main window: an MDI container with the tree menu on the left and the status line below.
+    /// A menu entry opens its screen as a borderless child that fills the rest of the window.
+    /// </summary>
+    public class MainForm : Form
+    {
+        TreeView treeMenu;
+        StatusStrip statusStrip;
+        ToolStripStatusLabel statusLabel;
+
+        public MainForm()
+        {
+            InitializeComponent();
+            StaticGlobals.MainWindow = this;
+            StaticGlobals.CreateWorkingFolders();
+            StaticGlobals.SetLanguage(Settings.Default.LastLanguage);
+            BuildTreeMenu();
+            StaticGlobals.DisplayStatus("IDS_READY");
+        }
+
+        void InitializeComponent()
+        {
+            treeMenu = new TreeView { Dock = DockStyle.Left, Width = 220, HideSelection = false };
+            treeMenu.NodeMouseClick += treeMenu_NodeMouseClick;
+            statusLabel = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
+            statusStrip = new StatusStrip();
+            statusStrip.Items.Add(statusLabel);
+            IsMdiContainer = true;
+            ClientSize = new Size(1024, 700);
+            Icon = Resources.obnovel;
+            Text = StaticGlobals.LOC.GetString("IDS_MAIN_TITLE");
+            Controls.Add(treeMenu);
+            Controls.Add(statusStrip);
+        }
+
+        /// <summary>
+        /// The menu: each entry's heading (null at the top), its label key in treeMenu and the
+        /// screen it opens (null for a heading).
+        /// </summary>
+        List<Tuple<string, string, Func<Form>>> MenuEntries()
+        {
+            return new List<Tuple<string, string, Func<Form>>>
+            {
+                Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
+                Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),
+            };
+        }
+
+        void BuildTreeMenu()
+        {
+            treeMenu.Nodes.Clear();
+            foreach (var entry in MenuEntries())
+            {
+                var nodes = treeMenu.Nodes;
+                if (entry.Item1 != null)
+                {
+                    var found = treeMenu.Nodes.Find(entry.Item1, true);
+                    nodes = (found.Length > 0 ? found[0] : treeMenu.Nodes.Add(entry.Item1, "")).Nodes;
+                }
+                nodes.Add(new TreeNode { Name = entry.Item2, Tag = entry.Item3 });
+            }
+            TranslateMenu();
+            treeMenu.ExpandAll();
+        }
+
+        /// <summary>
+        /// Gives every menu node its label in the current language.
+        /// </summary>
+        internal void TranslateMenu()
+        {
+            TranslateMenu(treeMenu.Nodes);
+        }
+
+        static void TranslateMenu(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                node.Text = Properties.treeMenu.ResourceManager.GetString(node.Name);
+                TranslateMenu(node.Nodes);
+            }
+        }
+
+        void treeMenu_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            var open = e.Node.Tag as Func<Form>;
+            if (open == null)
+                return;
+            foreach (var child in MdiChildren)
+                child.Close();
+            var screen = open();
+            screen.MdiParent = this;
+            screen.Show();
+        }
+
+        internal void DisplayStatus(string text)
+        {
+            if (InvokeRequired)
+                BeginInvoke(new Action<string>(DisplayStatus), text);
+            else
+                statusLabel.Text = text;
+        }
+
+        internal void EnableTreeMenu(bool enabled)
+        {
+            if (InvokeRequired)
+                BeginInvoke(new Action<bool>(EnableTreeMenu), enabled);
+            else
+                treeMenu.Enabled = enabled;
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using CommonResources;
+using MelviFen;
+using TRANSLATE;
+
+namespace PWGGlobals
+{
+    /// <summary>
+    /// What every screen shares: the working folders, the string table, the common functions and
+    /// the main window's tree menu and status line. TheApp derives from it.
+    /// </summary>
+    public class StaticGlobals
+    {
+        /// <summary>
+        /// A screen's panel and its title label (may be null), coloured by SetTheme.
+        /// </summary>
+        public struct s_PANEL
+        {
+            public Control Panel;
+            public Label Title;
+
+            public s_PANEL(Control panel, Label title)
+            {
+                Panel = panel;
+                Title = title;
+            }
+        }
+
+        public static Translate LOC = new Translate();
+        public static CommonFunctions Common = new CommonFunctions();
+
+        public static string WorkingDir;
+        public static string ProtocolsDir;
+        public static string LanguagesDir;
+        public static string DefaultTemplatesDir;
+        public static string DefaultGraphicsDir;
+        public static string DBDiffDir;
+        public static string UpdateDir;
+
+        internal static MainForm MainWindow;
+
+        /// <summary>
+        /// Sets and creates the working folders: MELVIFEN_WORKDIR when it is set, else MelviFen in
+        /// the user's application data.
+        /// </summary>
+        internal static void CreateWorkingFolders()
+        {
+            WorkingDir = Environment.GetEnvironmentVariable("MELVIFEN_WORKDIR") ??
+                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MelviFen");
+            ProtocolsDir = Path.Combine(WorkingDir, "Protocols");
+            LanguagesDir = Path.Combine(WorkingDir, "Languages");
+            DefaultTemplatesDir = Path.Combine(WorkingDir, "Templates");
+            DefaultGraphicsDir = Path.Combine(WorkingDir, "Graphics");
+            DBDiffDir = Path.Combine(WorkingDir, "DBDiff");
+            UpdateDir = Path.Combine(WorkingDir, "Update");
+            foreach (var d in new[] { ProtocolsDir, LanguagesDir, DefaultTemplatesDir, DefaultGraphicsDir, DBDiffDir, UpdateDir })
+                Directory.CreateDirectory(d);
+        }
+
+        public static void SetTheme(IEnumerable<s_PANEL> panels)
+        {
+            foreach (var p in panels)
+            {
+                p.Panel.BackColor = SystemColors.Control;
+                if (p.Title == null)
+                    continue;
+                p.Title.BackColor = Color.SteelBlue;
+                p.Title.ForeColor = Color.White;
+            }
+        }
+
+        /// <summary>
+        /// Shows a string key or a plain text in the status line; callable from any thread.
+        /// </summary>
+        public static void DisplayStatus(string text)
+        {
+            MainWindow?.DisplayStatus(LOC.GetString(text));
+        }
+
+        public static void DisableTreeMenu()
+        {
+            MainWindow?.EnableTreeMenu(false);
+        }
+
+        public static void ResetTreeMenu()
+        {
+            MainWindow?.EnableTreeMenu(true);
+        }
+
+        public static void SetMessageHandle(IntPtr handle)
+        {
+        }
+
+        public static void ResetMessageHandle()
+        {
+        }
+
+        public static void SetLanguage(string culture)
+        {
+            var ci = new CultureInfo(culture);
+            Thread.CurrentThread.CurrentUICulture = ci;
+            CultureInfo.DefaultThreadCurrentUICulture = ci;
+            MainWindow?.TranslateMenu();
+        }
+
+        public static void WriteSoftwareLog(Exception ex)
+        {
+            File.AppendAllText(Path.Combine(WorkingDir, "software.log"), DateTime.Now + " " + ex + Environment.NewLine);
+        }
+    }
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MelviFen.Tests
+{
+    /// <summary>
+    /// Runs a job on a window thread of its own, as the program runs it, answering the modal
+    /// windows it opens: a file dialog gets the next file name, a message box is recorded and
+    /// gets the next answer (OK or Yes when none is left).
+    /// </summary>
+    static class Ui
+    {
+        public static readonly string WorkDir = Path.Combine(Path.GetTempPath(), "MelviFen.Tests");
+        public static List<string> Messages = new List<string>();
+        static Queue<string> fileNames = new Queue<string>();
+        static Queue<DialogResult> answers = new Queue<DialogResult>();
+
+        static Ui()
+        {
+            if (Directory.Exists(WorkDir))
+                Directory.Delete(WorkDir, true);
+            Environment.SetEnvironmentVariable("MELVIFEN_WORKDIR", WorkDir);
+        }
+
+        public static void Run(Action job, string[] files = null, DialogResult[] replies = null)
+        {
+            Messages.Clear();
+            fileNames = new Queue<string>(files ?? new string[0]);
+            answers = new Queue<DialogResult>(replies ?? new DialogResult[0]);
+            Exception error = null;
+            var t = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) => AnswerModal();
+                timer.Start();
+                try { job(); }
+                catch (Exception ex) { error = ex; }
+                timer.Dispose();
+                foreach (var f in Application.OpenForms.Cast<Form>().ToList())
+                    f.Dispose();
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (error != null)
+                throw new Exception(error.Message, error);
+        }
+
+        static void AnswerModal()
+        {
+            foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                var dialog = Field(f, "owner") as FileDialog;
+                if (dialog != null)
+                {
+                    ((ComboBox)Field(dialog, "fileNameComboBox")).Text = fileNames.Dequeue();
+                    ((Button)Field(dialog, "openSaveButton")).PerformClick();
+                }
+                else if (Field(f, "msgbox_text") is string text)
+                {
+                    Messages.Add(text);
+                    f.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.Yes;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lets the window thread handle what is waiting, until the condition holds.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition, int milliseconds = 10000)
+        {
+            var end = DateTime.Now.AddMilliseconds(milliseconds);
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            while (!condition() && DateTime.Now < end);
+            Assert.True(condition(), "timed out");
+        }
+
+        public static object Field(object o, string name)
+        {
+            for (var t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+                if (f != null)
+                    return f.GetValue(o);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Calls a handler or method of a screen, as its control would.
+        /// </summary>
+        public static object Call(object o, string name, params object[] args)
+        {
+            var m = o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            try { return m.Invoke(o, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        /// <summary>
+        /// Clicks a control: its Click event runs the handlers the screen wired to it.
+        /// </summary>
+        public static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Starts the program's main window and chooses a menu entry, as the user does.
+        /// </summary>
+        public static MainForm Start()
+        {
+            var main = new MainForm();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        public static TreeNode MenuNode(MainForm main, string key)
+        {
+            return ((TreeView)Field(main, "treeMenu")).Nodes.Find(key, true).FirstOrDefault();
+        }
+
+        public static Form Open(MainForm main, string key)
+        {
+            Call(main, "treeMenu_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(MenuNode(main, key), MouseButtons.Left, 1, 0, 0));
+            Application.DoEvents();
+            return main.MdiChildren.Last();
+        }
+    }
+}
