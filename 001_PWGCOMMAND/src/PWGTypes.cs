@@ -3,6 +3,18 @@ using System.ComponentModel;
 namespace PWGCOMMAND
 {
     /// <summary>
+    /// The device slots: the master is the first device connected, EXP the second.
+    /// </summary>
+    public static class PWGIII
+    {
+        public enum DefaultDevice
+        {
+            MASTER = 0,
+            EXP = 1,
+        }
+    }
+
+    /// <summary>
     /// Device type read by Get_Identification.
     /// </summary>
     public enum DEV_TYPE

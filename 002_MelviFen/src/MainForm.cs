@@ -23,8 +23,31 @@ namespace MelviFen
             StaticGlobals.MainWindow = this;
             StaticGlobals.CreateWorkingFolders();
             StaticGlobals.SetLanguage(Settings.Default.LastLanguage);
+            ConnectMaster();
             BuildTreeMenu();
-            StaticGlobals.DisplayStatus("IDS_READY");
+        }
+
+        /// <summary>
+        /// Identifies device 0 as the master, shows it in the status line (or the device's error)
+        /// and turns on the features of its owner's custom build.
+        /// </summary>
+        void ConnectMaster()
+        {
+            var pwg = StaticGlobals.PWGIII;
+            pwg.SetTranslate(StaticGlobals.LOC);
+            pwg.Connect();
+            int rc = pwg.IdentifyDevice(0, ref StaticGlobals.masterDevice.Info);
+            if (rc == 0)
+                rc = pwg.Get_Device_Version(0, ref StaticGlobals.masterDevice.Version);
+            if (rc != 0)
+            {
+                StaticGlobals.DisplayStatus(pwg.ErrorText(rc));
+                return;
+            }
+            foreach (var custom in TheApp.CustomTable)
+                if (custom.ID == StaticGlobals.masterDevice.Info.OwnerID)
+                    custom.Function();
+            StaticGlobals.DisplayStatus(pwg.DeviceInfo(StaticGlobals.masterDevice).Replace(Environment.NewLine, "   "));
         }
 
         void InitializeComponent()
@@ -50,6 +73,7 @@ namespace MelviFen
         {
             return new List<Tuple<string, string, Func<Form>>>
             {
+                Tuple.Create<string, string, Func<Form>>("IDS_DEVICES", "IDS_DOWNLOADLOG", () => new DownloadLogForm()),
                 Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
                 Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),
             };

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using CommonResources;
 using PWGGlobals;
-using PWGService;
-using PWGResources;
-using PWGChecksum;
 
 
 namespace MelviFen

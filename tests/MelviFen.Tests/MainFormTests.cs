@@ -14,12 +14,14 @@ namespace MelviFen.Tests
         {
             Ui.Run(() =>
             {
+                Ui.Plug("1", "P1234", "0011223344556677");
                 var main = Ui.Start();
                 Assert.True(main.IsMdiContainer);
+                Assert.Equal("P1234", PWGGlobals.StaticGlobals.masterDevice.Info.OwnerID);
                 var options = Ui.MenuNode(main, "IDS_OPTIONS");
                 Assert.Equal("Options", options.Text);
                 Assert.Equal(new[] { "Languages", "Backup/Restore" }, options.Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal("Ready", ((StatusStrip)Ui.Field(main, "statusStrip")).Items[0].Text);
+                Assert.Contains("ID: P1234   SN: 0011223344556677", ((StatusStrip)Ui.Field(main, "statusStrip")).Items[0].Text);
 
                 var screen = Ui.Open(main, "IDS_BACKUPRESTORE");
                 Assert.IsType<BackupRestoreForm>(screen);

@@ -19,6 +19,7 @@ namespace MelviFen.Tests
     static class Ui
     {
         public static readonly string WorkDir = Path.Combine(Path.GetTempPath(), "MelviFen.Tests");
+        public static readonly string DevicesDir = Path.Combine(WorkDir, "devices");
         public static List<string> Messages = new List<string>();
         static Queue<string> fileNames = new Queue<string>();
         static Queue<DialogResult> answers = new Queue<DialogResult>();
@@ -28,11 +29,30 @@ namespace MelviFen.Tests
             if (Directory.Exists(WorkDir))
                 Directory.Delete(WorkDir, true);
             Environment.SetEnvironmentVariable("MELVIFEN_WORKDIR", WorkDir);
+            Environment.SetEnvironmentVariable("MELVIFEN_DEVICES", DevicesDir);
+        }
+
+        /// <summary>
+        /// Plugs in a device stand-in; devices are attached in name order, the master first.
+        /// </summary>
+        public static string Plug(string name, string ownerId, string serialNumber)
+        {
+            var folder = Path.Combine(DevicesDir, name);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "identity.txt"), "OwnerID=" + ownerId + "\nSN=" + serialNumber + "\nType=1\n");
+            return folder;
+        }
+
+        public static void Unplug(string name)
+        {
+            Directory.Delete(Path.Combine(DevicesDir, name), true);
         }
 
         public static void Run(Action job, string[] files = null, DialogResult[] replies = null)
         {
             Messages.Clear();
+            if (Directory.Exists(DevicesDir))
+                Directory.Delete(DevicesDir, true);
             fileNames = new Queue<string>(files ?? new string[0]);
             answers = new Queue<DialogResult>(replies ?? new DialogResult[0]);
             Exception error = null;

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using CommonResources;
 using MelviFen;
+using PWGCOMMAND;
 using TRANSLATE;
 
 namespace PWGGlobals
@@ -34,6 +35,8 @@ namespace PWGGlobals
 
         public static Translate LOC = new Translate();
         public static CommonFunctions Common = new CommonFunctions();
+        public static PWGCommand PWGIII = new PWGCommand();
+        public static s_DEVICE masterDevice;
 
         public static string WorkingDir;
         public static string ProtocolsDir;
@@ -95,10 +98,12 @@ namespace PWGGlobals
 
         public static void SetMessageHandle(IntPtr handle)
         {
+            PWGIII.SetMessageHandle(handle);
         }
 
         public static void ResetMessageHandle()
         {
+            PWGIII.SetMessageHandle(IntPtr.Zero);
         }
 
         public static void SetLanguage(string culture)
