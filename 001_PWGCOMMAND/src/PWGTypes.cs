@@ -37,6 +37,7 @@ namespace PWGCOMMAND
     /// </summary>
     public enum PWG_ERROR
     {
+        PWG_NO_ERROR = 0,
         [DefaultValue("USB_FILE_NOT_EXIST")]
         FILE_NOT_EXIST = 0x8F,
         [DefaultValue("ERR_WRITE")]
@@ -59,6 +60,8 @@ namespace PWGCOMMAND
         ERR_NOT_IN_LIST = 0xE8,
         [DefaultValue("ERR_TIMEOUT")]
         ERR_TIMEOUT_1 = 0xE9,
+        [DefaultValue("U_FILE_ERROR_DECOMPRESS")]
+        U_FILE_ERROR_DECOMPRESS = 0xF0,
     }
 
     public struct s_DEVICE_INFO

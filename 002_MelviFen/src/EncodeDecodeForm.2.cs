@@ -5,16 +5,16 @@ using System.IO;
 using System.Text;
 using System.Linq;
 using System.Resources;
-using PWGResources;
-using PWGChecksum;
-using ZCompression;
-using PWG_Service;
+using MelviFen.Properties;
+using PWGCHECKSUM;
+using Ionic;
+using PWGSERVICE;
 using System.Data.SqlTypes;
 using System.Windows.Forms;
 using PWGGlobals;
 using PWGCOMMAND;
 using PWGBACKUPDEFS;
-using PWGCommonResources;
+using PWGERR = PWGCOMMAND.PWG_ERROR;
 using System.ComponentModel;
 
 #endregion
@@ -27,6 +27,11 @@ namespace MelviFen
 	public partial class EncodeDecodeForm : Form
 	{
 		#region Decode helpers
+
+		/// <summary>
+		/// The decoder's name for the backup structure U.
+		/// </summary>
+		private PWGSTRUCTURE Indexes { get { return U; } }
 
 		/// <summary>
 		/// How the decoding of a backup ended and which error text must be shown.

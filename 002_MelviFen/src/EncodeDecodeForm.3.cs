@@ -8,12 +8,9 @@ using System.Data.SqlClient;
 using System.Resources;
 using System.Text.RegularExpressions;
 
-using PWGService;
-using PWGCommonResources;
-using utilita;
-using LZM;
-using PWGCommand;
-using PWGBACKUPCLASSES;
+using PWGSERVICE;
+using CommonResources;
+using PWGCOMMAND;
 using PWGBACKUPDEFS;
 using PWGGlobals;
 

@@ -718,10 +718,10 @@ namespace MelviFen
 
             SaveFileDialog SFD = new SaveFileDialog();
             MemoryStream MS = null;
-            ZCompression.Zip.ZipFile zf = new ZCompression.Zip.ZipFile(zipF);
+            Ionic.Zip.ZipFile zf = new Ionic.Zip.ZipFile(zipF);
             // A new stream is created for each entry, so after the loop MS holds only the last
             // entry extracted.
-            foreach (ZCompression.Zip.ZipEntry ZE in zf)
+            foreach (Ionic.Zip.ZipEntry ZE in zf)
             {
                 MS = new MemoryStream();
                 sts = StaticGlobals.Common.ExtractZipEntry(zf, ZE.FileName, MS);
@@ -736,7 +736,7 @@ namespace MelviFen
             // FileLoaded is set on the SWPC record passed in.
             if (MD5Comp.Compare(mola, bufferData.MD5Area, bufferData.CarData.OriMd5))
             {
-                if (bufferData.CarData.OriMd5.All(x => x.Equals(0xAF)))
+                if (bufferData.CarData.OriMd5.All(x => x.Equals((byte)0xAF)))
                 {
                     if (StaticGlobals.LOC.QuestionMessage("IDS_MD5_DISABLED") == DialogResult.No)
                         return 3;
@@ -844,7 +844,7 @@ namespace MelviFen
                 if (MD5Comp.Compare(Buffer, U.DATA_TCM.MD5Area, U.DATA_TCM.CarData.OriMd5))
                 {
                     // Nomodificabile
-                    if (U.DATA_TCM.CarData.OriMd5.All(x => x.Equals(0xAF)))
+                    if (U.DATA_TCM.CarData.OriMd5.All(x => x.Equals((byte)0xAF)))
                     {
                         if (StaticGlobals.LOC.QuestionMessage("IDS_MD5_DISABLED") == DialogResult.No)
                             return;

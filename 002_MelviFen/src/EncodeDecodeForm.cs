@@ -5,7 +5,7 @@ namespace MelviFen {
 	using System.IO;
 	using System.Windows.Forms;
     using PWGGlobals;
-	using ZLIBCompressNamespace;
+	using Ionic.Zlib;
 	using PWGCHECKSUM;
 	using CommonResources;
 	using MD5COMPUTE;

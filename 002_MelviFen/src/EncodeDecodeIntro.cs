@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using PWGGlobals;
-using PWGEncDec;
-using PWGGruppo;
 
 namespace MelviFen
     {

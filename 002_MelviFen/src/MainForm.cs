@@ -58,7 +58,7 @@ namespace MelviFen
             statusStrip = new StatusStrip();
             statusStrip.Items.Add(statusLabel);
             IsMdiContainer = true;
-            ClientSize = new Size(1024, 700);
+            ClientSize = new Size(1100, 760);
             Icon = Resources.obnovel;
             Text = StaticGlobals.LOC.GetString("IDS_MAIN_TITLE");
             Controls.Add(treeMenu);
@@ -74,6 +74,7 @@ namespace MelviFen
             return new List<Tuple<string, string, Func<Form>>>
             {
                 Tuple.Create<string, string, Func<Form>>("IDS_DEVICES", "IDS_DOWNLOADLOG", () => new DownloadLogForm()),
+                Tuple.Create<string, string, Func<Form>>("IDS_DEVICES", "IDS_ENCODE", () => new EncodeDecodeIntro()),
                 Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
                 Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),
             };

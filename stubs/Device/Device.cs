@@ -434,9 +434,134 @@ namespace DeviceStandIn
             return Enumerable.Range(0, 8).Select(i => Convert.ToByte(sn.Substring(i * 2, 2), 16)).ToArray();
         }
 
+        // The backup (UNIQUE) installed from tmp\UNIQUE.TMP: its sections by id, and the
+        // section being written.
+        SortedDictionary<byte, byte[]> sections;
+        ushort compressed;
+        byte[] sectionData;
+        const byte UNIQUE_ERROR = 0x62, NO_SECTION = 0x6A;
+
+        /// <summary>
+        /// The backup container, as PWGBACKUPDEFS.PWGSTRUCTURE reads its header: 16 bytes ("UNIQ",
+        /// 8 spare, section count at 12, compression marker at 14), 16 bytes a section (id, 3
+        /// spare, length, CRC-32, 4 spare), then the sections' data in that order.
+        /// </summary>
         byte[] Section(byte cmd, byte[] p)
         {
+            switch (cmd)
+            {
+                case 0x19: // INSTALL_UNIQUE
+                    var file = Read("tmp\\UNIQUE.TMP");
+                    if (file == null || file.Length < 16 || Encoding.ASCII.GetString(file, 0, 4) != "UNIQ")
+                        throw new Refused(UNIQUE_ERROR);
+                    int count = (file[12] << 8) | file[13], at = 16 + count * 16;
+                    var installed = new SortedDictionary<byte, byte[]>();
+                    for (int i = 0; i < count; i++)
+                    {
+                        var data = new byte[ReadUInt32(file, 20 + i * 16)];
+                        if (at + data.Length > file.Length)
+                            throw new Refused(UNIQUE_ERROR);
+                        Array.Copy(file, at, data, 0, data.Length);
+                        if (Crc(data) != ReadUInt32(file, 24 + i * 16))
+                            throw new Refused(UNIQUE_ERROR);
+                        installed[file[16 + i * 16]] = data;
+                        at += data.Length;
+                    }
+                    sections = installed;
+                    compressed = (ushort)((file[14] << 8) | file[15]);
+                    return new byte[0];
+                case 0x31: // OPEN_UNIQUE
+                    Installed();
+                    return new byte[0];
+                case 0x32: // SECTION_GET_INDEX
+                    return Container(false);
+                case 0x33: // OPEN_SECTION_READ
+                    Installed(p[0]);
+                    return new byte[0];
+                case 0x3D: // READ_SECTION_EX
+                    return Chunk(Installed(p[0]), p, 1);
+                case 0x3A: // SECTION_GET_DESC
+                    var text = Installed(p[0]).Take(255).ToArray();
+                    return new[] { (byte)text.Length }.Concat(text).ToArray();
+                case 0x39: // CLEAR_UNIQUE: a modified file or diff goes with its data-bank description
+                    Installed();
+                    foreach (var id in new[] { p[0] }.Concat(Twins(p[0], false)))
+                        sections.Remove(id);
+                    return new byte[0];
+                case 0x35: // OPEN_SECTION_WRITE
+                    Installed();
+                    sectionData = new byte[(p[1] << 16) | (p[2] << 8) | p[3]];
+                    return new byte[0];
+                case 0x3E: // WRITE_SECTION_EX
+                    Put(sectionData, p, 1);
+                    return new byte[0];
+                case 0x37: // CLOSE_SECTION_WRITE: a slot holds one modified file or its diff
+                    if (sectionData == null || Crc(sectionData) != ReadUInt32(p, 1))
+                        throw new Refused(ERR_CRC);
+                    foreach (var id in Twins(p[0], true))
+                        sections.Remove(id);
+                    sections[p[0]] = sectionData;
+                    sectionData = null;
+                    return new byte[0];
+                case 0x38: // CLOSE_UNIQUE
+                    Write("data\\UNIQUE.BIN", Container(true));
+                    return new byte[0];
+                case 0x52: // DELETE_FILE_UNIQUE
+                    File.Delete(Resolve("data\\UNIQUE.BIN"));
+                    return new byte[0];
+                case 0x1D: // GET_DB
+                case 0x1E: // GET_DB_FILE: this stand-in has no records
+                    throw new Refused(NOT_FOUND);
+            }
             throw new Refused(ERR_COMMAND);
+        }
+
+        /// <summary>
+        /// The installed backup's section, or the refusal when there is none.
+        /// </summary>
+        byte[] Installed(int id = -1)
+        {
+            byte[] data = null;
+            if (sections == null || id >= 0 && !sections.TryGetValue((byte)id, out data))
+                throw new Refused(sections == null ? UNIQUE_ERROR : NO_SECTION);
+            return data;
+        }
+
+        /// <summary>
+        /// The data-bank description of a modified file (0x30-0x3F: + 0x30) or diff (0x50-0x5F:
+        /// + 0x20), and with otherForm the other form of the same slot and its description.
+        /// </summary>
+        static byte[] Twins(byte id, bool otherForm)
+        {
+            if (id >= 0x30 && id < 0x40)
+                return otherForm ? new[] { (byte)(id + 0x30), (byte)(id + 0x20), (byte)(id + 0x40) } : new[] { (byte)(id + 0x30) };
+            if (id >= 0x50 && id < 0x60)
+                return otherForm ? new[] { (byte)(id + 0x20), (byte)(id - 0x20), (byte)(id + 0x10) } : new[] { (byte)(id + 0x20) };
+            return new byte[0];
+        }
+
+        byte[] Container(bool withData)
+        {
+            Installed();
+            var header = new List<byte>(Encoding.ASCII.GetBytes("UNIQ"));
+            header.AddRange(new byte[8]);
+            header.AddRange(new[] { (byte)(sections.Count >> 8), (byte)sections.Count, (byte)(compressed >> 8), (byte)compressed });
+            foreach (var s in sections)
+            {
+                header.AddRange(new byte[] { s.Key, 0, 0, 0 });
+                header.AddRange(UInt32Bytes((uint)s.Value.Length));
+                header.AddRange(UInt32Bytes(Crc(s.Value)));
+                header.AddRange(new byte[4]);
+            }
+            if (withData)
+                foreach (var s in sections)
+                    header.AddRange(s.Value);
+            return header.ToArray();
+        }
+
+        static byte[] UInt32Bytes(uint value)
+        {
+            return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
         }
     }
 }

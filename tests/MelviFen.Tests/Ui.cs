@@ -28,6 +28,7 @@ namespace MelviFen.Tests
         {
             if (Directory.Exists(WorkDir))
                 Directory.Delete(WorkDir, true);
+            Directory.CreateDirectory(WorkDir);
             Environment.SetEnvironmentVariable("MELVIFEN_WORKDIR", WorkDir);
             Environment.SetEnvironmentVariable("MELVIFEN_DEVICES", DevicesDir);
         }

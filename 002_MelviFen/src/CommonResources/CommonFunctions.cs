@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CommonComponents;
+using Ionic.Zip;
 
 namespace CommonResources
 {
@@ -72,6 +75,36 @@ namespace CommonResources
         {
             var field = value.GetType().GetField(value.ToString());
             return field == null ? null : (T)System.Attribute.GetCustomAttribute(field, typeof(T));
+        }
+
+        /// <summary>
+        /// True when the bit (0 = lowest) of the value is set.
+        /// </summary>
+        public bool BitValue(uint value, int bit)
+        {
+            return (value & (1u << bit)) != 0;
+        }
+
+        /// <summary>
+        /// A path short enough for a label: its start gives way to "...".
+        /// </summary>
+        public string FileNameEllipsis(string fileName)
+        {
+            const int max = 60;
+            return fileName.Length <= max ? fileName : "..." + fileName.Substring(fileName.Length - max + 3);
+        }
+
+        /// <summary>
+        /// Writes the named entry of the zip to the stream; its index in the zip, or -1 when the
+        /// zip has no such entry.
+        /// </summary>
+        public int ExtractZipEntry(ZipFile zip, string entryName, Stream output)
+        {
+            var entries = zip.Entries.ToList();
+            int index = entries.FindIndex(e => e.FileName == entryName);
+            if (index >= 0)
+                entries[index].Extract(output);
+            return index;
         }
 
         /// <summary>

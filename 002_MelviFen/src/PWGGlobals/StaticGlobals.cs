@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CommonResources;
 using MelviFen;
 using PWGCOMMAND;
+using PWGSERVICE;
 using TRANSLATE;
 
 namespace PWGGlobals
@@ -37,6 +38,8 @@ namespace PWGGlobals
         public static CommonFunctions Common = new CommonFunctions();
         public static PWGCommand PWGIII = new PWGCommand();
         public static s_DEVICE masterDevice;
+        public static PWGService PWGService = new PWGService();
+        public static ProgressForm progressForm = new ProgressForm();
 
         public static string WorkingDir;
         public static string ProtocolsDir;
@@ -112,6 +115,26 @@ namespace PWGGlobals
             Thread.CurrentThread.CurrentUICulture = ci;
             CultureInfo.DefaultThreadCurrentUICulture = ci;
             MainWindow?.TranslateMenu();
+        }
+
+        /// <summary>
+        /// Signs a random seed with the device and hands the signature to the service, which
+        /// opens the owner's session; 0 when done, else the error's text in resultText.
+        /// </summary>
+        public static int MakeSignature(int deviceIndex, ref string resultText)
+        {
+            long seed = new Random().Next();
+            byte[] signature = null;
+            int rc = PWGIII.Generate_Signature(deviceIndex, seed, ref signature);
+            if (rc != 0)
+            {
+                resultText = PWGIII.ErrorText(rc);
+                return rc;
+            }
+            rc = PWGService.Signature(masterDevice.Info.OwnerID, seed, signature);
+            if (rc != 0)
+                resultText = PWGService.ErrorText(rc);
+            return rc;
         }
 
         public static void WriteSoftwareLog(Exception ex)

@@ -1,0 +1,214 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PWGBACKUPDEFS;
+using PWGGlobals;
+using Xunit;
+
+namespace MelviFen.Tests
+{
+    public class EncodeDecodeTests
+    {
+        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+        static byte[] Ori = File.ReadAllBytes(Path.Combine(Data, "ori.bin"));
+
+        /// <summary>
+        /// Starts the program with a master, opens Encode/Decode and goes on from its intro page.
+        /// </summary>
+        static EncodeDecodeForm Open()
+        {
+            Ui.Plug("1", "P1234", "0011223344556677");
+            var main = Ui.Start();
+            var intro = Ui.Open(main, "IDS_ENCODE");
+            ((Button)Ui.Field(intro, "buttonContinue")).PerformClick();
+            Application.DoEvents();
+            return (EncodeDecodeForm)main.MdiChildren.Last();
+        }
+
+        static void Click(Form form, string button)
+        {
+            ((Button)Ui.Field(form, button)).PerformClick();
+        }
+
+        static string Text(Form form, string control)
+        {
+            return ((Control)Ui.Field(form, control)).Text;
+        }
+
+        static string Bin(string name)
+        {
+            return Path.Combine(Data, name);
+        }
+
+        static string Saved(string name)
+        {
+            return Path.Combine(Ui.WorkDir, name);
+        }
+
+        [Fact]
+        public void DecodeShowsEngineAndGearboxDataFilesAndPairing()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Assert.Empty(Ui.Messages);
+                Assert.Equal("0011223344556677", Text(form, "textBoxSN"));
+                Assert.Equal("42 Ver.1.01", Text(form, "textBoxProtocol"));
+                Assert.Equal("CAL123", Text(form, "textBoxCAL"));
+                Assert.Equal("256", Text(form, "textBoxOriSize"));
+                Assert.Equal("Present", Text(form, "textBoxDescORI"));
+                Assert.Equal("stage1.bin", Text(form, "textBoxDescMOD1"));
+                Assert.Equal("Not Present", Text(form, "textBoxDescMOD2"));
+                Assert.Equal("TCM456", Text(form, "textBoxCAL2"));
+                Assert.Equal("shift.bin", Text(form, "textBoxDescMOD1_2"));
+                Assert.Equal("shift.bin", Text(form, "comboBoxAssociaFile1"));
+                var progress = (ProgressBar)Ui.Field(form, "progressBarDecode");
+                Assert.Equal(progress.Maximum, progress.Value);
+            }, new[] { Bin("backup.bin") });
+        }
+
+        [Fact]
+        public void SaveWritesTheOriginalsAndModifiedFilesOfBothUnits()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Click(form, "buttonSaveORI");
+                Click(form, "buttonSaveMOD1");
+                Click(form, "buttonSaveORI2");
+                Click(form, "buttonSaveMOD1_2");
+            }, new[] { Bin("backup.bin"), Saved("a.ori"), Saved("m1.bin"), Saved("b.ori"), Saved("m1_2.bin") });
+
+            Assert.Equal(Ori, File.ReadAllBytes(Saved("a.ori")));
+            var mod = (byte[])Ori.Clone();
+            mod[100] = 0x55;
+            mod[101] = 0x66;
+            Assert.Equal(mod, File.ReadAllBytes(Saved("m1.bin")));
+            Assert.Equal(File.ReadAllBytes(Bin("ori_tcm.bin")), File.ReadAllBytes(Saved("b.ori")));
+            Assert.Equal(0x11, File.ReadAllBytes(Saved("m1_2.bin"))[90]);
+        }
+
+        [Fact]
+        public void LoadRefusesAWrongSizeOrOriginalOrModAndTakesARightOne()
+        {
+            File.WriteAllBytes(Saved("short.ori"), new byte[10]);
+            var other = (byte[])Ori.Clone();
+            other[5] ^= 0xFF;
+            File.WriteAllBytes(Saved("other.ori"), other);
+            var foreign = (byte[])Ori.Clone();
+            foreign[10] ^= 0xFF;
+            File.WriteAllBytes(Saved("foreign.bin"), foreign);
+            var mod2 = (byte[])Ori.Clone();
+            mod2[200] = 0x77;
+            File.WriteAllBytes(Saved("stage2.bin"), mod2);
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal("Not Present", Text(form, "textBoxDescORI"));
+                Click(form, "buttonBrowseORI");
+                Click(form, "buttonBrowseORI");
+                Click(form, "buttonBrowseORI");
+                Assert.Equal("ori.bin", Text(form, "textBoxDescORI"));
+                Click(form, "buttonBrowseMOD2");
+                Click(form, "buttonBrowseMOD2");
+                Assert.Equal("stage2.bin", Text(form, "textBoxDescMOD2"));
+                Assert.Equal(4, Ui.Messages.Count);
+                Assert.Equal("File length mismatch", Ui.Messages[1]);
+                Assert.StartsWith("The original file does not match", Ui.Messages[2]);
+                Assert.StartsWith("ERROR: The file", Ui.Messages[3]);
+            }, new[] { Bin("modify.bin"), Saved("short.ori"), Saved("other.ori"), Bin("ori.bin"), Saved("foreign.bin"), Saved("stage2.bin") }, new[] { DialogResult.No });
+        }
+
+        [Fact]
+        public void RemoveTakesAModOutLocallyOrFromTheDeviceDataBank()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal("DB stage 1", Text(form, "textBoxDescMOD1"));
+                Click(form, "buttonAnnullaMOD1");
+                Assert.Equal("Not Present", Text(form, "textBoxDescMOD1"));
+                byte[] header = null;
+                Assert.Equal(0, StaticGlobals.PWGIII.Read_Header(0, ref header));
+                var index = new PWGSTRUCTURE();
+                index.BufferToINDEX(header, 0, ref index.INDEX);
+                Assert.Equal(new byte[] { 0, 1, 2 }, index.INDEX.SectionList.Select(e => e.Type));
+
+                Click(form, "DecodeBrowseButton");
+                Click(form, "buttonAnnullaMOD1_2");
+                Assert.Equal("Not Present", Text(form, "textBoxDescMOD1_2"));
+                Assert.False(((PWGSTRUCTURE)Ui.Field(form, "U")).MOD1_TCM.Present);
+                Assert.Empty(((ComboBox)Ui.Field(form, "comboBoxAssociaFile1")).Items);
+            }, new[] { Bin("modify.bin"), Bin("backup.bin") }, new[] { DialogResult.No });
+        }
+
+        [Fact]
+        public void EncodeWritesALoadedModAndItsPairingIntoABackupThatDecodesBack()
+        {
+            var mod2 = (byte[])Ori.Clone();
+            mod2[200] = 0x77;
+            File.WriteAllBytes(Saved("stage2.bin"), mod2);
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Click(form, "buttonBrowseMOD2");
+                var pair = (ComboBox)Ui.Field(form, "comboBoxAssociaFile2");
+                Assert.True(pair.Enabled);
+                pair.Text = "shift.bin";
+                Click(form, "EncodeButton");
+                Assert.StartsWith("Image saved to: ", Ui.Messages.Single());
+
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal("stage1.bin", Text(form, "textBoxDescMOD1"));
+                Assert.Equal("stage2.bin", Text(form, "textBoxDescMOD2"));
+                Assert.Equal("shift.bin", Text(form, "comboBoxAssociaFile2"));
+                var u = (PWGSTRUCTURE)Ui.Field(form, "U");
+                Assert.True(u.DIFF2.Present);
+                Assert.Equal(mod2, u.MOD2.M.ToArray());
+                Click(form, "buttonSaveMOD2");
+            }, new[] { Bin("backup.bin"), Saved("stage2.bin"), Saved("new.bin"), Saved("new.bin"), Saved("back2.bin") });
+
+            Assert.Equal(mod2, File.ReadAllBytes(Saved("back2.bin")));
+        }
+
+        [Fact]
+        public void ModifyModeDownloadsTheOriginalFromTheDataBank()
+        {
+            var bank = Path.Combine(Ui.WorkDir, "databank");
+            Directory.CreateDirectory(bank);
+            File.Copy(Bin("ori.bin"), Path.Combine(bank, "CAL123.ori"), true);
+            Environment.SetEnvironmentVariable("MELVIFEN_DATABANK", bank);
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Assert.StartsWith("Download of the original file", Ui.Messages.Single());
+                Assert.Equal("Present", Text(form, "textBoxDescORI"));
+                Assert.True(((Button)Ui.Field(form, "buttonBrowseMOD2")).Enabled);
+                Assert.Equal(Ori, ((PWGSTRUCTURE)Ui.Field(form, "U")).ORI.M.ToArray());
+            }, new[] { Bin("modify.bin"), Saved("bank.ori") });
+            Environment.SetEnvironmentVariable("MELVIFEN_DATABANK", null);
+
+            Assert.Equal(Ori, File.ReadAllBytes(Saved("bank.ori")));
+            Assert.Contains("P1234;42;1A05;0281018000;1037510000;CAL123", File.ReadAllText(Path.Combine(bank, "statistics.txt")));
+        }
+
+        [Fact]
+        public void BackReturnsToTheIntroPage()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Ui.Click((Control)Ui.Field(form, "buttonBack"));
+                Assert.False(form.Visible);
+                Assert.IsType<EncodeDecodeIntro>(form.MdiParent.MdiChildren.Last());
+            });
+        }
+    }
+}
