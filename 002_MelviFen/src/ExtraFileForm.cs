@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;
 using PWGGlobals;
-using PWGEncDec;
-using PWGGruppo;
 using CommonResources;
 using System.Text;
 using System.IO;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using MelviFen.Properties;
 using PWGGlobals;
@@ -66,24 +67,30 @@ namespace MelviFen
         }
 
         /// <summary>
-        /// The menu: each entry's heading (null at the top), its label key in treeMenu and the
-        /// screen it opens (null for a heading).
+        /// The menu: each entry's heading, its label key in treeMenu and the screen it opens (null
+        /// for a heading); an entry that is not shown is null.
         /// </summary>
         List<Tuple<string, string, Func<Form>>> MenuEntries()
         {
             return new List<Tuple<string, string, Func<Form>>>
             {
-                Tuple.Create<string, string, Func<Form>>("IDS_DEVICES", "IDS_DOWNLOADLOG", () => new DownloadLogForm()),
-                Tuple.Create<string, string, Func<Form>>("IDS_DEVICES", "IDS_ENCODE", () => new EncodeDecodeIntro()),
-                Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
-                Tuple.Create<string, string, Func<Form>>("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),
+                Entry("IDS_DEVICES", "IDS_DOWNLOADLOG", () => new DownloadLogForm()),
+                Entry("IDS_DEVICES", "IDS_ENCODE", () => new EncodeDecodeIntro()),
+                TheApp.createExtraFile ? Entry("IDS_FILES", "IDS_EXTRAFILE", () => new ExtraFileForm()) : null,
+                Entry("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
+                Entry("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),
             };
+        }
+
+        static Tuple<string, string, Func<Form>> Entry(string heading, string key, Func<Form> screen)
+        {
+            return Tuple.Create(heading, key, screen);
         }
 
         void BuildTreeMenu()
         {
             treeMenu.Nodes.Clear();
-            foreach (var entry in MenuEntries())
+            foreach (var entry in MenuEntries().Where(e => e != null))
             {
                 var nodes = treeMenu.Nodes;
                 if (entry.Item1 != null)
