@@ -88,10 +88,10 @@ namespace MelviFen
                 ret = StaticGlobals.MakeSignature(0, ref txt);
                 if (ret == 0) //first stage ok
                 {
-                    ret = StaticGlobals.SYRIMEXService.GetLic(StaticGlobals.masterDevice.Info.OwnerID, ref StaticGlobals.LicenseList);
+                    ret = StaticGlobals.PWGService.GetLic(StaticGlobals.masterDevice.Info.OwnerID, ref StaticGlobals.LicenseList);
                     if (ret != 0)
                     {
-                        txt = StaticGlobals.SYRIMEXService.ErrorText(ret);
+                        txt = StaticGlobals.PWGService.ErrorText(ret);
                     }
                     else //master data ok
                     {

@@ -109,6 +109,7 @@ namespace MelviFen
             this.internetLinkControl.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.internetLinkControl.LinkStatus = CommonComponents.ILC_LINK_STATUS.NOT_DEFINED;
             this.internetLinkControl.Name = "internetLinkControl";
+            this.internetLinkControl.ButtonLinkClick += new CommonComponents.InternetLinkControl.ButtonLinkClickHandler(this.buttonRetry_Click);
             // 
             // ConfigureToolIntro
             // 

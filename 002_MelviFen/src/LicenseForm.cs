@@ -21,6 +21,8 @@ namespace MelviFen
         public LicenseForm()
         {
             InitializeComponent();
+            // Mono drops the member set before the data set held its table; set it again.
+            bindingSourceLicense.DataMember = "LicenseTable";
         }
 
         /// <summary>
@@ -70,7 +72,7 @@ namespace MelviFen
         private void buttonRecharge_Click(object sender, EventArgs e)
         {
             // Anything other than Yes cancels the recharge.
-            if (!StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_RECHARGE").Equals(DialogResult.Yes))
+            if (!StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_RECHARGE", textBoxSN.Text).Equals(DialogResult.Yes))
                 return;
             StaticGlobals.DisableTreeMenu();
             int pwgError;
@@ -95,6 +97,7 @@ namespace MelviFen
                 }
                 if (pwgError == 0)
                 {
+                    textBoxAvailableCredits.Text = TotCredits.ToString();
                     StaticGlobals.LOC.WaitMessage("IDS_OPERATION_COMPLETED");
                 }
                 else
@@ -122,7 +125,7 @@ namespace MelviFen
                     product.DeviceSN,
                     string.IsNullOrEmpty(product.LicenseDesc) ? StaticGlobals.LOC.GetString("IDS_NOT_ASSIGNED") : product.LicenseDesc,
                     product.GroupDesc,
-                    product.CreationDate > DateTime.MinValue ? product.CreationDate.ToString() : string.Empty,
+                    product.CreationDate > DateTime.MinValue ? (object)product.CreationDate : DBNull.Value,
                     product.Credits.ToString(),
                     product.ConfigTemplate
                 });
@@ -172,9 +175,9 @@ namespace MelviFen
                 dataSetLicense.Tables["LicenseTable"].Rows.Add(new object[]
                 {
                     product.DeviceSN,
-                    string.IsNullOrEmpty(product.LicenseDesc) ? StaticGlobals.LOC.GetString("") : product.LicenseDesc,
+                    string.IsNullOrEmpty(product.LicenseDesc) ? StaticGlobals.LOC.GetString("IDS_NOT_ASSIGNED") : product.LicenseDesc,
                     product.GroupDesc,
-                    product.CreationDate > DateTime.MinValue ? product.CreationDate.ToString() : string.Empty,
+                    product.CreationDate > DateTime.MinValue ? (object)product.CreationDate : DBNull.Value,
                     product.Credits.ToString(),
                     product.ConfigTemplate
                 });

@@ -56,7 +56,7 @@ namespace MelviFen
             treeMenu = new TreeView { Dock = DockStyle.Left, Width = 220, HideSelection = false };
             treeMenu.NodeMouseClick += treeMenu_NodeMouseClick;
             statusLabel = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
-            statusStrip = new StatusStrip();
+            statusStrip = new StatusStrip { AutoSize = false, Height = 24 };
             statusStrip.Items.Add(statusLabel);
             IsMdiContainer = true;
             ClientSize = new Size(1100, 760);
@@ -76,6 +76,8 @@ namespace MelviFen
             {
                 Entry("IDS_DEVICES", "IDS_DOWNLOADLOG", () => new DownloadLogForm()),
                 Entry("IDS_DEVICES", "IDS_ENCODE", () => new EncodeDecodeIntro()),
+                Entry("IDS_PRODUCTS", "IDS_LICENSE", () => new LicenseIntro()),
+                Entry("IDS_PRODUCTS", "IDS_CONFIGURE", () => new ConfigureToolIntro()),
                 TheApp.createExtraFile ? Entry("IDS_FILES", "IDS_EXTRAFILE", () => new ExtraFileForm()) : null,
                 Entry("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
                 Entry("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),

@@ -10,7 +10,7 @@ namespace MelviFen.Tests
 {
     public class EncodeDecodeTests
     {
-        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+        static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(EncodeDecodeTests).Assembly.Location), "data");
         static byte[] Ori = File.ReadAllBytes(Path.Combine(Data, "ori.bin"));
 
         /// <summary>

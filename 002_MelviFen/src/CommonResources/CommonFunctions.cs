@@ -71,6 +71,17 @@ namespace CommonResources
             return attribute == null ? value.ToString() : attribute.Description;
         }
 
+        /// <summary>
+        /// The [Description] of the member of the enum whose [DefaultValue] is the id, else the id.
+        /// </summary>
+        public string GetEnumDescriptionFromDefaultValue(string defaultValue, Type enumType)
+        {
+            foreach (Enum value in Enum.GetValues(enumType))
+                if (GetEnumDefaultValue(value) == defaultValue)
+                    return GetEnumDescriptionFromValue(value);
+            return defaultValue;
+        }
+
         static T Attribute<T>(Enum value) where T : Attribute
         {
             var field = value.GetType().GetField(value.ToString());

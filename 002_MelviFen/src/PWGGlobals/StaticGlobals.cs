@@ -40,6 +40,8 @@ namespace PWGGlobals
         public static s_DEVICE masterDevice;
         public static PWGService PWGService = new PWGService();
         public static ProgressForm progressForm = new ProgressForm();
+        public static List<s_LICENSE> LicenseList = new List<s_LICENSE>();
+        public static List<s_GROUP> GroupList = new List<s_GROUP>();
 
         public static string WorkingDir;
         public static string ProtocolsDir;

@@ -88,4 +88,35 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(0xee)]
         Range Cells { [DispId(0xee), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
+
+    /// <summary>
+    /// The Excel.Application coclass interface: 'new Application()' starts Excel.
+    /// </summary>
+    [ComImport, Guid("000208D5-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationClass)), TypeIdentifier]
+    public interface Application : _Application
+    {
+    }
+
+    [ComImport, Guid("00024500-0000-0000-C000-000000000046"), ClassInterface(ClassInterfaceType.None)]
+    public class ApplicationClass
+    {
+    }
+
+    [ComImport, Guid("000208DA-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Workbook : _Workbook
+    {
+    }
+
+    [TypeIdentifier("00020813-0000-0000-C000-000000000046", "Microsoft.Office.Interop.Excel.XlFileFormat")]
+    public enum XlFileFormat
+    {
+        xlExcel8 = 56
+    }
+
+    [TypeIdentifier("00020813-0000-0000-C000-000000000046", "Microsoft.Office.Interop.Excel.XlSaveAsAccessMode")]
+    public enum XlSaveAsAccessMode
+    {
+        xlNoChange = 1,
+        xlExclusive = 3
+    }
 }
