@@ -4,14 +4,13 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ZCompression.Zip;
+using Ionic.Zip;
 using PWGGlobals;
 using PWGCOMMAND;
-using PWGService;
-using PWGCommonResources;
+using PWGSERVICE;
 using CommonResources;
 using CommonComponents;
-using ZCompression;
+using Ionic;
 
 namespace MelviFen
 {
@@ -229,12 +228,12 @@ namespace MelviFen
             // ArgumentOutOfRangeException for a name shorter than six characters.
             foreach(string Current in SupportedDb)
             {
-                // Each .pck resets IsUpdated to No, so a prefix that has .pck files on disk but
-                // none matching ends as No.
+                // Each .pck resets IsUpdated to "synchronization required", so a prefix that has
+                // .pck files on disk but none matching ends as required.
                 foreach(FileInfo fi in di.GetFiles("*.pck"))
                 {
-                    // No Update
-                    IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_NO");
+                    // Update required
+                    IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_YES");
 
                     // If Current DbDiff == .pck DbDiff
                     if(Path.GetFileNameWithoutExtension(fi.Name).Substring(0, 6).Equals(Current) == true)
@@ -286,11 +285,11 @@ namespace MelviFen
 
                             if(b[EntryIndex].Crc == CheckSum)
                             {
-                                IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_YES");
+                                IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_NO");
                             }
                             else
                             {
-                                IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_NO");
+                                IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_YES");
                                 // The first mismatching subpackage marks the whole database as not
                                 // updated and stops checking the rest.
                                 break;
@@ -306,9 +305,9 @@ namespace MelviFen
                 DataGridDevice.Rows.Add(Current, IsUpdated);
                 foreach(DataGridViewCell CurrentCell in DataGridDevice.Rows[DataGridDevice.Rows.Count - 1].Cells)
                 {
-                    // The row colour follows the localized Yes text: green when every subpackage
-                    // matched, red otherwise.
-                    if(string.Compare(IsUpdated, StaticGlobals.LOC.GetString("IDS_SYNC_YES"), false) == 0)
+                    // The row colour follows the localized "already synchronized" text: green when
+                    // every subpackage matched, red otherwise.
+                    if(string.Compare(IsUpdated, StaticGlobals.LOC.GetString("IDS_SYNC_NO"), false) == 0)
                     {
                         CurrentCell.Style.BackColor = Color.LightGreen;
                     }

@@ -72,16 +72,36 @@ namespace MelviFen
         /// </summary>
         List<Tuple<string, string, Func<Form>>> MenuEntries()
         {
-            return new List<Tuple<string, string, Func<Form>>>
+            var entries = new List<Tuple<string, string, Func<Form>>>
             {
                 Entry("IDS_DEVICES", "IDS_DOWNLOADLOG", () => new DownloadLogForm()),
                 Entry("IDS_DEVICES", "IDS_ENCODE", () => new EncodeDecodeIntro()),
                 Entry("IDS_PRODUCTS", "IDS_LICENSE", () => new LicenseIntro()),
                 Entry("IDS_PRODUCTS", "IDS_CONFIGURE", () => new ConfigureToolIntro()),
+                Entry("IDS_DATABASE", "IDS_DBDIFF", null),
+                Entry("IDS_FILES", "IDS_TEMPLATES", null),
                 TheApp.createExtraFile ? Entry("IDS_FILES", "IDS_EXTRAFILE", () => new ExtraFileForm()) : null,
                 Entry("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
                 Entry("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),
             };
+            foreach (var group in StaticGlobals.VehicleGroups)
+            {
+                entries.Add(Entry("IDS_DBDIFF", "IDS_VEHICLES_" + group, () => new DBDiffIntro { VehicleGroup = group }));
+                entries.Add(Entry("IDS_TEMPLATES", "IDS_VEHICLES_" + group, () => Template(group)));
+            }
+            return entries;
+        }
+
+        /// <summary>
+        /// The vehicle selection of a new template of the group; the saved list is shown in the
+        /// status line.
+        /// </summary>
+        static Form Template(string group)
+        {
+            var form = new VehicleSelForm();
+            form.SetParameters(new PWGTEMPLATE.s_TEMPLATE { VehicleGroup = group });
+            form.VehiclesUpdated += (s, e) => StaticGlobals.DisplayStatus(e.TEMPLATE.VehiclesFileName);
+            return form;
         }
 
         static Tuple<string, string, Func<Form>> Entry(string heading, string key, Func<Form> screen)

@@ -203,14 +203,19 @@ namespace MelviFen
                          where x.Brand.Equals(Brand)
                          group x by modelKey(x);
 
+            // Mono raises SelectionChanged from Rows.Add before the row holds its value.
+            lockRefresh = true;
             foreach (var model in models)
             {
                 dataGridViewModello.Rows.Add(model.Key);
             }
+            lockRefresh = false;
 
             // SelectAll raises dataGridViewModello_SelectionChanged, which lists the versions of
-            // every model of the brand.
+            // every model of the brand; called directly too, as Mono has already selected the
+            // first row while adding it and raises no event for it.
             dataGridViewModello.SelectAll();
+            dataGridViewModello_SelectionChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -229,7 +234,8 @@ namespace MelviFen
 
         private void dataGridViewModello_SelectionChanged(object sender, EventArgs e)
         {
-            if (lockRefresh)
+            // Mono also raises it while the form is being disposed.
+            if (lockRefresh || Disposing)
                 return;
 
             if (dataGridViewModello.SelectedRows.Count == 0)
@@ -241,15 +247,18 @@ namespace MelviFen
             dataGridViewVersione.Rows.Clear();
             // Each DisplayVersions call appends rows for one model; myVersions keeps only the last
             // model's versions.
+            lockRefresh = true;
             for (int i = 0; i < dataGridViewModello.SelectedRows.Count; i++)
             {
                 currentModel = dataGridViewModello.SelectedRows[i].Cells[0].Value.ToString();
                 DisplayVersions(currentBrand, currentModel);
             }
+            lockRefresh = false;
             
             // SelectAll raises dataGridViewVersione_SelectionChanged, which re-highlights every
             // listed version that is already in the chosen list.
             dataGridViewVersione.SelectAll();
+            dataGridViewVersione_SelectionChanged(this, EventArgs.Empty);
         }
 
         private void DisplayVersions(string Brand, string Model)
@@ -544,6 +553,9 @@ namespace MelviFen
 
         private void dataGridViewVersione_SelectionChanged(object sender, EventArgs e)
         {
+            if (lockRefresh || Disposing)
+                return;
+
             // clean selection of dataGridViewVehicles
             dataGridViewVehicles.ClearSelection();
 
@@ -916,6 +928,8 @@ namespace MelviFen
             this.dataGridViewVersione.RowTemplate.Height = 18;
             this.dataGridViewVersione.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewVersione.ShowEditingIcon = false;
+            this.dataGridViewVersione.DoubleClick += new System.EventHandler(this.dataGridViewVersione_DoubleClick);
+            this.dataGridViewVersione.SelectionChanged += new System.EventHandler(this.dataGridViewVersione_SelectionChanged);
             // 
             // dataGridViewTextBoxColumn5
             // 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -49,6 +50,25 @@ namespace MelviFen.Tests
             Directory.Delete(Path.Combine(DevicesDir, name), true);
         }
 
+        /// <summary>
+        /// One window thread runs every job in turn, as the program's one UI thread does.
+        /// </summary>
+        static readonly BlockingCollection<Action> jobs = StartWindowThread();
+
+        static BlockingCollection<Action> StartWindowThread()
+        {
+            var queue = new BlockingCollection<Action>();
+            var t = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (var job in queue.GetConsumingEnumerable())
+                    job();
+            }) { IsBackground = true };
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            return queue;
+        }
+
         public static void Run(Action job, string[] files = null, DialogResult[] replies = null)
         {
             Messages.Clear();
@@ -57,7 +77,8 @@ namespace MelviFen.Tests
             fileNames = new Queue<string>(files ?? new string[0]);
             answers = new Queue<DialogResult>(replies ?? new DialogResult[0]);
             Exception error = null;
-            var t = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            jobs.Add(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => AnswerModal();
@@ -67,10 +88,10 @@ namespace MelviFen.Tests
                 timer.Dispose();
                 foreach (var f in Application.OpenForms.Cast<Form>().ToList())
                     f.Dispose();
+                PWGGlobals.StaticGlobals.progressForm = new PWGGlobals.ProgressForm();
+                done.Set();
             });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
+            done.Wait();
             if (error != null)
                 throw new Exception(error.Message, error);
         }
@@ -89,6 +110,11 @@ namespace MelviFen.Tests
                 {
                     Messages.Add(text);
                     f.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.Yes;
+                }
+                else if (f.Controls.OfType<TextBox>().FirstOrDefault() is TextBox box)
+                {
+                    box.Text = fileNames.Dequeue();
+                    f.DialogResult = DialogResult.OK;
                 }
             }
         }
@@ -126,7 +152,7 @@ namespace MelviFen.Tests
         {
             var m = o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
             try { return m.Invoke(o, args); }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
+            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
         }
 
         /// <summary>
@@ -148,9 +174,21 @@ namespace MelviFen.Tests
             return main;
         }
 
-        public static TreeNode MenuNode(MainForm main, string key)
+        /// <summary>
+        /// The menu node of a key, or of a path of keys ("IDS_DBDIFF/IDS_VEHICLES_CARS").
+        /// </summary>
+        public static TreeNode MenuNode(MainForm main, string path)
         {
-            return ((TreeView)Field(main, "treeMenu")).Nodes.Find(key, true).FirstOrDefault();
+            var nodes = ((TreeView)Field(main, "treeMenu")).Nodes;
+            TreeNode node = null;
+            foreach (var key in path.Split('/'))
+            {
+                node = nodes.Find(key, true).FirstOrDefault();
+                if (node == null)
+                    return null;
+                nodes = node.Nodes;
+            }
+            return node;
         }
 
         public static Form Open(MainForm main, string key)

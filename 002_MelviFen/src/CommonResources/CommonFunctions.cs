@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -116,6 +117,25 @@ namespace CommonResources
             if (index >= 0)
                 entries[index].Extract(output);
             return index;
+        }
+
+        /// <summary>
+        /// Asks for a text, starting from defaultText; the text typed comes back in input.
+        /// </summary>
+        public DialogResult InputMessage(string prompt, string defaultText, ref string input)
+        {
+            using (var form = new Form { Text = Application.ProductName, FormBorderStyle = FormBorderStyle.FixedDialog, ClientSize = new Size(360, 105), StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false })
+            {
+                var box = new TextBox { Text = defaultText, Location = new Point(10, 35), Width = 340 };
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(190, 70) };
+                var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(275, 70) };
+                form.Controls.AddRange(new Control[] { new Label { Text = prompt, Location = new Point(10, 10), AutoSize = true }, box, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                var result = form.ShowDialog();
+                input = box.Text;
+                return result;
+            }
         }
 
         /// <summary>

@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CommonResources;
+using DALVINEX;
+using Ionic.Zip;
 using MelviFen;
 using PWGCOMMAND;
 using PWGSERVICE;
+using PWGTEMPLATE;
 using TRANSLATE;
 
 namespace PWGGlobals
@@ -42,6 +46,18 @@ namespace PWGGlobals
         public static ProgressForm progressForm = new ProgressForm();
         public static List<s_LICENSE> LicenseList = new List<s_LICENSE>();
         public static List<s_GROUP> GroupList = new List<s_GROUP>();
+        public static VehicleListFile VehicleList = new VehicleListFile();
+
+        /// <summary>
+        /// The vehicle groups; each has a read-only default list, its catalogue, in ProtocolsDir.
+        /// </summary>
+        public static readonly string[] VehicleGroups = { "CARS", "BIKES", "TRUCKS", "TRACTORS", "BOATS", "PLANES" };
+        public static List<s_TEMPLATE> VehicleInfo = VehicleGroups.Select(g => new s_TEMPLATE { VehicleGroup = g, VehiclesFileName = DefaultVehiclesFileName(g) }).ToList();
+
+        public static string DefaultVehiclesFileName(string group)
+        {
+            return "VEHICLES_" + group;
+        }
 
         public static string WorkingDir;
         public static string ProtocolsDir;
@@ -117,6 +133,26 @@ namespace PWGGlobals
             Thread.CurrentThread.CurrentUICulture = ci;
             CultureInfo.DefaultThreadCurrentUICulture = ci;
             MainWindow?.TranslateMenu();
+        }
+
+        /// <summary>
+        /// Packs the loose .dev files of DBDiffDir into the .pck package of their 6-character id,
+        /// as &lt;name&gt;.DEV entries.
+        /// </summary>
+        public static void ForceDatabaseConversion()
+        {
+            foreach (var id in Directory.GetFiles(DBDiffDir, "*.dev").GroupBy(f => Path.GetFileName(f).Substring(0, 6)))
+            {
+                var package = Path.Combine(DBDiffDir, id.Key + ".pck");
+                using (var zip = File.Exists(package) ? ZipFile.Read(package) : new ZipFile())
+                {
+                    foreach (var f in id)
+                        zip.UpdateEntry(Path.GetFileNameWithoutExtension(f) + ".DEV", File.ReadAllBytes(f));
+                    zip.Save(package);
+                }
+                foreach (var f in id)
+                    File.Delete(f);
+            }
         }
 
         /// <summary>
