@@ -28,8 +28,9 @@ namespace MelviFen
             // DrawImage into this rectangle scales the whole source to CropSize without keeping
             // the aspect ratio. For example, 800x400 drawn into 320x240 is stretched vertically.
             Rectangle CroppedRectangle = new Rectangle(0, 0, CropSize.Width, CropSize.Height);
-            // RGB565 has no alpha, so transparent areas and fine colour steps are lost.
-            CroppedImage = new Bitmap(CropSize.Width, CropSize.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
+            // RGB has no alpha, so transparent areas are lost. (Mono's GDI+ cannot draw into
+            // 16-bit RGB565, so the image is 24-bit.)
+            CroppedImage = new Bitmap(CropSize.Width, CropSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             Graphics CroppedCanvas = Graphics.FromImage(CroppedImage);
             CroppedCanvas.DrawImage(SourceImage, CroppedRectangle);
             OriginalPicture.Image = this.SourceImage;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MelviFen.Properties;
@@ -80,6 +81,7 @@ namespace MelviFen
                 Entry("IDS_PRODUCTS", "IDS_CONFIGURE", () => new ConfigureToolIntro()),
                 Entry("IDS_DATABASE", "IDS_DBDIFF", null),
                 Entry("IDS_FILES", "IDS_TEMPLATES", null),
+                Entry("IDS_FILES", "IDS_IMAGES", Images),
                 TheApp.createExtraFile ? Entry("IDS_FILES", "IDS_EXTRAFILE", () => new ExtraFileForm()) : null,
                 Entry("IDS_OPTIONS", "IDS_LANGUAGES", () => new LanguagesForm()),
                 Entry("IDS_OPTIONS", "IDS_BACKUPRESTORE", () => new BackupRestoreForm()),
@@ -107,6 +109,68 @@ namespace MelviFen
         static Tuple<string, string, Func<Form>> Entry(string heading, string key, Func<Form> screen)
         {
             return Tuple.Create(heading, key, screen);
+        }
+
+        /// <summary>
+        /// The images of DefaultGraphicsDir shown now, each with its picture box and size.
+        /// </summary>
+        readonly List<s_DISPLAY_IMAGE> displayImages = new List<s_DISPLAY_IMAGE>();
+
+        /// <summary>
+        /// The screen of the images of DefaultGraphicsDir; choosing one replaces it with a picture
+        /// scaled to its size.
+        /// </summary>
+        Form Images()
+        {
+            var title = new Label { Dock = DockStyle.Top, Height = 30, Text = Properties.treeMenu.IDS_IMAGES, TextAlign = ContentAlignment.MiddleLeft };
+            var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+            var screen = new Form { FormBorderStyle = FormBorderStyle.None, Text = title.Text };
+            screen.Controls.Add(panel);
+            screen.Controls.Add(title);
+            screen.Shown += (s, e) =>
+            {
+                screen.Dock = DockStyle.Fill;
+                StaticGlobals.SetTheme(new[] { new StaticGlobals.s_PANEL(screen, title) });
+            };
+            displayImages.Clear();
+            foreach (var file in Directory.GetFiles(StaticGlobals.DefaultGraphicsDir).OrderBy(f => f))
+            {
+                Image image;
+                try
+                {
+                    image = Image.FromStream(new MemoryStream(File.ReadAllBytes(file)));
+                }
+                catch (ArgumentException)
+                {
+                    continue;
+                }
+                var box = new PictureBox { Image = image, Size = new Size(160, 120), SizeMode = PictureBoxSizeMode.Zoom, BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand };
+                var shown = new s_DISPLAY_IMAGE(file, box, image.Size) { ImageData = image };
+                box.Click += (s, e) => ReplaceImage(shown);
+                panel.Controls.Add(box);
+                displayImages.Add(shown);
+            }
+            return screen;
+        }
+
+        /// <summary>
+        /// Asks for a picture, scales it to the image's size and, when confirmed, saves it in the
+        /// image's place.
+        /// </summary>
+        void ReplaceImage(s_DISPLAY_IMAGE shown)
+        {
+            var dialog = new OpenFileDialog { Title = StaticGlobals.LOC.GetString("IDS_SELECT_GRAPHICS") };
+            if (dialog.ShowDialog() != DialogResult.OK)
+                return;
+            using (var picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(dialog.FileName))))
+            using (var crop = new CropImageForm())
+            {
+                crop.LoadImageAndSetSize(picture, shown.OriginalSize);
+                if (crop.ShowDialog() != DialogResult.OK)
+                    return;
+                crop.GetCroppedImage().Save(shown.ImageName, shown.ImageData.RawFormat);
+                shown.PictureBoxName.Image = crop.GetCroppedImage();
+            }
         }
 
         void BuildTreeMenu()

@@ -96,10 +96,17 @@ namespace MelviFen.Tests
                 throw new Exception(error.Message, error);
         }
 
+        static readonly HashSet<Form> seen = new HashSet<Form>();
+
+        /// <summary>
+        /// Answers a modal window the tick after it appears, once it has been shown.
+        /// </summary>
         static void AnswerModal()
         {
             foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
             {
+                if (seen.Add(f))
+                    continue;
                 var dialog = Field(f, "owner") as FileDialog;
                 if (dialog != null)
                 {
@@ -115,6 +122,11 @@ namespace MelviFen.Tests
                 {
                     box.Text = fileNames.Dequeue();
                     f.DialogResult = DialogResult.OK;
+                }
+                else
+                {
+                    var answer = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
+                    f.Controls.OfType<Button>().First(b => b.DialogResult == answer).PerformClick();
                 }
             }
         }
