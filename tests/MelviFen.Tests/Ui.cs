@@ -32,6 +32,8 @@ namespace MelviFen.Tests
             Directory.CreateDirectory(WorkDir);
             Environment.SetEnvironmentVariable("MELVIFEN_WORKDIR", WorkDir);
             Environment.SetEnvironmentVariable("MELVIFEN_DEVICES", DevicesDir);
+            MelviFen.Properties.Settings.Default.LastLanguage = "en-US";
+            MelviFen.Properties.Settings.Default.Save();
         }
 
         /// <summary>
