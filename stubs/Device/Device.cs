@@ -4,7 +4,7 @@
 //
 // The devices attached are the sub-folders of the folder that the MELVIFEN_DEVICES environment
 // variable names, in name order: the first is the master. Each holds identity.txt (lines
-// OwnerID=, SN= (16 hex digits), Type=, Contracts=, HW=, SW=, Credits=), log.txt (the device log)
+// OwnerID=, SN= (16 hex digits), Type=, Contracts=, HW=, SW=, Credits=, FS=, NAND=), log.txt (the log)
 // and files\ (its file system). A device is plugged in by making its folder and pulled out by
 // removing it.
 using System;

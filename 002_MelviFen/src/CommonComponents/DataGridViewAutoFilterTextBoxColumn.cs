@@ -11,13 +11,6 @@ namespace CommonComponents
     {
         public bool FilteringEnabled { get; set; } = true;
 
-        public override object Clone()
-        {
-            var column = (DataGridViewAutoFilterTextBoxColumn)base.Clone();
-            column.FilteringEnabled = FilteringEnabled;
-            return column;
-        }
-
         protected override void OnDataGridViewChanged()
         {
             base.OnDataGridViewChanged();
