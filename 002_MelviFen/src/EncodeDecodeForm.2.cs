@@ -101,6 +101,10 @@ namespace MelviFen
 			labelFileName.Text = StaticGlobals.Common.FileNameEllipsis(openFileDialog1.FileName);
 
 			// reset structures
+			U.Dispose();
+			U = new PWGSTRUCTURE();
+			MOD1FromDb = MOD1IsDiff = MOD2FromDb = MOD2IsDiff = MOD3FromDb = MOD3IsDiff = MOD4FromDb = MOD4IsDiff = false;
+			MOD5FromDb = MOD5IsDiff = MOD1_2FromDb = MOD1_2IsDiff = MOD2_2FromDb = MOD2_2IsDiff = false;
 			textBoxSN.Text = "";
 			textBoxCustomer.Text = "";
 			textBoxType.Text = "";
@@ -202,10 +206,8 @@ namespace MelviFen
 
 			switch (exit)
 			{
-				// An abort returns at once, without the status and tree menu calls at the end of
-				// the method.
 				case DecodeExit.Aborted:
-					return;
+					break;
 
 				case DecodeExit.FileNotFound:
 					StaticGlobals.LOC.WarningMessage("IDS_FILE_NOT_FOUND");
@@ -276,10 +278,7 @@ namespace MelviFen
                         if (err == (int)PWGERR.PWG_NO_ERROR)
                         {
                             // Modifica gestione backup singoli uCam: modalità compresa salvata nell'uCam
-                            if (CNV.ReverseUInt16(BitConverter.ToUInt16(buffer_backup, 14)) >= (int)Backup.COMPRESSED_MASK_VALUE)
-                            {
-                                Compressed = true;
-                            }
+                            Compressed = CNV.ReverseUInt16(BitConverter.ToUInt16(buffer_backup, 14)) >= (int)Backup.COMPRESSED_MASK_VALUE;
                             // ricostruzione indice per decodifica backup
                             Indexes.BufferToINDEX(buffer_backup, 0, ref Indexes.INDEX);
 

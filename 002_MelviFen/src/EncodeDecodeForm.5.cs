@@ -266,40 +266,40 @@ namespace MelviFen
 
         /// <summary>
         /// Maps a description back to a section number. The MOD1 box is checked before MOD2, so if
-        /// both boxes hold the same text, MOD1 wins. For example, a match on MOD1 gives 88 when
-        /// DIFF1_TCM is present and 56 otherwise. No match gives 0.
+        /// both boxes hold the same text, MOD1 wins. For example, a match on MOD1 gives 72 when
+        /// DIFF1_TCM is present and 40 otherwise. No match gives 0.
         /// </summary>
         private byte SearchModTcmFromDesc(string DescFile)
         {
             if (this.U.DIFF1_TCM.Present)
             {
                 if (string.Compare(DescFile, this.textBoxDescMOD1_2.Text) == 0)
-                    return 88;
+                    return 72;
             }
             else if (string.Compare(DescFile, this.textBoxDescMOD1_2.Text) == 0)
-                return 56;
+                return 40;
             if (this.U.DIFF2_TCM.Present)
             {
                 if (string.Compare(DescFile, this.textBoxDescMOD2_2.Text) == 0)
-                    return 89;
+                    return 73;
             }
             else if (string.Compare(DescFile, this.textBoxDescMOD2_2.Text) == 0)
-                return 57;
+                return 41;
             return 0;
         }
 
         /// <summary>
-        /// This is the reverse of SearchModTcmFromDesc. 88 or 56 yields the MOD1 description, and
-        /// 89 or 57 yields the MOD2 description. Any other section leaves DescFile empty.
+        /// This is the reverse of SearchModTcmFromDesc. 72 or 40 yields the MOD1 description, and
+        /// 73 or 41 yields the MOD2 description. Any other section leaves DescFile empty.
         /// </summary>
         private void SearchModTcmFromSection(int nSection, ref string DescFile)
         {
             DescFile = "";
-            if (nSection == 88 || nSection == 56)
+            if (nSection == 72 || nSection == 40)
                 DescFile = string.Copy(this.textBoxDescMOD1_2.Text);
-            if (nSection != 89)
+            if (nSection != 73)
             {
-                if (nSection != 57)
+                if (nSection != 41)
                     return;
             }
             DescFile = string.Copy(this.textBoxDescMOD2_2.Text);
@@ -318,11 +318,11 @@ namespace MelviFen
             // If the text matches neither description, SectionTCM becomes 0 and Md5_TCM is left as
             // it was.
             this.U.ASSOCIATE.EcmTcm[Index].SectionTCM = this.SearchModTcmFromDesc(comboText);
-            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == 56 || this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == 88)
+            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == 40 || this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == 72)
                 this.MD5Comp.Calculate(this.U.MOD1_TCM.M.ToArray(), AreaMd5Tcm, ref this.U.ASSOCIATE.EcmTcm[Index].Md5_TCM);
-            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != 57)
+            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != 41)
             {
-                if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != 89)
+                if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != 73)
                     return;
             }
             this.MD5Comp.Calculate(this.U.MOD2_TCM.M.ToArray(), AreaMd5Tcm, ref this.U.ASSOCIATE.EcmTcm[Index].Md5_TCM);

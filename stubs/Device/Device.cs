@@ -483,10 +483,9 @@ namespace DeviceStandIn
                 case 0x3A: // SECTION_GET_DESC
                     var text = Installed(p[0]).Take(255).ToArray();
                     return new[] { (byte)text.Length }.Concat(text).ToArray();
-                case 0x39: // CLEAR_UNIQUE: a modified file or diff goes with its data-bank description
+                case 0x39: // CLEAR_UNIQUE
                     Installed();
-                    foreach (var id in new[] { p[0] }.Concat(Twins(p[0], false)))
-                        sections.Remove(id);
+                    sections.Remove(p[0]);
                     return new byte[0];
                 case 0x35: // OPEN_SECTION_WRITE
                     Installed();
@@ -495,11 +494,9 @@ namespace DeviceStandIn
                 case 0x3E: // WRITE_SECTION_EX
                     Put(sectionData, p, 1);
                     return new byte[0];
-                case 0x37: // CLOSE_SECTION_WRITE: a slot holds one modified file or its diff
+                case 0x37: // CLOSE_SECTION_WRITE
                     if (sectionData == null || Crc(sectionData) != ReadUInt32(p, 1))
                         throw new Refused(ERR_CRC);
-                    foreach (var id in Twins(p[0], true))
-                        sections.Remove(id);
                     sections[p[0]] = sectionData;
                     sectionData = null;
                     return new byte[0];
@@ -525,19 +522,6 @@ namespace DeviceStandIn
             if (sections == null || id >= 0 && !sections.TryGetValue((byte)id, out data))
                 throw new Refused(sections == null ? UNIQUE_ERROR : NO_SECTION);
             return data;
-        }
-
-        /// <summary>
-        /// The data-bank description of a modified file (0x30-0x3F: + 0x30) or diff (0x50-0x5F:
-        /// + 0x20), and with otherForm the other form of the same slot and its description.
-        /// </summary>
-        static byte[] Twins(byte id, bool otherForm)
-        {
-            if (id >= 0x30 && id < 0x40)
-                return otherForm ? new[] { (byte)(id + 0x30), (byte)(id + 0x20), (byte)(id + 0x40) } : new[] { (byte)(id + 0x30) };
-            if (id >= 0x50 && id < 0x60)
-                return otherForm ? new[] { (byte)(id + 0x20), (byte)(id - 0x20), (byte)(id + 0x10) } : new[] { (byte)(id + 0x20) };
-            return new byte[0];
         }
 
         byte[] Container(bool withData)

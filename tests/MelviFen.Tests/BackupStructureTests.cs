@@ -87,13 +87,13 @@ namespace MelviFen.Tests
         {
             var u = new PWGSTRUCTURE();
             var associate = new s_ASSOCIATE { TipoGestione = 0x80, Occorrenze = 1, EcmTcm = new s_ECM_TCM[5] };
-            associate.EcmTcm[0] = new s_ECM_TCM { SectionECM = 0x50, SectionTCM = 56, Md5_ECM = new byte[16], Md5_TCM = Enumerable.Repeat((byte)3, 16).ToArray() };
+            associate.EcmTcm[0] = new s_ECM_TCM { SectionECM = 0x40, SectionTCM = 72, Md5_ECM = new byte[16], Md5_TCM = Enumerable.Repeat((byte)3, 16).ToArray() };
             var section = u.ASSOCIATEToBuffer(associate);
             u.BufferToAssociate(section, 0, (uint)section.Length, ref u.ASSOCIATE);
             Assert.True(u.ASSOCIATE.Present);
             Assert.Equal(5, u.ASSOCIATE.EcmTcm.Length);
-            Assert.Equal(0x50, u.ASSOCIATE.EcmTcm[0].SectionECM);
-            Assert.Equal(56, u.ASSOCIATE.EcmTcm[0].SectionTCM);
+            Assert.Equal(0x40, u.ASSOCIATE.EcmTcm[0].SectionECM);
+            Assert.Equal(72, u.ASSOCIATE.EcmTcm[0].SectionTCM);
             Assert.Equal(associate.EcmTcm[0].Md5_TCM, u.ASSOCIATE.EcmTcm[0].Md5_TCM);
         }
 

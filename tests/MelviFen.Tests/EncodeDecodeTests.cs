@@ -46,12 +46,20 @@ namespace MelviFen.Tests
             return Path.Combine(Ui.WorkDir, name);
         }
 
+        static byte[] Sections(string backup)
+        {
+            var u = new PWGSTRUCTURE();
+            u.BufferToINDEX(File.ReadAllBytes(backup), 0, ref u.INDEX);
+            return u.INDEX.SectionList.Select(e => e.Type).ToArray();
+        }
+
         [Fact]
         public void DecodeShowsEngineAndGearboxDataFilesAndPairing()
         {
             Ui.Run(() =>
             {
                 var form = Open();
+                Assert.False(((Button)Ui.Field(form, "buttonSaveORI")).Enabled);
                 Click(form, "DecodeBrowseButton");
                 Assert.Empty(Ui.Messages);
                 Assert.Equal("0011223344556677", Text(form, "textBoxSN"));
@@ -178,21 +186,59 @@ namespace MelviFen.Tests
         }
 
         [Fact]
+        public void EncodeLeavesOutTheModsRemovedFromTheBackup()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Click(form, "buttonAnnullaMOD1");
+                Click(form, "buttonAnnullaMOD1_2");
+                Click(form, "EncodeButton");
+                Assert.StartsWith("Image saved to: ", Ui.Messages.Last());
+            }, new[] { Bin("backup.bin"), Saved("removed.bin") });
+
+            Assert.Equal(new byte[] { 0, 1, 2, 6, 16, 17, 18 }, Sections(Saved("removed.bin")));
+        }
+
+        [Fact]
+        public void ASecondDecodeKeepsNothingOfTheFirstBackup()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal("stage3.bin", Text(form, "textBoxDescMOD3"));
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal("Not Present", Text(form, "textBoxDescMOD3"));
+                Click(form, "EncodeButton");
+                Assert.StartsWith("Image saved to: ", Ui.Messages.Single());
+            }, new[] { Bin("compressed.bin"), Bin("backup.bin"), Saved("second.bin") });
+
+            Assert.Equal(new byte[] { 0, 1, 2, 6, 16, 17, 18, 0x40, 0x48 }, Sections(Saved("second.bin")));
+        }
+
+        [Fact]
         public void ModifyModeDownloadsTheOriginalFromTheDataBank()
         {
             var bank = Path.Combine(Ui.WorkDir, "databank");
             Directory.CreateDirectory(bank);
-            File.Copy(Bin("ori.bin"), Path.Combine(bank, "CAL123.ori"), true);
+            File.WriteAllBytes(Path.Combine(bank, "CAL123.ori"), new byte[256]);
             Environment.SetEnvironmentVariable("MELVIFEN_DATABANK", bank);
             Ui.Run(() =>
             {
                 var form = Open();
                 Click(form, "DecodeBrowseButton");
-                Assert.StartsWith("Download of the original file", Ui.Messages.Single());
+                Assert.StartsWith("The original file does not match", Ui.Messages[1]);
+                Assert.True(((Control)Ui.Field(form.MdiParent, "treeMenu")).Enabled);
+                File.Copy(Bin("ori.bin"), Path.Combine(bank, "CAL123.ori"), true);
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal(3, Ui.Messages.Count);
+                Assert.StartsWith("Download of the original file", Ui.Messages[2]);
                 Assert.Equal("Present", Text(form, "textBoxDescORI"));
                 Assert.True(((Button)Ui.Field(form, "buttonBrowseMOD2")).Enabled);
                 Assert.Equal(Ori, ((PWGSTRUCTURE)Ui.Field(form, "U")).ORI.M.ToArray());
-            }, new[] { Bin("modify.bin"), Saved("bank.ori") });
+            }, new[] { Bin("modify.bin"), Bin("modify.bin"), Saved("bank.ori") });
             Environment.SetEnvironmentVariable("MELVIFEN_DATABANK", null);
 
             Assert.Equal(Ori, File.ReadAllBytes(Saved("bank.ori")));

@@ -20,20 +20,20 @@ namespace PWGBACKUPDEFS
         ASSOCIATE = 6,
         TCM_ORI = 17,
         TCM_SWPC = 18,
-        MOD1 = 0x30,
-        MOD2 = 0x31,
-        MOD3 = 0x32,
-        MOD4 = 0x33,
-        MOD5 = 0x34,
-        TCM_MOD1 = 0x38,
-        TCM_MOD2 = 0x39,
-        DIFF1 = 0x50,
-        DIFF2 = 0x51,
-        DIFF3 = 0x52,
-        DIFF4 = 0x53,
-        DIFF5 = 0x54,
-        TCM_DIFF1 = 0x58,
-        TCM_DIFF2 = 0x59,
+        MOD1 = 0x20,
+        MOD2 = 0x21,
+        MOD3 = 0x22,
+        MOD4 = 0x23,
+        MOD5 = 0x24,
+        TCM_MOD1 = 0x28,
+        TCM_MOD2 = 0x29,
+        DIFF1 = 0x40,
+        DIFF2 = 0x41,
+        DIFF3 = 0x42,
+        DIFF4 = 0x43,
+        DIFF5 = 0x44,
+        TCM_DIFF1 = 0x48,
+        TCM_DIFF2 = 0x49,
         FILE_ID_GEN_BROWSE_MOD1 = MOD1,
         FILE_ID_GEN_BROWSE_MOD2 = MOD2,
         CET02_GEN_BROWSE_MOD3 = MOD3,
@@ -46,7 +46,7 @@ namespace PWGBACKUPDEFS
     /// <summary>
     /// Section numbers as the decoder names them, and the values of the data records. A
     /// DB_DESC section holds only the description of a modified file or diff that the device
-    /// takes from its data bank: MOD n + 0x30, DIFF n + 0x20.
+    /// takes from its data bank, in the slot of its MOD or DIFF section + 0x10.
     /// </summary>
     public static class Backup
     {
@@ -71,20 +71,20 @@ namespace PWGBACKUPDEFS
         public const int AREA_DIFF_5 = (int)SECTION_ID.DIFF5;
         public const int AREA_DIFF_1_TCM = (int)SECTION_ID.TCM_DIFF1;
         public const int AREA_DIFF_2_TCM = (int)SECTION_ID.TCM_DIFF2;
-        public const int DB_DESC_MOD_1 = AREA_MOD_1 + 0x30;
-        public const int DB_DESC_MOD_2 = AREA_MOD_2 + 0x30;
-        public const int DB_DESC_MOD_3 = AREA_MOD_3 + 0x30;
-        public const int DB_DESC_MOD_4 = AREA_MOD_4 + 0x30;
-        public const int DB_DESC_MOD_5 = AREA_MOD_5 + 0x30;
-        public const int DB_DESC_MOD_1_TCM = AREA_MOD_1_TCM + 0x30;
-        public const int DB_DESC_MOD_2_TCM = AREA_MOD_2_TCM + 0x30;
-        public const int DB_DESC_DIFF_1 = AREA_DIFF_1 + 0x20;
-        public const int DB_DESC_DIFF_2 = AREA_DIFF_2 + 0x20;
-        public const int DB_DESC_DIFF_3 = AREA_DIFF_3 + 0x20;
-        public const int DB_DESC_DIFF_4 = AREA_DIFF_4 + 0x20;
-        public const int DB_DESC_DIFF_5 = AREA_DIFF_5 + 0x20;
-        public const int DB_DESC_DIFF_1_TCM = AREA_DIFF_1_TCM + 0x20;
-        public const int DB_DESC_DIFF_2_TCM = AREA_DIFF_2_TCM + 0x20;
+        public const int DB_DESC_MOD_1 = AREA_MOD_1 + 0x10;
+        public const int DB_DESC_MOD_2 = AREA_MOD_2 + 0x10;
+        public const int DB_DESC_MOD_3 = AREA_MOD_3 + 0x10;
+        public const int DB_DESC_MOD_4 = AREA_MOD_4 + 0x10;
+        public const int DB_DESC_MOD_5 = AREA_MOD_5 + 0x10;
+        public const int DB_DESC_MOD_1_TCM = AREA_MOD_1_TCM + 0x10;
+        public const int DB_DESC_MOD_2_TCM = AREA_MOD_2_TCM + 0x10;
+        public const int DB_DESC_DIFF_1 = AREA_DIFF_1 + 0x10;
+        public const int DB_DESC_DIFF_2 = AREA_DIFF_2 + 0x10;
+        public const int DB_DESC_DIFF_3 = AREA_DIFF_3 + 0x10;
+        public const int DB_DESC_DIFF_4 = AREA_DIFF_4 + 0x10;
+        public const int DB_DESC_DIFF_5 = AREA_DIFF_5 + 0x10;
+        public const int DB_DESC_DIFF_1_TCM = AREA_DIFF_1_TCM + 0x10;
+        public const int DB_DESC_DIFF_2_TCM = AREA_DIFF_2_TCM + 0x10;
 
         /// <summary>
         /// Header word (bytes 14-15) at or above which the sections are compressed.

@@ -2,7 +2,8 @@
 """Writes the test backups in the layout of PWGBACKUPDEFS.PWGSTRUCTURE and the device stand-in:
 backup.bin (engine and gearbox data, originals, SWPC, an engine MOD1, a gearbox MOD1 and their
 pairing), modify.bin (engine data in data-bank "modify" mode without its original, and a MOD1
-that the device holds in its data bank) and the originals ori.bin and ori_tcm.bin."""
+that the device holds in its data bank), compressed.bin (compressed engine sections with a MOD3)
+and the originals ori.bin and ori_tcm.bin."""
 import hashlib, random, struct, zlib
 
 rnd = random.Random(7)
@@ -27,8 +28,11 @@ def mod(ori, name, changes):
         m[at] = value
     return desc(name) + bytes(m)
 
-def container(sections):
-    head = b'UNIQ' + bytes(8) + struct.pack('>HH', len(sections), 0)
+def packed(payload, keep=0):
+    return payload[:keep] + struct.pack('>I', len(payload) - keep) + zlib.compress(payload[keep:])
+
+def container(sections, compressed=0):
+    head = b'UNIQ' + bytes(8) + struct.pack('>HH', len(sections), compressed)
     body = b''
     for sid, payload in sections:
         head += bytes([sid, 0, 0, 0]) + struct.pack('>II', len(payload), zlib.crc32(payload)) + bytes(4)
@@ -39,12 +43,15 @@ mod1 = mod(ORI, 'stage1.bin', [(100, 0x55), (101, 0x66)])
 mod1_tcm = mod(ORI_TCM, 'shift.bin', [(90, 0x11)])
 md5_ecm = hashlib.md5(mod1[32:][0:64]).digest()
 md5_tcm = hashlib.md5(mod1_tcm[32:][0:64]).digest()
-associate = bytes([0x80, 1, 0x30, 56]) + md5_ecm + md5_tcm + bytes(34 * 4)
+associate = bytes([0x80, 1, 0x20, 40]) + md5_ecm + md5_tcm + bytes(34 * 4)
 open('backup.bin', 'wb').write(container([
     (0, data(ORI, 'CAL123')), (1, ORI), (2, bytes([0])), (6, associate),
     (16, data(ORI_TCM, 'TCM456')), (17, ORI_TCM), (18, bytes([0])),
-    (0x30, mod1), (0x38, mod1_tcm)]))
+    (0x20, mod1), (0x28, mod1_tcm)]))
 open('modify.bin', 'wb').write(container([
-    (0, data(ORI, 'CAL123', dbdiff_last=1)), (1, b''), (2, bytes([1])), (0x60, b'DB stage 1')]))
+    (0, data(ORI, 'CAL123', dbdiff_last=1)), (1, b''), (2, bytes([1])), (0x30, b'DB stage 1')]))
+open('compressed.bin', 'wb').write(container([
+    (0, packed(data(ORI, 'CAL789'))), (1, packed(ORI)), (2, packed(bytes([0]))),
+    (0x22, packed(mod(ORI, 'stage3.bin', [(150, 0x33)]), 32))], 1))
 open('ori.bin', 'wb').write(ORI)
 open('ori_tcm.bin', 'wb').write(ORI_TCM)
