@@ -42,6 +42,7 @@ namespace MelviFen.Tests
                 Ui.Click((Control)Ui.Field(languages, "pictureBoxLangITA"));
                 Assert.Equal("Lingue", Ui.MenuNode(main, "IDS_LANGUAGES").Text);
                 Assert.Equal("Pronto", PWGGlobals.StaticGlobals.LOC.GetString("IDS_READY"));
+                Assert.Equal("Ripristina", ((Control)Ui.Field(Ui.Open(main, "IDS_BACKUPRESTORE"), "buttonRestore")).Text);
                 main.Close();
 
                 Settings.Default.Reload();
