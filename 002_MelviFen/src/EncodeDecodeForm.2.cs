@@ -148,6 +148,10 @@ namespace MelviFen
 
 			// Encoding stays off until a backup has been decoded at least up to the gearbox part.
 			EncodeButton.Enabled = false;
+			// The engine slot buttons stay off until the new backup's header tells which slots it has.
+			buttonSaveORI.Enabled = buttonSaveMOD1.Enabled = buttonSaveMOD2.Enabled = buttonSaveMOD3.Enabled = buttonSaveMOD4.Enabled = buttonSaveMOD5.Enabled = false;
+			buttonBrowseORI.Enabled = buttonBrowseMOD1.Enabled = buttonBrowseMOD2.Enabled = buttonBrowseMOD3.Enabled = buttonBrowseMOD4.Enabled = buttonBrowseMOD5.Enabled = false;
+			buttonAnnullaORI.Enabled = buttonAnnullaMOD1.Enabled = buttonAnnullaMOD2.Enabled = buttonAnnullaMOD3.Enabled = buttonAnnullaMOD4.Enabled = buttonAnnullaMOD5.Enabled = false;
 
             panelFile2.Visible = false;
             panelFile2.Enabled = false;

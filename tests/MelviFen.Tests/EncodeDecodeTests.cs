@@ -219,6 +219,22 @@ namespace MelviFen.Tests
         }
 
         [Fact]
+        public void ARefusedFileLeavesTheSlotButtonsOff()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Assert.True(((Button)Ui.Field(form, "buttonSaveORI")).Enabled);
+                File.WriteAllText(Saved("notes.txt"), "not a backup");
+                Click(form, "DecodeBrowseButton");
+                Assert.StartsWith("I'm Unable to read files correctly", Ui.Messages.Single());
+                Assert.False(((Button)Ui.Field(form, "buttonSaveORI")).Enabled);
+                Assert.False(((Button)Ui.Field(form, "buttonBrowseMOD1")).Enabled);
+            }, new[] { Bin("backup.bin"), Saved("notes.txt") });
+        }
+
+        [Fact]
         public void ModifyModeDownloadsTheOriginalFromTheDataBank()
         {
             var bank = Path.Combine(Ui.WorkDir, "databank");
