@@ -71,7 +71,12 @@ namespace MelviFen.Tests
             return queue;
         }
 
-        public static void Run(Action job, string[] files = null, DialogResult[] replies = null)
+        /// <summary>
+        /// Runs a job as one session of the program. Mono's WinForms now and then drops a post from
+        /// a worker thread to the window thread (a BackgroundWorker's completion), so a job that
+        /// timed out waiting is run once more from the start.
+        /// </summary>
+        public static void Run(Action job, string[] files = null, DialogResult[] replies = null, bool again = true)
         {
             Messages.Clear();
             if (Directory.Exists(DevicesDir))
@@ -91,10 +96,15 @@ namespace MelviFen.Tests
                 foreach (var f in Application.OpenForms.Cast<Form>().ToList())
                     f.Dispose();
                 PWGGlobals.StaticGlobals.progressForm = new PWGGlobals.ProgressForm();
+                // Files the session left open are closed, as they are when the program ends.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
                 done.Set();
             });
             done.Wait();
-            if (error != null)
+            if (error != null && again && error.Message.Contains("timed out"))
+                Run(job, files, replies, false);
+            else if (error != null)
                 throw new Exception(error.Message, error);
         }
 
