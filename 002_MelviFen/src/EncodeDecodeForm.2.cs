@@ -1162,33 +1162,22 @@ namespace MelviFen
 
                                 string fileToSearch = "";
 
-                                // fileToSearch is reused by reference for all five slots. EcmTcm
-                                // entries 0 to 4 feed combo boxes 1 to 5 in that order, so the
-                                // array must hold at least five entries.
-                                SearchModTcmFromSection(Indexes.ASSOCIATE.EcmTcm[0].SectionTCM, ref fileToSearch);
-                                
-                                comboBoxAssociaFile1.Text = fileToSearch;
-                                comboBoxAssociaFile1.Enabled = true;
-
-                                SearchModTcmFromSection(Indexes.ASSOCIATE.EcmTcm[1].SectionTCM, ref fileToSearch);
-
-                                comboBoxAssociaFile2.Text = fileToSearch;
-                                comboBoxAssociaFile2.Enabled = true;
-
-                                SearchModTcmFromSection(Indexes.ASSOCIATE.EcmTcm[2].SectionTCM, ref fileToSearch);
-
-                                comboBoxAssociaFile3.Text = fileToSearch;
-                                comboBoxAssociaFile3.Enabled = true;
-
-                                SearchModTcmFromSection(Indexes.ASSOCIATE.EcmTcm[3].SectionTCM, ref fileToSearch);
-
-                                comboBoxAssociaFile4.Text = fileToSearch;
-                                comboBoxAssociaFile4.Enabled = true;
-
-                                SearchModTcmFromSection(Indexes.ASSOCIATE.EcmTcm[4].SectionTCM, ref fileToSearch);
-
-                                comboBoxAssociaFile5.Text = fileToSearch;
-                                comboBoxAssociaFile5.Enabled = true;
+                                // fileToSearch is reused by reference for all five slots. Each of the first Occorrenze
+                                // EcmTcm entries names its engine MOD in SectionECM (MODk or DIFFk) and feeds that MOD's
+                                // combo box; a box that no entry names stays empty.
+                                ComboBox[] comboBoxAssociaFile = { comboBoxAssociaFile1, comboBoxAssociaFile2, comboBoxAssociaFile3, comboBoxAssociaFile4, comboBoxAssociaFile5 };
+                                for (int k = 0; k < comboBoxAssociaFile.Length; k++)
+                                {
+                                    foreach (s_ECM_TCM EcmTcm in Indexes.ASSOCIATE.EcmTcm.Take(Indexes.ASSOCIATE.Occorrenze))
+                                    {
+                                        if (EcmTcm.SectionECM == Backup.AREA_MOD_1 + k || EcmTcm.SectionECM == Backup.AREA_DIFF_1 + k)
+                                        {
+                                            SearchModTcmFromSection(EcmTcm.SectionTCM, ref fileToSearch);
+                                            comboBoxAssociaFile[k].Text = fileToSearch;
+                                        }
+                                    }
+                                    comboBoxAssociaFile[k].Enabled = true;
+                                }
 
                                 // Pairing starts unchecked after every decode, whatever the
                                 // associate section holds.

@@ -186,6 +186,24 @@ namespace MelviFen.Tests
         }
 
         [Fact]
+        public void APairDecodesOnTheRowOfItsModWhenTheModsBeforeItAreRemoved()
+        {
+            File.WriteAllBytes(Saved("stage2.bin"), Ori.Select((b, i) => i == 200 ? (byte)0x55 : b).ToArray());
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Click(form, "buttonAnnullaMOD1");
+                Click(form, "buttonBrowseMOD2");
+                ((ComboBox)Ui.Field(form, "comboBoxAssociaFile2")).Text = "shift.bin";
+                Click(form, "EncodeButton");
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal("shift.bin", Text(form, "comboBoxAssociaFile2"));
+                Assert.Equal("", Text(form, "comboBoxAssociaFile1"));
+            }, new[] { Bin("backup.bin"), Saved("stage2.bin"), Saved("paired.bin"), Saved("paired.bin") });
+        }
+
+        [Fact]
         public void EncodeLeavesOutTheModsRemovedFromTheBackup()
         {
             Ui.Run(() =>
