@@ -63,6 +63,12 @@ namespace MelviFen.Tests
             var t = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                // The context posts through one control, made by the first thread that made a
+                // form; when that was a test's own thread (a static form set as a test method is
+                // compiled), posts went where no one handled them. This thread takes them over.
+                var poster = new Control();
+                poster.CreateControl();
+                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, poster);
                 foreach (var job in queue.GetConsumingEnumerable())
                     job();
             }) { IsBackground = true };
@@ -71,12 +77,7 @@ namespace MelviFen.Tests
             return queue;
         }
 
-        /// <summary>
-        /// Runs a job as one session of the program. Mono's WinForms now and then drops a post from
-        /// a worker thread to the window thread (a BackgroundWorker's completion), so a job that
-        /// timed out waiting is run once more from the start.
-        /// </summary>
-        public static void Run(Action job, string[] files = null, DialogResult[] replies = null, bool again = true)
+        public static void Run(Action job, string[] files = null, DialogResult[] replies = null)
         {
             Messages.Clear();
             if (Directory.Exists(DevicesDir))
@@ -102,9 +103,7 @@ namespace MelviFen.Tests
                 done.Set();
             });
             done.Wait();
-            if (error != null && again && error.Message.Contains("timed out"))
-                Run(job, files, replies, false);
-            else if (error != null)
+            if (error != null)
                 throw new Exception(error.Message, error);
         }
 
