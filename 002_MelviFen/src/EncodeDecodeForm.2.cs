@@ -1162,9 +1162,9 @@ namespace MelviFen
 
                                 string fileToSearch = "";
 
-                                // fileToSearch is reused by reference for all five slots. Each of the first Occorrenze
-                                // EcmTcm entries names its engine MOD in SectionECM (MODk or DIFFk) and feeds that MOD's
-                                // combo box; a box that no entry names stays empty.
+                                // fileToSearch is reused by reference for all five slots. Each of the first
+                                // Occorrenze EcmTcm entries names its engine MOD in SectionECM (MODk or DIFFk)
+                                // and feeds that MOD's combo box; a box that no entry names stays empty.
                                 ComboBox[] comboBoxAssociaFile = { comboBoxAssociaFile1, comboBoxAssociaFile2, comboBoxAssociaFile3, comboBoxAssociaFile4, comboBoxAssociaFile5 };
                                 for (int k = 0; k < comboBoxAssociaFile.Length; k++)
                                 {
