@@ -488,10 +488,9 @@ namespace MelviFen
                             if (AssociaState_TCM)
                             {
                                 err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_DATA_TCM, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_DATA_TCM)).Length, ref buffer_backup_TCM);
-                                // A failed gearbox data download ends the decoding only when no
-                                // engine data was decoded. With engine data present the steps
-                                // below still run.
-                                if (err != (int)PWGERR.PWG_NO_ERROR && !Indexes.DATA.Present) return DecodeExit.DeviceStatus;
+                                // A failed gearbox data download ends the decoding, as a failed
+                                // download of any other section does.
+                                if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                 if (Compressed)
                                 {
@@ -1184,12 +1183,11 @@ namespace MelviFen
                                 checkBoxAssocia.Checked = false;
                             }
 
-                            // Statistics are sent when the engine unit has no modified or diff
-                            // file, or when the gearbox unit has none. A backup that has gearbox
-                            // data but no gearbox modifications therefore always reports.
+                            // Statistics are sent only when neither the engine unit nor the
+                            // gearbox unit has a modified or diff file.
                             if (((Indexes.MOD1.Present == false) && (Indexes.MOD2.Present == false) && (Indexes.MOD3.Present == false) && (Indexes.MOD4.Present == false) && (Indexes.MOD5.Present == false)
                                 && (Indexes.DIFF1.Present == false) && (Indexes.DIFF2.Present == false) && (Indexes.DIFF3.Present == false) && (Indexes.DIFF4.Present == false) && (Indexes.DIFF5.Present == false))
-                                || ((Indexes.MOD1_TCM.Present == false) && (Indexes.MOD2_TCM.Present == false) && (Indexes.DIFF1_TCM.Present == false) && (Indexes.DIFF2_TCM.Present == false)))
+                                && ((Indexes.MOD1_TCM.Present == false) && (Indexes.MOD2_TCM.Present == false) && (Indexes.DIFF1_TCM.Present == false) && (Indexes.DIFF2_TCM.Present == false)))
                             {
                                 string errtext = "";
 

@@ -633,31 +633,31 @@ namespace MelviFen
             buttonSaveORI.Enabled = false;
             buttonAnnullaORI.Enabled = false;
 
-            U.MOD1.Present = false;
+            U.MOD1.Present = U.DIFF1.Present = false;
             textBoxDescMOD1.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
             buttonBrowseMOD1.Enabled = false;
             buttonSaveMOD1.Enabled = false;
             buttonAnnullaMOD1.Enabled = false;
 
-            U.MOD2.Present = false;
+            U.MOD2.Present = U.DIFF2.Present = false;
             textBoxDescMOD2.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
             buttonBrowseMOD2.Enabled = false;
             buttonSaveMOD2.Enabled = false;
             buttonAnnullaMOD2.Enabled = false;
 
-            U.MOD3.Present = false;
+            U.MOD3.Present = U.DIFF3.Present = false;
             textBoxDescMOD3.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
             buttonBrowseMOD3.Enabled = false;
             buttonSaveMOD3.Enabled = false;
             buttonAnnullaMOD3.Enabled = false;
 
-            U.MOD4.Present = false;
+            U.MOD4.Present = U.DIFF4.Present = false;
             textBoxDescMOD4.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
             buttonBrowseMOD4.Enabled = false;
             buttonSaveMOD4.Enabled = false;
             buttonAnnullaMOD4.Enabled = false;
 
-            U.MOD5.Present = false;
+            U.MOD5.Present = U.DIFF5.Present = false;
             textBoxDescMOD5.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
             buttonBrowseMOD5.Enabled = false;
             buttonSaveMOD5.Enabled = false;
@@ -705,7 +705,7 @@ namespace MelviFen
                 buttonBrowseMOD1.Enabled = true;
             }
             else
-                U.MOD1.Present = false;
+                U.MOD1.Present = U.DIFF1.Present = false;
 
             // Every successful removal clears the association text, so a later browse may unlock
             // the combo again.
@@ -739,7 +739,7 @@ namespace MelviFen
                 buttonBrowseMOD2.Enabled = true;
             }
             else
-                U.MOD2.Present = false;
+                U.MOD2.Present = U.DIFF2.Present = false;
 
             textBoxDescMOD2.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
 
@@ -771,7 +771,7 @@ namespace MelviFen
                 buttonBrowseMOD3.Enabled = true;
             }
             else
-                U.MOD3.Present = false;
+                U.MOD3.Present = U.DIFF3.Present = false;
 
             textBoxDescMOD3.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
 
@@ -803,7 +803,7 @@ namespace MelviFen
                 buttonBrowseMOD4.Enabled = true;
             }
             else
-                U.MOD4.Present = false;
+                U.MOD4.Present = U.DIFF4.Present = false;
 
             textBoxDescMOD4.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
 
@@ -835,7 +835,7 @@ namespace MelviFen
                 buttonBrowseMOD5.Enabled = true;
             }
             else
-                U.MOD5.Present = false;
+                U.MOD5.Present = U.DIFF5.Present = false;
 
             textBoxDescMOD5.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
 

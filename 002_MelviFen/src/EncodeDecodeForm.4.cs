@@ -175,6 +175,11 @@ namespace MelviFen
                 }
 
                 // Upload the modified file/files
+                // A slot decoded as a diff while no original was loaded holds only the diff. As
+                // on saving, its modified file is rebuilt from the original, so the diff is
+                // encoded too.
+                if (!U.MOD1.Present)
+                    U.ApplyDiff(U.ORI, ref U.MOD1, ref U.DIFF1);
                 if (U.MOD1.Present && ISECM)
                 {
                     byte[] B;
@@ -217,6 +222,8 @@ namespace MelviFen
                         goto Esci;
                 }
 
+                if (!U.MOD2.Present)
+                    U.ApplyDiff(U.ORI, ref U.MOD2, ref U.DIFF2);
                 if (U.MOD2.Present && ISECM)
                 {
                     byte[] B;
@@ -252,6 +259,8 @@ namespace MelviFen
                         goto Esci;
                 }
 
+                if (!U.MOD3.Present)
+                    U.ApplyDiff(U.ORI, ref U.MOD3, ref U.DIFF3);
                 if (U.MOD3.Present && ISECM)
                 {
                     byte[] B;
@@ -286,6 +295,8 @@ namespace MelviFen
                         goto Esci;
                 }
 
+                if (!U.MOD4.Present)
+                    U.ApplyDiff(U.ORI, ref U.MOD4, ref U.DIFF4);
                 if (U.MOD4.Present && ISECM)
                 {
                     byte[] B;
@@ -320,6 +331,8 @@ namespace MelviFen
                         goto Esci;
                 }
 
+                if (!U.MOD5.Present)
+                    U.ApplyDiff(U.ORI, ref U.MOD5, ref U.DIFF5);
                 if (U.MOD5.Present && ISECM)
                 {
                     byte[] B;
@@ -355,6 +368,8 @@ namespace MelviFen
                 }
 
                 // mod1 tcm
+                if (!U.MOD1_TCM.Present)
+                    U.ApplyDiff(U.ORI_TCM, ref U.MOD1_TCM, ref U.DIFF1_TCM);
                 if (U.MOD1_TCM.Present && ISTCM)
                 {
                     byte[] B;
@@ -392,6 +407,8 @@ namespace MelviFen
                 }
 
                 //mod 2 tcm
+                if (!U.MOD2_TCM.Present)
+                    U.ApplyDiff(U.ORI_TCM, ref U.MOD2_TCM, ref U.DIFF2_TCM);
                 if (U.MOD2_TCM.Present && ISTCM)
                 {
                     byte[] B;
@@ -726,7 +743,10 @@ namespace MelviFen
                 MS = new MemoryStream();
                 sts = StaticGlobals.Common.ExtractZipEntry(zf, ZE.FileName, MS);
                 if (sts < 0)
+                {
+                    zf.Dispose();
                     return 2;
+                }
             }
             zf.Dispose();
 

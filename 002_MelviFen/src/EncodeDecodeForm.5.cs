@@ -19,10 +19,6 @@ namespace MelviFen
             if (openFileDialog.ShowDialog() != DialogResult.OK)
                 return;
             sModName = this.textBoxDescMOD1_2.Text;
-            // The old description is taken out of every pairing list first, so that reloading does
-            // not leave a stale entry. An empty box or the placeholder text has nothing to remove.
-            if (sModName != "" && sModName != "NON PRESENTE")
-                this.ComboBoxRemoveItem(sModName);
             destFile = File.ReadAllBytes(openFileDialog.FileName);
             // The file is accepted only if its length equals OriSize exactly. A shorter or longer
             // file is rejected with a message and nothing is assigned.
@@ -30,6 +26,11 @@ namespace MelviFen
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
             else if (this.VerifyModForUpload(destFile, Path.GetFileNameWithoutExtension(openFileDialog.FileName), bNameOk) == 0)
             {
+                // Once the new file is accepted, the old description is taken out of every pairing
+                // list, so that reloading does not leave a stale entry. A rejected file leaves the
+                // loaded one pairable. An empty box or the placeholder text has nothing to remove.
+                if (sModName != "" && sModName != "NON PRESENTE")
+                    this.ComboBoxRemoveItem(sModName);
                 this.U.AssignSection(SECTION_ID.SEC_MOD1_TCM, destFile, Path.GetFileName(openFileDialog.FileName));
                 this.textBoxDescMOD1_2.Text = this.U.MOD1_TCM.Desc.Description;
                 this.buttonAnnullaMOD1_2.Enabled = true;
@@ -65,13 +66,13 @@ namespace MelviFen
             if (openFileDialog.ShowDialog() != DialogResult.OK)
                 return;
             sModName = this.textBoxDescMOD2_2.Text;
-            if (sModName != "" && sModName != "NON PRESENTE")
-                this.ComboBoxRemoveItem(sModName);
             destFile = File.ReadAllBytes(openFileDialog.FileName);
             if ((long)destFile.Length != (long)this.U.DATA_TCM.CarData.OriSize)
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
             else if (this.VerifyModForUpload(destFile, Path.GetFileNameWithoutExtension(openFileDialog.FileName), bNameOk) == 0)
             {
+                if (sModName != "" && sModName != "NON PRESENTE")
+                    this.ComboBoxRemoveItem(sModName);
                 this.U.AssignSection(SECTION_ID.SEC_MOD2_TCM, destFile, Path.GetFileName(openFileDialog.FileName));
                 this.textBoxDescMOD2_2.Text = this.U.MOD2_TCM.Desc.Description;
                 this.buttonAnnullaMOD2_2.Enabled = true;
@@ -108,12 +109,12 @@ namespace MelviFen
             this.buttonBrowseORI2.Enabled = true;
             this.buttonSaveORI2.Enabled = false;
             this.buttonAnnullaORI2.Enabled = false;
-            this.U.MOD1_TCM.Present = false;
+            this.U.MOD1_TCM.Present = this.U.DIFF1_TCM.Present = false;
             this.textBoxDescMOD1_2.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
             this.buttonBrowseMOD1_2.Enabled = false;
             this.buttonSaveMOD1_2.Enabled = false;
             this.buttonAnnullaMOD1_2.Enabled = false;
-            this.U.MOD2_TCM.Present = false;
+            this.U.MOD2_TCM.Present = this.U.DIFF2_TCM.Present = false;
             this.textBoxDescMOD2_2.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");
             this.buttonBrowseMOD2_2.Enabled = false;
             this.buttonSaveMOD2_2.Enabled = false;
@@ -156,7 +157,7 @@ namespace MelviFen
                 this.buttonBrowseMOD1_2.Enabled = true;
             }
             else
-                this.U.MOD1_TCM.Present = false;
+                this.U.MOD1_TCM.Present = this.U.DIFF1_TCM.Present = false;
             // This must run before the description box is overwritten on the next line, because
             // the pairing lists are matched by that text.
             this.ComboBoxRemoveItem(this.textBoxDescMOD1_2.Text);
@@ -187,7 +188,7 @@ namespace MelviFen
                 this.buttonBrowseMOD2_2.Enabled = true;
             }
             else
-                this.U.MOD2_TCM.Present = false;
+                this.U.MOD2_TCM.Present = this.U.DIFF2_TCM.Present = false;
             // This reads the description before the next line replaces it with the placeholder.
             this.ComboBoxRemoveItem(this.textBoxDescMOD2_2.Text);
             this.textBoxDescMOD2_2.Text = StaticGlobals.LOC.GetString("IDS_NOT_PRESENT");

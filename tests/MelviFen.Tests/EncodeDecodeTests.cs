@@ -132,6 +132,26 @@ namespace MelviFen.Tests
         }
 
         [Fact]
+        public void ARefusedGearboxModLeavesTheLoadedOnesPairable()
+        {
+            File.WriteAllBytes(Saved("short.ori"), new byte[10]);
+            var gear2 = File.ReadAllBytes(Bin("ori_tcm.bin"));
+            gear2[95] ^= 0xFF;
+            File.WriteAllBytes(Saved("gear2.bin"), gear2);
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Click(form, "buttonBrowseMOD2_2");
+                Click(form, "buttonBrowseMOD1_2");
+                Click(form, "buttonBrowseMOD2_2");
+                Assert.Equal(new[] { "File length mismatch", "File length mismatch" }, Ui.Messages);
+                Assert.Equal("shift.bin", Text(form, "textBoxDescMOD1_2"));
+                Assert.Equal(new object[] { "shift.bin", "gear2.bin" }, ((ComboBox)Ui.Field(form, "comboBoxAssociaFile1")).Items.Cast<object>());
+            }, new[] { Bin("backup.bin"), Saved("gear2.bin"), Saved("short.ori"), Saved("short.ori") });
+        }
+
+        [Fact]
         public void RemoveTakesAModOutLocallyOrFromTheDeviceDataBank()
         {
             Ui.Run(() =>
@@ -201,6 +221,22 @@ namespace MelviFen.Tests
                 Assert.Equal("shift.bin", Text(form, "comboBoxAssociaFile2"));
                 Assert.Equal("", Text(form, "comboBoxAssociaFile1"));
             }, new[] { Bin("backup.bin"), Saved("stage2.bin"), Saved("paired.bin"), Saved("paired.bin") });
+        }
+
+        [Fact]
+        public void ADiffDecodedWithoutItsOriginalIsEncodedOnceTheOriginalIsLoaded()
+        {
+            Ui.Run(() =>
+            {
+                var form = Open();
+                Click(form, "DecodeBrowseButton");
+                Assert.Equal("tune.bin", Text(form, "textBoxDescMOD2"));
+                Click(form, "buttonBrowseORI");
+                Click(form, "EncodeButton");
+                Assert.StartsWith("Image saved to: ", Ui.Messages.Last());
+            }, new[] { Bin("diff.bin"), Bin("ori.bin"), Saved("tuned.bin") }, new[] { DialogResult.No });
+
+            Assert.Contains((byte)0x41, Sections(Saved("tuned.bin")));
         }
 
         [Fact]

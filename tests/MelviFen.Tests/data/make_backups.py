@@ -2,8 +2,9 @@
 """Writes the test backups in the layout of PWGBACKUPDEFS.PWGSTRUCTURE and the device stand-in:
 backup.bin (engine and gearbox data, originals, SWPC, an engine MOD1, a gearbox MOD1 and their
 pairing), modify.bin (engine data in data-bank "modify" mode without its original, and a MOD1
-that the device holds in its data bank), compressed.bin (compressed engine sections with a MOD3)
-and the originals ori.bin and ori_tcm.bin."""
+that the device holds in its data bank), diff.bin (the same mode with a diff in slot 2),
+compressed.bin (compressed engine sections with a MOD3) and the originals ori.bin and
+ori_tcm.bin."""
 import hashlib, random, struct, zlib
 
 rnd = random.Random(7)
@@ -50,6 +51,9 @@ open('backup.bin', 'wb').write(container([
     (0x20, mod1), (0x28, mod1_tcm)]))
 open('modify.bin', 'wb').write(container([
     (0, data(ORI, 'CAL123', dbdiff_last=1)), (1, b''), (2, bytes([1])), (0x30, b'DB stage 1')]))
+open('diff.bin', 'wb').write(container([
+    (0, data(ORI, 'CAL123', dbdiff_last=1)), (1, b''), (2, bytes([1])),
+    (0x41, desc('tune.bin') + struct.pack('>II', 1, 120) + bytes([0x44]))]))
 open('compressed.bin', 'wb').write(container([
     (0, packed(data(ORI, 'CAL789'))), (1, packed(ORI)), (2, packed(bytes([0]))),
     (0x22, packed(mod(ORI, 'stage3.bin', [(150, 0x33)]), 32))], 1))
