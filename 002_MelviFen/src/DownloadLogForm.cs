@@ -87,6 +87,12 @@ namespace MelviFen
             catch (Exception ex)
             {
                 PWGGlobals.StaticGlobals.WriteSoftwareLog(ex);
+                // A failed download or write is shown, and the screen comes back as after a run.
+                Cursor.Current = Cursors.Default;
+                PWGGlobals.StaticGlobals.LOC.ErrorMessage(ex.Message);
+                PWGGlobals.StaticGlobals.DisplayStatus("IDS_READY");
+                PWGGlobals.StaticGlobals.ResetTreeMenu();
+                buttonStart.Enabled = true;
             }
         }
 

@@ -23,12 +23,15 @@ namespace MelviFen.Tests
 
                 var screen = Ui.Open(main, "IDS_DOWNLOADLOG");
                 ((Button)Ui.Field(screen, "buttonStart")).PerformClick();
+                Assert.Equal("Access to the path \"/sys/device.mstlog\" is denied.", Ui.Messages.Single());
+                Assert.True(((Button)Ui.Field(screen, "buttonStart")).Enabled);
+                ((Button)Ui.Field(screen, "buttonStart")).PerformClick();
 
                 var progress = (ProgressControl)Ui.Field(screen, "progressControl");
                 Assert.True(progress.Bar.Maximum > 1);
                 Assert.Equal(progress.Bar.Maximum, progress.Bar.Value);
                 Assert.True(((TreeView)Ui.Field(main, "treeMenu")).Enabled);
-            }, new[] { saved });
+            }, new[] { "/sys/device.mstlog", saved });
 
             Assert.Equal("engine map written\r\n", File.ReadAllText(saved));
         }
