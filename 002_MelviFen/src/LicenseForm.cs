@@ -89,15 +89,21 @@ namespace MelviFen
                 // Transfers the chosen amount, at least 1 by the control's minimum, from the
                 // master owner to the serial picked in the grid.
                 pwgError = StaticGlobals.PWGService.TransferCredits(StaticGlobals.masterDevice.Info.OwnerID, textBoxSN.Text, (int)numericUpDownGivenCredits.Value);
+                List<s_PRODUCT> products = new List<s_PRODUCT>();
                 if (pwgError == 0)
                 {
-                    // Credits are read back only after a successful transfer. The error from
-                    // whichever call failed is shown.
+                    // Credits and products are read back only after a successful transfer, so
+                    // the grid rebuilt below shows the new credits. The error from whichever call
+                    // failed is shown.
                     pwgError = StaticGlobals.PWGService.GetCredits(StaticGlobals.masterDevice.Info.OwnerID, ref TotCredits);
                 }
                 if (pwgError == 0)
                 {
-                    textBoxAvailableCredits.Text = TotCredits.ToString();
+                    pwgError = StaticGlobals.PWGService.GetProductList(StaticGlobals.masterDevice.Info.OwnerID, new DateTime(2000, 1, 1), ref products);
+                }
+                if (pwgError == 0)
+                {
+                    AssignLicenseList(products, TotCredits);
                     StaticGlobals.LOC.WaitMessage("IDS_OPERATION_COMPLETED");
                 }
                 else
@@ -209,7 +215,7 @@ namespace MelviFen
             }
             catch (Exception Error)
             {
-                string Dummy = Error.Message;
+                StaticGlobals.LOC.ErrorMessage(Error.Message);
             }
         }
 
@@ -271,19 +277,17 @@ namespace MelviFen
             // Any result other than 2 leaves the timer running for the next tick.
             if (StaticGlobals.PWGIII.Connect() != 2)
                 return;
-            // Stopped before the loop so detection runs once per connection. DoubleConnectionCheck
-            // takes over afterwards.
-            CheckUserConnection.Enabled = false;
-            // Repeats on the UI thread until both serial numbers are read and Start_Application
-            // returns 0. A failed read jumps to the loop condition and retries.
+            // Both serial numbers are read and the user device started once. A failed read or
+            // start, or no master among the two, returns with the timer running, so the next tick
+            // tries again and the form stays responsive.
             do
             {
                 string SN1 = "";
                 if (StaticGlobals.PWGIII.Get_Serial_Number(0, ref SN1) != 0)
-                    continue;
+                    return;
                 string SN2 = "";
                 if (StaticGlobals.PWGIII.Get_Serial_Number(1, ref SN2) != 0)
-                    continue;
+                    return;
                 // The device whose serial equals the master's is skipped, so the other index is
                 // taken as the user device.
                 if (SN1 == StaticGlobals.masterDevice.Info.SN)
@@ -296,9 +300,14 @@ namespace MelviFen
                     UserDeviceIndex = 0;
                     UserSerialNumber = SN1;
                 }
-                if (StaticGlobals.PWGIII.Start_Application(UserDeviceIndex) == 0)
-                    break;
-            } while (true);
+                else
+                    return;
+                if (StaticGlobals.PWGIII.Start_Application(UserDeviceIndex) != 0)
+                    return;
+            } while (false);
+            // Stopped once the user device is found, so detection runs once per connection.
+            // DoubleConnectionCheck takes over afterwards.
+            CheckUserConnection.Enabled = false;
             // Setting the text raises TextChanged, which filters the grid to serials containing
             // this one.
             textBoxSearchSN.Text = UserSerialNumber;

@@ -154,7 +154,12 @@ namespace MelviFen
                    
                 Cursor.Current = Cursors.Default;
             }
-            catch (Exception ex) { StaticGlobals.WriteSoftwareLog(ex); }
+            catch (Exception ex)
+            {
+                StaticGlobals.WriteSoftwareLog(ex);
+                // A failed attempt offers a retry, as when every attempt fails.
+                internetLinkControl.LinkStatus = CommonComponents.ILC_LINK_STATUS.RETRY_START_LINK;
+            }
         }
 
         private void internetLinkControl_ButtonLinkClick(object sender, CommonComponents.ButtonLinkClickEventArgs e)

@@ -90,6 +90,9 @@ namespace MelviFen.Tests
                 Assert.Equal(2, Table(form).Rows.Count);
 
                 ((Button)Ui.Field(form, "buttonXls")).PerformClick();
+                Assert.Equal("Access to the path \"/sys/products.xls\" is denied.", Ui.Messages.Single());
+                Ui.Messages.Clear();
+                ((Button)Ui.Field(form, "buttonXls")).PerformClick();
 
                 Application.DoEvents();
                 var grid = (DataGridView)Ui.Field(form, "dataGridViewLicense");
@@ -102,11 +105,12 @@ namespace MelviFen.Tests
                 given.Value = 3;
                 ((Button)Ui.Field(form, "buttonRecharge")).PerformClick();
                 Assert.Equal("2", ((TextBox)Ui.Field(form, "textBoxAvailableCredits")).Text);
+                Assert.Equal("5", Table(form).Rows.Cast<DataRow>().Single(r => (string)r["SerialNumber"] == "AA0001")["Credits"].ToString());
                 Assert.Equal(5, StaticGlobals.PWGService.Products[0].Credits);
                 Assert.StartsWith("This operation will trigger the recharge procedure for the device AA0001,", Ui.Messages[0]);
                 Assert.Equal("Not enough credits for this transfer.", Ui.Messages[1]);
                 Assert.Equal("Operation Competed", Ui.Messages[3]);
-            }, new[] { xls });
+            }, new[] { "/sys/products.xls", xls });
 
             var cells = ReadXls(xls);
             Assert.Equal("Serial number", cells[Tuple.Create(0, 0)]);
