@@ -263,6 +263,7 @@ namespace MelviFen
                             {
                                 // A missing entry returns the negative index at once, leaving the
                                 // device grid partly filled and the memory bar not updated.
+                                b.Dispose();
                                 return EntryIndex;
                             }
 
@@ -295,6 +296,7 @@ namespace MelviFen
                                 break;
                             }
                         } // for 
+                        b.Dispose();
                         // Only the first .pck whose name starts with this prefix is checked; any
                         // further matching packages are ignored.
                         break;
@@ -884,6 +886,12 @@ namespace MelviFen
             catch(Exception ex)
             {
                 StaticGlobals.WriteSoftwareLog(ex);
+                // A failed sync is shown, and the screen comes back as after a sync.
+                System.Windows.Forms.Cursor.Current = Cursors.Default;
+                StaticGlobals.progressForm.Hide();
+                StaticGlobals.LOC.ErrorMessage(ex.Message);
+                this.ButtonSync.Enabled = true;
+                this.timer1.Enabled = true;
             }
         }
 
@@ -938,8 +946,10 @@ namespace MelviFen
             // Set the application in protocol mode on the second device
             if(StaticGlobals.PWGIII.Start_Application(this.SecondDeviceIndex) != 0)
             {
-                // If the second device cannot be started, the handler stops here with the wait
-                // cursor set and the controls disabled.
+                // If the second device cannot be started, the handler stops here with the controls
+                // disabled; timer1 polls again, so unplugging the device restarts the wait.
+                this.Cursor = Cursors.Default;
+                this.timer1.Enabled = true;
                 return;
             }
 

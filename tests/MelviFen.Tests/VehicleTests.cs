@@ -106,6 +106,11 @@ namespace MelviFen.Tests
                 Assert.Equal(new[] { "ABCDEF", "GHIJKL" }, Rows(form, "DataGridDevice", 0));
                 Assert.Equal(new[] { required, synced }, Rows(form, "DataGridDevice", 1));
 
+                File.WriteAllText(Path.Combine(DBDiff, "ABCDEF.pck"), "not a package");
+                Click(form, "ButtonSync");
+                Assert.Contains("ABCDEF.pck", Ui.Messages.Last());
+                Assert.True(((Button)Ui.Field(form, "ButtonSync")).Enabled);
+                Package("ABCDEF", "engine part 0", "engine part 1, newer");
                 Click(form, "ButtonSync");
                 Assert.Equal(new[] { synced, synced }, Rows(form, "DataGridDevice", 1));
                 Assert.Equal("engine part 1, newer", File.ReadAllText(Path.Combine(second, "files", "DATABASE", "ABCDEF01.DEV")));
