@@ -33,6 +33,7 @@ namespace MelviFen
             CroppedImage = new Bitmap(CropSize.Width, CropSize.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             Graphics CroppedCanvas = Graphics.FromImage(CroppedImage);
             CroppedCanvas.DrawImage(SourceImage, CroppedRectangle);
+            CroppedCanvas.Dispose();
             OriginalPicture.Image = this.SourceImage;
             CroppedPicture.Image = CroppedImage;
             OriginalImageData.Text  = string.Format("{0} x {1} px", SourceImage.Width, SourceImage.Height);

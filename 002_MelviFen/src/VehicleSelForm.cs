@@ -245,8 +245,9 @@ namespace MelviFen
             dataGridViewVehicles.ClearSelection();
             
             dataGridViewVersione.Rows.Clear();
-            // Each DisplayVersions call appends rows for one model; myVersions keeps only the last
-            // model's versions.
+            dataGridViewVersione.Columns[4].Visible = false; //hide the gearbox column by default
+            // Each DisplayVersions call appends rows for one model, and shows the gearbox column
+            // when one of them has gearbox data; myVersions keeps only the last model's versions.
             lockRefresh = true;
             for (int i = 0; i < dataGridViewModello.SelectedRows.Count; i++)
             {
@@ -271,7 +272,6 @@ namespace MelviFen
             highlightSelectedVehicles(myVersions);
 
             // fill the view
-            dataGridViewVersione.Columns[4].Visible = false; //hide the gearbox column by default
             foreach (s_VEHICLE version in myVersions)
             {
                 //turn on the gearbox column if there is a field filled
@@ -471,8 +471,8 @@ namespace MelviFen
             string inputName = "";
             DialogResult dlgResult;
             bool isError;
-            // Asks again until the name differs, ignoring case, from every file name in
-            // StaticGlobals.VehicleInfo. Cancel leaves without saving.
+            // Asks again until the name, less any extension typed, differs, ignoring case, from
+            // every file name in StaticGlobals.VehicleInfo. Cancel leaves without saving.
             do
             {
                 isError = false;
@@ -484,7 +484,7 @@ namespace MelviFen
                 if (dlgResult == DialogResult.Cancel)
                     return;
 
-                if (StaticGlobals.VehicleInfo.Any(x => x.VehiclesFileName.Equals(inputName, StringComparison.OrdinalIgnoreCase)))
+                if (StaticGlobals.VehicleInfo.Any(x => x.VehiclesFileName.Equals(Path.GetFileNameWithoutExtension(inputName), StringComparison.OrdinalIgnoreCase)))
                 {
                     StaticGlobals.LOC.ErrorMessage("IDS_DEFAULT_IS_READONLY");
                     isError = true;
