@@ -87,6 +87,7 @@ namespace MelviFen
                 // Overwriting silently lets extraction reuse a temp folder left behind by an
                 // earlier failed restore.
                 zc.ExtractAll(di, ExtractExistingFileAction.OverwriteSilently);
+                zc.Dispose();
 
                 // Da ogni sottocartella prendo tutti i files e li sovrascrivo alla cartella di
                 // destinazione cambiando il percorso relativo del nuovo percorso di destinazione.
