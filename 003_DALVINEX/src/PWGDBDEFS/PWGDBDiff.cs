@@ -299,7 +299,7 @@ namespace PWGDBDEFS
                 }
 
                 ActualPage.ElementNumber = (Byte)ActualPage.Elements.Count;
-                if (TypeOfElementZero == 0)
+                if (TypeOfElementZero == 1)
                 {
                     ActualPage.ElementNumber--;
                 }
@@ -772,6 +772,20 @@ namespace PWGDBDEFS
 
             byte[] DescrAscii = Encoding.ASCII.GetBytes(Desc.Descr);
 
+            //se il tipo di descrizione è 1 la stringa Hex torna byte[]
+            if (Desc.Type == 1)
+            {
+                DescrAscii = Enumerable.Range(0, Desc.Descr.Length / 2).Select(i => Convert.ToByte(Desc.Descr.Substring(i * 2, 2), 16)).ToArray();
+            }
+            //se il tipo di descrizione è 2 riscambio ogni coppia di caratteri
+            else if (Desc.Type == 2)
+            {
+                for (int i = 0; i + 1 < DescrAscii.Length; i += 2)
+                {
+                    Array.Reverse(DescrAscii, i, 2);
+                }
+            }
+
             Array.Copy(DescrAscii, 0, Destination, 2, DescrAscii.Length);
 
             return Destination;
@@ -869,7 +883,7 @@ namespace PWGDBDEFS
                         break;
                     }
 
-                    if (Data[Offset] != 0x55 && Data[Offset + 1] != 0xAA)
+                    if (Data[Offset] != 0x55 || Data[Offset + 1] != 0xAA)
                     {
                         Offset += MaxSoftwareSize;
                         continue;
@@ -885,6 +899,11 @@ namespace PWGDBDEFS
 
                     Offset += MaxSoftwareSize;
                 } while (Offset < Data.Length);
+
+                if (PageBuffer[0] != 0x55 || PageBuffer[1] != 0xAA)
+                {
+                    throw new InvalidDataException();
+                }
 
                 MiniIndex CurrentPage = new MiniIndex();
                 CurrentPage.Elements = new List<Element>();
@@ -1018,7 +1037,10 @@ namespace PWGDBDEFS
 
             byte[] Buffer = new byte[Size];
             Array.Copy(Source, Start, Buffer, 0, Size);
-            DecompressFileAndDesc(new MemoryStream(Buffer), ref Ori.M, ref Ori.Desc);
+            if (DecompressFileAndDesc(new MemoryStream(Buffer), ref Ori.M, ref Ori.Desc) != 0)
+            {
+                throw new InvalidDataException();
+            }
             Ori.Present = true;
         }
 
@@ -1039,7 +1061,10 @@ namespace PWGDBDEFS
 
             byte[] Buffer = new byte[Size];
             Array.Copy(Source, Start, Buffer, 0, Size);
-            DecompressFileAndDesc(new MemoryStream(Buffer), ref Mod.M, ref Mod.Desc);
+            if (DecompressFileAndDesc(new MemoryStream(Buffer), ref Mod.M, ref Mod.Desc) != 0)
+            {
+                throw new InvalidDataException();
+            }
             Mod.Present = true;
         }
 
@@ -1128,7 +1153,7 @@ namespace PWGDBDEFS
 
                 // ripeto per ogni coppia di caratteri il CVT 4 bytes
                 // 0x0102 0x0304 -> 0x0201 0x0403
-                for (int i = 0; i < Desc.Length - 2; i += 2)
+                for (int i = 0; i < Desc.Length; i += 2)
                 {
                     Array.Reverse(DescrBuffer, i, 2);
                 }
@@ -1228,8 +1253,8 @@ namespace PWGDBDEFS
                 }
             }
 
-            DIFF.Data.CRC32Start = (UInt32)(DIFF.BlockList[0].Address);
-            DIFF.Data.CRC32Size = (DIFF.BlockList[DIFF.BlockList.Count - 1].Address) - (DIFF.BlockList[0].Address) + 1;
+            DIFF.Data.CRC32Start = DIFF.BlockList.Count > 0 ? (UInt32)(DIFF.BlockList[0].Address) : 0;
+            DIFF.Data.CRC32Size = DIFF.BlockList.Count > 0 ? (DIFF.BlockList[DIFF.BlockList.Count - 1].Address) - (DIFF.BlockList[0].Address) + 1 : 0;
 
             //determino il buffer che poi mi serve per fare il CRC
             byte[] CRCBuf = new byte[DIFF.Data.CRC32Size];
