@@ -1526,10 +1526,14 @@ namespace PWGCOMMAND
                             Log(pathLog, "Error Write_File in UploadFile: " + rc + " - retry: " + retry + " file: " + FileName);
                         }
                         retry++;
-                        continue;
+                        break;
                     }
                     ofs += size;
                     ProgressMessage(CommonResources.PROGRESS_MESSAGE.PROGRESS_RUN, ofs);
+                }
+                if (rc != 0)
+                {
+                    continue;
                 }
 
                 ulong crc = (new CRCCOMPUTE.CRC32()).Calculate(Data);

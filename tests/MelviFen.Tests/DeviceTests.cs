@@ -70,6 +70,40 @@ namespace MelviFen.Tests
             });
         }
 
+        /// <summary>
+        /// Pulls device 1 out once an upload has opened its file.
+        /// </summary>
+        class PullOnStart : Control
+        {
+            protected override void WndProc(ref Message m)
+            {
+                if (m.Msg == 0x8001 && (int)m.WParam == (int)CommonResources.PROGRESS_MESSAGE.PROGRESS_START)
+                    Ui.Unplug("1");
+                base.WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void UploadToAPulledDeviceEndsAfterItsRetries()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Plug("1", "P1234", "0011223344556677");
+                var pwg = StaticGlobals.PWGIII;
+                pwg.Connect();
+                var data = new byte[2 * 4096];
+                new Random(1).NextBytes(data);
+                // Should a chunk be retried without end, plugging the device back in ends the upload.
+                using (new System.Threading.Timer(s => Ui.Plug("1", "P1234", "0011223344556677"), null, 3000, System.Threading.Timeout.Infinite))
+                using (var window = new PullOnStart())
+                {
+                    StaticGlobals.SetMessageHandle(window.Handle);
+                    try { Assert.Equal(0xE7, pwg.UploadFile(0, "DATABASE\\TEST00.DEV", data, data.Length)); }
+                    finally { StaticGlobals.ResetMessageHandle(); }
+                }
+            });
+        }
+
         [Fact]
         public void FrameWithABadChecksumIsRefused()
         {
