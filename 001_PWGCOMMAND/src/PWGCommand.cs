@@ -2978,6 +2978,7 @@ namespace PWGCOMMAND
             Command[i++] = (byte)oLen;
             Array.Copy(new UTF8Encoding().GetBytes(OldName), 0, Command, i, oLen);
             i += oLen;
+            Command[i++] = (byte)nLen;
             Array.Copy(new UTF8Encoding().GetBytes(NewName), 0, Command, i, nLen);
             i += nLen;
             Command[i++] = CommandCks(Command, i);

@@ -212,7 +212,7 @@ namespace DeviceStandIn
                     name = Resolve(Text(p, 1, p[0]));
                     if (!File.Exists(name))
                         throw new Refused(NOT_FOUND);
-                    File.Move(name, Resolve(Text(p, 1 + p[0], p.Length - 1 - p[0])));
+                    File.Move(name, Resolve(Text(p, 2 + p[0], p[1 + p[0]])));
                     return new byte[0];
                 case 0x30: // VIEW_DIR
                     return ViewDir(Resolve(Text(p, 1, p[0])));

@@ -70,6 +70,21 @@ namespace MelviFen.Tests
             });
         }
 
+        [Fact]
+        public void RenameMovesTheFile()
+        {
+            Ui.Run(() =>
+            {
+                var folder = Ui.Plug("1", "P1234", "0011223344556677");
+                Directory.CreateDirectory(Path.Combine(folder, "files", "DATABASE"));
+                File.WriteAllText(Path.Combine(folder, "files", "DATABASE", "OLD00.DEV"), "data");
+                var pwg = StaticGlobals.PWGIII;
+                pwg.Connect();
+                Assert.Equal(0, pwg.Rename_File(0, "DATABASE\\OLD00.DEV", "DATABASE\\NEW00.DEV"));
+                Assert.Equal("data", File.ReadAllText(Path.Combine(folder, "files", "DATABASE", "NEW00.DEV")));
+            });
+        }
+
         /// <summary>
         /// Pulls device 1 out once an upload has opened its file.
         /// </summary>
