@@ -2172,7 +2172,7 @@ namespace PWGCOMMAND
                 return rc;
             }
 
-            rc = DownloadFile(0, __PWGIIITEMPDIR__ + "\\log.bin", ref Data);
+            rc = DownloadFile(DeviceIndex, __PWGIIITEMPDIR__ + "\\log.bin", ref Data);
             if (rc != 0)
             {
                 return rc;

@@ -37,6 +37,22 @@ namespace MelviFen.Tests
         }
 
         [Fact]
+        public void DownloadLogReadsTheChosenDevice()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Plug("1", "P1234", "0011223344556677");
+                Ui.Plug("2", "P5678", "8899AABBCCDDEEFF");
+                var pwg = StaticGlobals.PWGIII;
+                Assert.Equal(2, pwg.Connect());
+                Assert.Equal(0, pwg.WriteLogMessage(1, "second device"));
+                byte[] log = null;
+                Assert.Equal(0, pwg.Download_Log(1, ref log));
+                Assert.Equal("second device\r\n", System.Text.Encoding.ASCII.GetString(log));
+            });
+        }
+
+        [Fact]
         public void WithoutDeviceTheErrorIsShownAndTheMenuComesBack()
         {
             Ui.Run(() =>
