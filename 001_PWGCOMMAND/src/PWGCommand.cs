@@ -1693,9 +1693,19 @@ namespace PWGCOMMAND
                                 files.Add(Str, buffer);
                             }
                         }
+                        else
+                        {
+                            throw new IOException("DownloadFile " + Str + " RC: " + rc);
+                        }
                     }
                     catch (Exception)
                     {
+                        // Un backup incompleto non deve sembrare completo: la formattazione lo userebbe
+                        if (saveFileOnDisk)
+                        {
+                            Directory.Delete(root, true);
+                        }
+                        throw;
                     }
                 }
             }
