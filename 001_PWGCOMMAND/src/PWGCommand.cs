@@ -970,6 +970,8 @@ namespace PWGCOMMAND
                 {
                     return -98; // ERR_WAIT_RECONVERT_INTO_HID
                 }
+                grandeTotaleProtLangFileTransferiti++;
+                Thread.Sleep(1000);
                 count++;
                 if (count % 10000 == 0)
                 {
