@@ -188,7 +188,7 @@ namespace PWGCOMMAND
                 USB_CONNECT(ref rc);
             });
             t.Start();
-            while (t.ThreadState.Equals(System.Threading.ThreadState.Running))
+            while (t.IsAlive)
             {
                 Thread.Sleep(1);
                 Application.DoEvents();
@@ -419,7 +419,7 @@ namespace PWGCOMMAND
                     byte IsFileSystemFormax = 0;
                     rc = Is_File_System_Formatted(DeviceIndex, ref IsFileSystemFormax);
                     // IsFileSystemFormax: 1->OK  2->NOK
-                    if (IsFileSystemFormax != 1 && !Directory.Exists(serialNumber))
+                    if (rc == 0 && IsFileSystemFormax != 1 && !Directory.Exists(serialNumber))
                     {
                         WriteLogMessage(DeviceIndex, "Is_File_System_Formatted. RC: " + rc);
 
@@ -627,7 +627,8 @@ namespace PWGCOMMAND
                     tempPath = unit + "\\";
                 }
 
-                long totalSize = 0;
+                // Lunghezza del testo di end.txt: l'intestazione, poi "f;\<cartella>;<nome>\r\n" per file
+                long totalSize = endFileText.Length + 2;
                 List<FileInfo> fileInfoRestore = null;
 
                 // Restore Files
@@ -635,7 +636,7 @@ namespace PWGCOMMAND
                 {
                     DirectoryInfo myDirectory = new DirectoryInfo(serialNumberDir);
                     fileInfoRestore = myDirectory.EnumerateFiles("*", SearchOption.AllDirectories).ToList();
-                    totalSize += fileInfoRestore.Sum(f => f.Length);
+                    totalSize += fileInfoRestore.Sum(f => f.Directory.Name.Length + f.Name.Length + 6);
                 }
 
                 // Protocols
@@ -646,7 +647,7 @@ namespace PWGCOMMAND
                 {
                     DirectoryInfo myDirectory = new DirectoryInfo(Location);
                     fileInfoPrt = myDirectory.EnumerateFiles("*", SearchOption.TopDirectoryOnly).Where(f => f.Extension.EndsWith(".zip") == false && f.Extension.EndsWith(".mng") == false).ToList();
-                    totalSize += fileInfoPrt.Sum(f => f.Length);
+                    totalSize += fileInfoPrt.Sum(f => 2 * (f.Name.Length + 14)); // \Protocol e/o \Language
                 }
 
                 // Inizializzo il vettore dei file da trasferire (prt, language, data ecc.)
@@ -897,7 +898,7 @@ namespace PWGCOMMAND
         {
             int rc;
             byte[] Prog = File.ReadAllBytes(prtConvertPathFile);
-            rc = Upload_Dir(0, "\\Protocol", "PF0" + prtNumber + ".prt", Prog);
+            rc = Upload_Dir(DeviceIndex, "\\Protocol", "PF0" + prtNumber + ".prt", Prog);
             if (rc != 0)
             {
                 return rc;
@@ -1036,8 +1037,8 @@ namespace PWGCOMMAND
             compiler.StartInfo.UseShellExecute = false;
             compiler.Start();
             compiler.StandardInput.Close();
-            compiler.WaitForExit();
             compiler.StandardOutput.ReadToEnd();
+            compiler.WaitForExit();
         }
 
         public int Update_Manager(int DeviceIndex, Byte[] Data)
@@ -1367,8 +1368,10 @@ namespace PWGCOMMAND
 
         public int Upload_Image(int DeviceIndex, String FileName)
         {
-            Bitmap LoadedBitmap = new Bitmap(FileName);
-            return Upload_Image(DeviceIndex, LoadedBitmap, Path.GetFileName(FileName));
+            using (Bitmap LoadedBitmap = new Bitmap(FileName))
+            {
+                return Upload_Image(DeviceIndex, LoadedBitmap, Path.GetFileName(FileName));
+            }
         }
         public int Upload_Image(int DeviceIndex, Stream StreamName, String FileName, string pathLog = null)
         {
