@@ -79,13 +79,14 @@ namespace MelviFen
 
             try
             {
-                if (!Directory.Exists(di))
-                    Directory.CreateDirectory(di);
+                // A temp folder left behind by an earlier failed restore is emptied first, so only
+                // this archive's files are copied.
+                if (Directory.Exists(di))
+                    Directory.Delete(di, true);
+                Directory.CreateDirectory(di);
 
                 // Scompatto tutti i files di sistema nella cartella temporanea.
                 var zc = new ZipFile(ofd.FileName) { Password = "BACKUP_ARCHIVE_PASSWORD" };
-                // Overwriting silently lets extraction reuse a temp folder left behind by an
-                // earlier failed restore.
                 zc.ExtractAll(di, ExtractExistingFileAction.OverwriteSilently);
                 zc.Dispose();
 
@@ -118,6 +119,7 @@ namespace MelviFen
             catch (Exception ex)
             {
                 StaticGlobals.WriteSoftwareLog(ex);
+                StaticGlobals.LOC.ErrorMessage(ex.Message);
             }
         }
         #endregion

@@ -561,6 +561,7 @@ namespace MelviFen
                             break;
                         }
                     }
+                    b.Dispose();
                 }
 
                 if(Aborted == true)
@@ -833,6 +834,7 @@ namespace MelviFen
                                     // Foreach sub package
                                 }
                             }
+                            b.Dispose();
 
                             // Foreach .pck
                             break;
