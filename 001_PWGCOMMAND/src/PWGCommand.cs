@@ -416,10 +416,10 @@ namespace PWGCOMMAND
             {
                 if (!skipFormatNandProcedure)
                 {
-                    byte IsFileSystemFormax = 0;
-                    rc = Is_File_System_Formatted(DeviceIndex, ref IsFileSystemFormax);
-                    // IsFileSystemFormax: 1->OK  2->NOK
-                    if (rc == 0 && IsFileSystemFormax != 1 && !Directory.Exists(serialNumber))
+                    byte IsFormatted = 0;
+                    rc = Is_File_System_Formatted(DeviceIndex, ref IsFormatted);
+                    // IsFormatted: 1->OK  2->NOK
+                    if (rc == 0 && IsFormatted != 1 && !Directory.Exists(serialNumber))
                     {
                         WriteLogMessage(DeviceIndex, "Is_File_System_Formatted. RC: " + rc);
 
@@ -921,10 +921,10 @@ namespace PWGCOMMAND
             }
             Thread.Sleep(3000);
             // Deve provare a connettersi ogni 500 ms per poter vedere il device modalita HID disconnesso
-            int rc_temp = 1;
-            while (rc_temp != 0)
+            int hidDevices = 1;
+            while (hidDevices != 0)
             {
-                USB_CONNECT(ref rc_temp);
+                USB_CONNECT(ref hidDevices);
                 Thread.Sleep(500);
             }
             Thread.Sleep(1000);
@@ -961,17 +961,17 @@ namespace PWGCOMMAND
             {
                 TextMessage(LOC.GetString("IDS_PROTOCOLS"));
             }
-            int grandeTotaleProtLangFileTransferiti = 0;
+            int tries = 0;
             int count = 0;
             int rc = 0;
             while (rc == 0)
             {
                 USB_CONNECT(ref rc);
-                if (grandeTotaleProtLangFileTransferiti >= 180)
+                if (tries >= 180)
                 {
                     return -98; // ERR_WAIT_RECONVERT_INTO_HID
                 }
-                grandeTotaleProtLangFileTransferiti++;
+                tries++;
                 Thread.Sleep(1000);
                 count++;
                 if (count % 10000 == 0)
@@ -998,47 +998,47 @@ namespace PWGCOMMAND
 
         public byte[] CreateEndFile(String textToWriteAtStart, char TipoFile, String DirectoryOfFile, String FileName)
         {
-            int ernd = 0;
+            int endFileDataIndex = 0;
             Byte[] endFileData = new Byte[5000];
-            Array.Copy(new ASCIIEncoding().GetBytes(textToWriteAtStart), 0, endFileData, ernd, textToWriteAtStart.Length);
-            ernd += textToWriteAtStart.Length;
-            endFileData[ernd++] = 0x0D; // Carriage Return
-            endFileData[ernd++] = 0x0A; // Line feed
+            Array.Copy(new ASCIIEncoding().GetBytes(textToWriteAtStart), 0, endFileData, endFileDataIndex, textToWriteAtStart.Length);
+            endFileDataIndex += textToWriteAtStart.Length;
+            endFileData[endFileDataIndex++] = 0x0D; // Carriage Return
+            endFileData[endFileDataIndex++] = 0x0A; // Line feed
 
             if (DirectoryOfFile != null)
             {
-                endFileData[ernd++] = (byte)TipoFile;
-                endFileData[ernd++] = 0x3B; // ;
+                endFileData[endFileDataIndex++] = (byte)TipoFile;
+                endFileData[endFileDataIndex++] = 0x3B; // ;
 
-                Array.Copy(System.Text.Encoding.UTF8.GetBytes(DirectoryOfFile), 0, endFileData, ernd, DirectoryOfFile.Length);
-                ernd += DirectoryOfFile.Length;
-                endFileData[ernd++] = 0x3B; // ;
-                Array.Copy(System.Text.Encoding.UTF8.GetBytes(FileName), 0, endFileData, ernd, FileName.Length);
-                ernd += FileName.Length;
+                Array.Copy(System.Text.Encoding.UTF8.GetBytes(DirectoryOfFile), 0, endFileData, endFileDataIndex, DirectoryOfFile.Length);
+                endFileDataIndex += DirectoryOfFile.Length;
+                endFileData[endFileDataIndex++] = 0x3B; // ;
+                Array.Copy(System.Text.Encoding.UTF8.GetBytes(FileName), 0, endFileData, endFileDataIndex, FileName.Length);
+                endFileDataIndex += FileName.Length;
 
-                endFileData[ernd++] = 0x0D; // Carriage Return
-                endFileData[ernd++] = 0x0A; // Line feed
+                endFileData[endFileDataIndex++] = 0x0D; // Carriage Return
+                endFileData[endFileDataIndex++] = 0x0A; // Line feed
             }
 
-            Byte[] ret = new Byte[ernd];
-            Array.Copy(endFileData, ret, ernd);
+            Byte[] ret = new Byte[endFileDataIndex];
+            Array.Copy(endFileData, ret, endFileDataIndex);
             return ret;
         }
 
         public void LaunchChkDsk(String unit)
         {
-            Process compiler;
-            compiler = new Process();
-            compiler.StartInfo.FileName = "ChkDsk.exe";
-            compiler.StartInfo.Arguments = unit + " /f";
-            compiler.StartInfo.RedirectStandardInput = true;
-            compiler.StartInfo.RedirectStandardOutput = true;
-            compiler.StartInfo.CreateNoWindow = true;
-            compiler.StartInfo.UseShellExecute = false;
-            compiler.Start();
-            compiler.StandardInput.Close();
-            compiler.StandardOutput.ReadToEnd();
-            compiler.WaitForExit();
+            Process chkDsk;
+            chkDsk = new Process();
+            chkDsk.StartInfo.FileName = "ChkDsk.exe";
+            chkDsk.StartInfo.Arguments = unit + " /f";
+            chkDsk.StartInfo.RedirectStandardInput = true;
+            chkDsk.StartInfo.RedirectStandardOutput = true;
+            chkDsk.StartInfo.CreateNoWindow = true;
+            chkDsk.StartInfo.UseShellExecute = false;
+            chkDsk.Start();
+            chkDsk.StandardInput.Close();
+            chkDsk.StandardOutput.ReadToEnd();
+            chkDsk.WaitForExit();
         }
 
         public int Update_Manager(int DeviceIndex, Byte[] Data)
@@ -2002,7 +2002,7 @@ namespace PWGCOMMAND
             return 0;
         }
 
-        public int Get_FileSytem_Version(int DeviceIndex, ref string fileSytemVersion)
+        public int Get_FileSystem_Version(int DeviceIndex, ref string fileSystemVersion)
         {
             int rc;
             Byte[] Command = new Byte[MAX_SIZE];
@@ -2023,7 +2023,7 @@ namespace PWGCOMMAND
 
             System.Threading.Thread.Sleep(1000);
             uint version = (((uint)Answer[4]) << 24) + (((uint)Answer[5]) << 16) + (((uint)Answer[6]) << 8) + (uint)Answer[7];
-            fileSytemVersion = version.ToString();
+            fileSystemVersion = version.ToString();
 
             return 0;
         }
@@ -2450,11 +2450,11 @@ namespace PWGCOMMAND
                 return rc;
             }
 
-            string[] test = System.Text.Encoding.ASCII.GetString(Data).Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = System.Text.Encoding.ASCII.GetString(Data).Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             ReportList.Clear();
-            foreach (string testin in test)
+            foreach (string line in lines)
             {
-                string[] tokens = testin.Split(new char[] { ';' });
+                string[] tokens = line.Split(new char[] { ';' });
                 if (!tokens[0].Substring(0, 6).Equals("Report"))
                 {
                     s_REPORT MyReport = new s_REPORT();
@@ -3655,12 +3655,12 @@ namespace PWGCOMMAND
         {
             byte[] Buffer;
             int rc = 0;
-            byte[] Mask = new Byte[] { 0x10, 0x00, 0x01, 0x55, 0x66 };
+            byte[] PollCommand = new Byte[] { 0x10, 0x00, 0x01, 0x55, 0x66 };
 
             Buffer = new byte[Length + 1];
             Array.Copy(Command, Buffer, Length);
-            ExecuteCommand(DeviceIndex, 0xA0, Buffer, Length, ref Answer, ref rc, timeout);
-            if (rc == 248)
+            ExecuteCommand(DeviceIndex, PHASE_START, Buffer, Length, ref Answer, ref rc, timeout);
+            if (rc == ERR_RUNNING)
             {
                 ProgressMessage(CommonResources.PROGRESS_MESSAGE.PROGRESS_START, 100);
                 do
@@ -3668,24 +3668,24 @@ namespace PWGCOMMAND
                     ProgressMessage(CommonResources.PROGRESS_MESSAGE.PROGRESS_RUN, Answer[0]);
                     Application.DoEvents();
                     Thread.Sleep(RETRY_TIME_ms);
-                    Array.Copy(Mask, Buffer, Mask.Length);
-                    ExecuteCommand(DeviceIndex, 0xA1, Buffer, Mask.Length, ref Answer, ref rc, timeout);
-                } while (rc == 248);
+                    Array.Copy(PollCommand, Buffer, PollCommand.Length);
+                    ExecuteCommand(DeviceIndex, PHASE_STATUS, Buffer, PollCommand.Length, ref Answer, ref rc, timeout);
+                } while (rc == ERR_RUNNING);
 
-                if (rc == 249)
+                if (rc == ERR_TERMINATED)
                 {
-                    Array.Copy(Mask, Buffer, Mask.Length);
-                    ExecuteCommand(DeviceIndex, 0xA2, Buffer, Mask.Length, ref Answer, ref rc, timeout);
+                    Array.Copy(PollCommand, Buffer, PollCommand.Length);
+                    ExecuteCommand(DeviceIndex, PHASE_RESULT, Buffer, PollCommand.Length, ref Answer, ref rc, timeout);
                     ProgressMessage(CommonResources.PROGRESS_MESSAGE.PROGRESS_COMPLETE);
                 }
 
-                if (rc == 247)
+                if (rc == ERR_NEGATIVE)
                     return Answer[0];
 
                 return 0;
             }
 
-            if (rc == 247)
+            if (rc == ERR_NEGATIVE)
                 return Answer[0];
             return 0;
         }
@@ -3732,7 +3732,7 @@ namespace PWGCOMMAND
 
             byte[] buffer = new byte[HID_PACKET_SIZE + 1];
             int packetSize;
-            int temp = 0;
+            int packetOffset = 0;
             for (; packetCount > 0; packetCount -= HID_PACKET_SIZE)
             {
                 if (packetCount > HID_PACKET_SIZE)
@@ -3743,10 +3743,10 @@ namespace PWGCOMMAND
                 {
                     packetSize = packetCount;
                 }
-                Array.Copy(Command, temp, buffer, 1, packetSize);
+                Array.Copy(Command, packetOffset, buffer, 1, packetSize);
                 deviceList[DeviceIndex].Write(buffer);
 
-                temp += HID_PACKET_SIZE;
+                packetOffset += HID_PACKET_SIZE;
             }
 
             HidDeviceData reader = new HidDeviceData(HidDeviceData.ReadStatus.NoDataRead);
