@@ -260,8 +260,7 @@ namespace PWGCOMMAND
 
         public string ErrorText(int Code)
         {
-            PWG_ERROR thisEnum = (PWG_ERROR)Enum.ToObject(typeof(PWG_ERROR), Code);
-            string TagRetrived = Common.GetEnumDefaultValue(thisEnum);
+            string TagRetrived = Common.GetEnumDefaultValue((PWG_ERROR)Code);
 
             if (!String.IsNullOrEmpty(TagRetrived))
             {
@@ -692,9 +691,8 @@ namespace PWGCOMMAND
                             Array.Copy(System.Text.Encoding.UTF8.GetBytes(tempPacketPath), 0, transferredFiles, transferredFilesIndex, tempPacketPath.Length);
                             transferredFilesIndex += tempPacketPath.Length;
                             transferredFiles[transferredFilesIndex++] = 0x3B; // ;
-                            string tt = fileI.Name;
-                            Array.Copy(System.Text.Encoding.UTF8.GetBytes(tt), 0, transferredFiles, transferredFilesIndex, tt.Length);
-                            transferredFilesIndex += tt.Length;
+                            Array.Copy(System.Text.Encoding.UTF8.GetBytes(fileI.Name), 0, transferredFiles, transferredFilesIndex, fileI.Name.Length);
+                            transferredFilesIndex += fileI.Name.Length;
                             transferredFiles[transferredFilesIndex++] = 0x0D; // Carriage Return
                             transferredFiles[transferredFilesIndex++] = 0x0A; // Line feed
 
@@ -716,8 +714,6 @@ namespace PWGCOMMAND
                         Directory.CreateDirectory(tempPath + tempPathProtocol);
                     }
 
-                    CommonResources.CommonFunctions cf = new CommonResources.CommonFunctions();
-
                     foreach (var prtFile in fileInfoPrt)
                     {
                         if (Path.GetExtension(prtFile.Name).Equals(".prt", StringComparison.OrdinalIgnoreCase) ||
@@ -737,9 +733,8 @@ namespace PWGCOMMAND
                             Array.Copy(System.Text.Encoding.UTF8.GetBytes(tempPathProtocol), 0, transferredFiles, transferredFilesIndex, tempPathProtocol.Length);
                             transferredFilesIndex += tempPathProtocol.Length;
                             transferredFiles[transferredFilesIndex++] = 0x3B; // ;
-                            string tt = prtFile.Name;
-                            Array.Copy(System.Text.Encoding.UTF8.GetBytes(tt), 0, transferredFiles, transferredFilesIndex, tt.Length);
-                            transferredFilesIndex += tt.Length;
+                            Array.Copy(System.Text.Encoding.UTF8.GetBytes(prtFile.Name), 0, transferredFiles, transferredFilesIndex, prtFile.Name.Length);
+                            transferredFilesIndex += prtFile.Name.Length;
                             transferredFiles[transferredFilesIndex++] = 0x0D; // Carriage Return
                             transferredFiles[transferredFilesIndex++] = 0x0A; // Line feed
                         }
@@ -777,9 +772,8 @@ namespace PWGCOMMAND
                             Array.Copy(System.Text.Encoding.UTF8.GetBytes(tempPathLanguage), 0, transferredFiles, transferredFilesIndex, tempPathLanguage.Length);
                             transferredFilesIndex += tempPathLanguage.Length;
                             transferredFiles[transferredFilesIndex++] = 0x3B; // ;
-                            string tt = fileLanguage.Name;
-                            Array.Copy(System.Text.Encoding.UTF8.GetBytes(tt), 0, transferredFiles, transferredFilesIndex, tt.Length);
-                            transferredFilesIndex += tt.Length;
+                            Array.Copy(System.Text.Encoding.UTF8.GetBytes(fileLanguage.Name), 0, transferredFiles, transferredFilesIndex, fileLanguage.Name.Length);
+                            transferredFilesIndex += fileLanguage.Name.Length;
                             transferredFiles[transferredFilesIndex++] = 0x0D; // Carriage Return
                             transferredFiles[transferredFilesIndex++] = 0x0A; // Line feed
                         }
@@ -1352,11 +1346,10 @@ namespace PWGCOMMAND
 
         public int Upload_Image(int DeviceIndex, Bitmap LoadedBitmap, String FileName, string pathLog = null)
         {
-            Image img = LoadedBitmap;
-            Bitmap bmp = new Bitmap(img.Width, img.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
+            Bitmap bmp = new Bitmap(LoadedBitmap.Width, LoadedBitmap.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb565);
             using (Graphics g = Graphics.FromImage(bmp))
             {
-                g.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height));
+                g.DrawImage(LoadedBitmap, new Rectangle(0, 0, LoadedBitmap.Width, LoadedBitmap.Height));
             }
 
             bmp.RotateFlip(RotateFlipType.Rotate180FlipX); // Viene disegnata al contrario rispetto al pwg
@@ -1430,7 +1423,7 @@ namespace PWGCOMMAND
                 ProgressMessage(CommonResources.PROGRESS_MESSAGE.PROGRESS_RUN, ofs);
             }
 
-            crc = (UInt32)(new CRCCOMPUTE.CRC32()).Calculate(Data);
+            crc = (new CRCCOMPUTE.CRC32()).Calculate(Data);
             rc = Close_Read_File(DeviceIndex, crc);
             if (rc != 0)
             {
@@ -1654,9 +1647,8 @@ namespace PWGCOMMAND
 
             foreach (s_FILEDESC Fd in FileList)
             {
-                string aa = Fd.Name.ToString();
-                aa = aa.Split('\0')[0];
-                if (aa == "." || aa == "..")
+                string name = Fd.Name.Split('\0')[0];
+                if (name == "." || name == "..")
                 {
                     continue;
                 }
@@ -3553,7 +3545,7 @@ namespace PWGCOMMAND
             Byte[] Command = new Byte[MAX_SIZE];
             Byte[] Answer = null;
 
-            tx_size = (int)Message.Length + 3;
+            tx_size = Message.Length + 3;
             i = 0;
             Command[i++] = ID;
             Command[i++] = (byte)(tx_size >> 8);
@@ -3574,7 +3566,7 @@ namespace PWGCOMMAND
             Byte[] Command = new Byte[MAX_SIZE];
             Byte[] Answer = null;
 
-            tx_size = (int)Message.Length + 3;
+            tx_size = Message.Length + 3;
             i = 0;
             Command[i++] = ID;
             Command[i++] = (byte)(tx_size >> 8);
@@ -3749,9 +3741,7 @@ namespace PWGCOMMAND
                 packetOffset += HID_PACKET_SIZE;
             }
 
-            HidDeviceData reader = new HidDeviceData(HidDeviceData.ReadStatus.NoDataRead);
-
-            reader = deviceList[DeviceIndex].Read(timeout);
+            HidDeviceData reader = deviceList[DeviceIndex].Read(timeout);
             if (reader.Status.Equals(HidDeviceData.ReadStatus.WaitTimedOut))
             {
                 Answer = new byte[1];

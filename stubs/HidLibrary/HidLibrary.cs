@@ -75,7 +75,6 @@ namespace HidLibrary
         {
             Success = 0,
             WaitTimedOut = 1,
-            NoDataRead = 3,
         }
 
         public HidDeviceData(ReadStatus status) : this(new byte[0], status)
