@@ -188,7 +188,7 @@ namespace MelviFen
         {
             // Local variables
             int Status = 0, count = 0, SubPackIdx = 0;
-            string IsUpdated = "";
+            string SyncStatus = "";
 
             FilesOnDevices = new List<DeviceFiles>();
             this.DevicesFilesTotalSize = 0;
@@ -228,22 +228,22 @@ namespace MelviFen
             // ArgumentOutOfRangeException for a name shorter than six characters.
             foreach(string Current in SupportedDb)
             {
-                // Each .pck resets IsUpdated to "synchronization required", so a prefix that has
+                // Each .pck resets SyncStatus to "synchronization required", so a prefix that has
                 // .pck files on disk but none matching ends as required.
                 foreach(FileInfo fi in di.GetFiles("*.pck"))
                 {
                     // Update required
-                    IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_YES");
+                    SyncStatus = StaticGlobals.LOC.GetString("IDS_SYNC_YES");
 
                     // If Current DbDiff == .pck DbDiff
                     if(Path.GetFileNameWithoutExtension(fi.Name).Substring(0, 6).Equals(Current) == true)
                     {
                         // File to check
                         SubPackIdx = 0;
-                        ZipFile b = new ZipFile(Path.Combine(StaticGlobals.DBDiffDir, fi.Name));
+                        ZipFile package = new ZipFile(Path.Combine(StaticGlobals.DBDiffDir, fi.Name));
 
                         // Get Number of subpackages
-                        count = b.Count();
+                        count = package.Count();
 
                         for(; SubPackIdx < count; SubPackIdx++)
                         {
@@ -256,14 +256,14 @@ namespace MelviFen
                             String CurrentZipEntry = Current + SubPackIdx.ToString("00") + ".DEV";
 
                             // Read the ZipEntry
-                            int EntryIndex = StaticGlobals.Common.ExtractZipEntry(b, CurrentZipEntry, data);
+                            int EntryIndex = StaticGlobals.Common.ExtractZipEntry(package, CurrentZipEntry, data);
 
                             // If ZipEntry not found, exit
                             if(EntryIndex < 0)
                             {
                                 // A missing entry returns the negative index at once, leaving the
                                 // device grid partly filled and the memory bar not updated.
-                                b.Dispose();
+                                package.Dispose();
                                 return EntryIndex;
                             }
 
@@ -284,19 +284,19 @@ namespace MelviFen
                                 }
                             }
 
-                            if(b[EntryIndex].Crc == CheckSum)
+                            if(package[EntryIndex].Crc == CheckSum)
                             {
-                                IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_NO");
+                                SyncStatus = StaticGlobals.LOC.GetString("IDS_SYNC_NO");
                             }
                             else
                             {
-                                IsUpdated = StaticGlobals.LOC.GetString("IDS_SYNC_YES");
+                                SyncStatus = StaticGlobals.LOC.GetString("IDS_SYNC_YES");
                                 // The first mismatching subpackage marks the whole database as not
                                 // updated and stops checking the rest.
                                 break;
                             }
                         } // for 
-                        b.Dispose();
+                        package.Dispose();
                         // Only the first .pck whose name starts with this prefix is checked; any
                         // further matching packages are ignored.
                         break;
@@ -304,12 +304,12 @@ namespace MelviFen
                 } // foreach file in .pck
 
                 // Populate grid
-                DataGridDevice.Rows.Add(Current, IsUpdated);
+                DataGridDevice.Rows.Add(Current, SyncStatus);
                 foreach(DataGridViewCell CurrentCell in DataGridDevice.Rows[DataGridDevice.Rows.Count - 1].Cells)
                 {
                     // The row colour follows the localized "already synchronized" text: green when
                     // every subpackage matched, red otherwise.
-                    if(string.Compare(IsUpdated, StaticGlobals.LOC.GetString("IDS_SYNC_NO"), false) == 0)
+                    if(string.Compare(SyncStatus, StaticGlobals.LOC.GetString("IDS_SYNC_NO"), false) == 0)
                     {
                         CurrentCell.Style.BackColor = Color.LightGreen;
                     }
@@ -356,10 +356,10 @@ namespace MelviFen
             this.DevicesMemory.Value = this.DevicesFilesTotalSize;
 
             // Get the current ratio
-            float temp = ((float) this.DevicesMemory.Value / (float) this.DevicesMemory.Maximum) * 100.0f;
+            float usedPercent = ((float) this.DevicesMemory.Value / (float) this.DevicesMemory.Maximum) * 100.0f;
 
             // Convert memory value in %
-            this.DevicesMemory.Caption = String.Format("{0}% [{1}Mb]", Math.Round(temp, 0), Math.Round(this.DevicesFilesTotalSize / 1048576.0f, 2));
+            this.DevicesMemory.Caption = String.Format("{0}% [{1}Mb]", Math.Round(usedPercent, 0), Math.Round(this.DevicesFilesTotalSize / 1048576.0f, 2));
         }
 
         private void UpdateSelectedFilesMemory()
@@ -367,10 +367,9 @@ namespace MelviFen
             this.SelectedFilesTotalSize = 0;
             foreach(DataGridViewRow Current in this.DataGridFiles.SelectedRows)
             {
-                // Cells[0] is the name column. First throws InvalidOperationException if no
-                // PackOnDisk entry has that name; ReadFileOnDisk fills the rows and PackOnDisk
-                // together, so each row has a match.
-                String FileName = Current.Cells[0].Value.ToString();
+                // First throws InvalidOperationException if no PackOnDisk entry has that name;
+                // ReadFileOnDisk fills the rows and PackOnDisk together, so each row has a match.
+                String FileName = Current.Cells[(int) DiskDataGridColumns.Name].Value.ToString();
                 // Update Files Memeory
                 this.SelectedFilesTotalSize += this.PackOnDisk.First(x => x.FileName.Equals(FileName, StringComparison.OrdinalIgnoreCase)).Size;
             }
@@ -474,7 +473,7 @@ namespace MelviFen
 
             string DbDiff = Path.GetFileNameWithoutExtension(FileName).Substring(0, 6);
 
-            List<DALVINEX.s_VEHICLE> SupportedVehicle = new List<DALVINEX.s_VEHICLE>(this.VehicleFileList.Vehicles.Where(x => (x.DBDiff.Equals(DbDiff) || x.CambioDBDiff.Equals(DbDiff))).Select(x => x).ToList());
+            List<DALVINEX.s_VEHICLE> SupportedVehicle = this.VehicleFileList.Vehicles.Where(x => (x.DBDiff.Equals(DbDiff) || x.CambioDBDiff.Equals(DbDiff))).ToList();
             string[] RetString = new string[SupportedVehicle.Count];
 
             // List Vehicles
@@ -506,7 +505,7 @@ namespace MelviFen
         {
             // Local variables
             MemoryStream data;
-            ZipFile b;
+            ZipFile package;
             bool Aborted = false;
 
             // Disable Sync button
@@ -536,32 +535,32 @@ namespace MelviFen
                     StaticGlobals.progressForm.SetMessage(StaticGlobals.LOC.GetString("IDS_LOADING", databaseName));
 
                     // Read .pck
-                    b = new ZipFile(Path.Combine(StaticGlobals.DBDiffDir, databaseName + ".pck"));
+                    package = new ZipFile(Path.Combine(StaticGlobals.DBDiffDir, databaseName + ".pck"));
 
                     // Foreach DBDiff entry into the zip and convert to ftp
-                    foreach(ZipEntry item in b.Entries)
+                    foreach(ZipEntry item in package.Entries)
                     {
                         // Allocate a stream
                         data = new MemoryStream();
 
                         // Read the current entry
-                        if(StaticGlobals.Common.ExtractZipEntry(b, item.FileName, data) < 0)
+                        if(StaticGlobals.Common.ExtractZipEntry(package, item.FileName, data) < 0)
                         {
                             Aborted = true;
                             break;
                         }
 
                         // Send into the device
-                        Int32 q = StaticGlobals.PWGIII.Upload_Dir(this.SecondDeviceIndex, DataBaseDir, item.FileName, data.ToArray(), null);
+                        Int32 Status = StaticGlobals.PWGIII.Upload_Dir(this.SecondDeviceIndex, DataBaseDir, item.FileName, data.ToArray(), null);
 
                         // Check status
-                        if(q != 0)
+                        if(Status != 0)
                         {
                             Aborted = true;
                             break;
                         }
                     }
-                    b.Dispose();
+                    package.Dispose();
                 }
 
                 if(Aborted == true)
@@ -733,8 +732,8 @@ namespace MelviFen
         {
             // Local variables
             MemoryStream data;
-            int a = 0, count = 0;
-            ZipFile b;
+            int SubPackIdx = 0, count = 0;
+            ZipFile package;
             bool Transfered = false;
             bool Aborted = false;
 
@@ -759,8 +758,7 @@ namespace MelviFen
                 // For each database on the device
                 foreach(DataGridViewRow CurrentRow in this.DataGridDevice.Rows)
                 {
-                    // Cell 0 = Db Diff
-                    String CurrentDbDiff = CurrentRow.Cells[0].Value.ToString();
+                    String CurrentDbDiff = CurrentRow.Cells[(int) DeviceDataGridColumns.Name].Value.ToString();
 
                     // Check if the existing file match with the current
                     DirectoryInfo di = new DirectoryInfo(StaticGlobals.DBDiffDir);
@@ -770,24 +768,24 @@ namespace MelviFen
                         if(Path.GetFileNameWithoutExtension(fi.Name).Substring(0, 6).Equals(CurrentDbDiff) == true)
                         {
                             // File to check
-                            a = 0;
+                            SubPackIdx = 0;
                             // Only the first .pck matching the prefix is used; the loop over
                             // packages breaks after it.
-                            b = new ZipFile(Path.Combine(StaticGlobals.DBDiffDir, fi.Name));
+                            package = new ZipFile(Path.Combine(StaticGlobals.DBDiffDir, fi.Name));
 
                             // Get Number of subpackages
-                            count = b.Count();
+                            count = package.Count();
 
-                            for(; a < count; a++)
+                            for(; SubPackIdx < count; SubPackIdx++)
                             {
                                 // Create a memory stream
                                 data = new MemoryStream();
 
                                 // Read the current zip entry
-                                String CurrentZipEntry = CurrentDbDiff + a.ToString("00") + ".DEV";
+                                String CurrentZipEntry = CurrentDbDiff + SubPackIdx.ToString("00") + ".DEV";
 
                                 // Read the selected pck file from ram
-                                int RamEntryIndex = StaticGlobals.Common.ExtractZipEntry(b, CurrentZipEntry, data);
+                                int RamEntryIndex = StaticGlobals.Common.ExtractZipEntry(package, CurrentZipEntry, data);
 
                                 // If the current DEV is not in the package
                                 if(RamEntryIndex < 0)
@@ -813,16 +811,16 @@ namespace MelviFen
                                 }
 
                                 // Compare CRC32
-                                if(b[RamEntryIndex].Crc != CheckSum)
+                                if(package[RamEntryIndex].Crc != CheckSum)
                                 {
                                     // Send message
                                     StaticGlobals.progressForm.SetMessage(StaticGlobals.LOC.GetString("IDS_LOADING") + CurrentDbDiff);
 
                                     // Send Dev to the device
-                                    Int32 q = StaticGlobals.PWGIII.Upload_Dir(this.SecondDeviceIndex, DataBaseDir, CurrentZipEntry, data.ToArray(), null);
+                                    Int32 Status = StaticGlobals.PWGIII.Upload_Dir(this.SecondDeviceIndex, DataBaseDir, CurrentZipEntry, data.ToArray(), null);
 
                                     // Check status
-                                    if(q != 0)
+                                    if(Status != 0)
                                     {
                                         Aborted = true;
                                         break;
@@ -834,7 +832,7 @@ namespace MelviFen
                                     // Foreach sub package
                                 }
                             }
-                            b.Dispose();
+                            package.Dispose();
 
                             // Foreach .pck
                             break;

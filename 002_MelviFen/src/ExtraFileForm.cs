@@ -18,7 +18,7 @@ namespace MelviFen
         private s_VinPin VinPin;
 
         string[] ROW_vinPin = new string[] { "", "" };
-        byte PIN_volume = 1;
+        byte PIN_column = 1;
         ushort FILE_versione = 0x0100;  // v 1.00
         byte[] FILE_Marker = new byte[] { 0x5A, 0x5A, 0xcc, 0xEE };
         ushort FILE_section = 0;  // VINPWG feature 
@@ -52,7 +52,7 @@ namespace MelviFen
             string sVin = "";
             string sPin = "";
             sVin = this.dataVinPinGrid[VIN_column, 0].Value.ToString().ToUpper();
-            sPin = this.dataVinPinGrid[PIN_volume, 0].Value.ToString().ToUpper();
+            sPin = this.dataVinPinGrid[PIN_column, 0].Value.ToString().ToUpper();
            
 
             //VIN Code verification
@@ -128,7 +128,7 @@ namespace MelviFen
             {
             ushort CRCVinPin;
             // Reset Buffer
-            Byte[] DataBuff = (from o in Enumerable.Repeat<byte>(0xff, 128) select o).ToArray();
+            Byte[] DataBuff = Enumerable.Repeat<byte>(0xff, 128).ToArray();
             //--------------------------
             Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.Version)), 0, DataBuff, 0x20, 2);
             Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.codFile)), 0, DataBuff, 0x2C, 2);
@@ -146,7 +146,7 @@ namespace MelviFen
             }
 
         // Return VIN and PIN  structure
-        public void BufferToSWPC(Byte[] SrcBuffer, uint Offset, uint Size, ref s_VinPin VinPin)
+        public void BufferToVinPin(Byte[] SrcBuffer, uint Offset, uint Size, ref s_VinPin VinPin)
             {
             ushort w;
             ushort crc=0xffff;   
@@ -193,14 +193,14 @@ namespace MelviFen
             {
             Byte[] BUFF = null;
             Byte[] MARKER = new Byte[4];
-            OpenFileDialog Sfd = new OpenFileDialog();
-            if (Sfd.ShowDialog() != DialogResult.OK)
+            OpenFileDialog Ofd = new OpenFileDialog();
+            if (Ofd.ShowDialog() != DialogResult.OK)
                 {
                 StaticGlobals.ResetTreeMenu();
                 return;
                 }
 
-            BUFF = File.ReadAllBytes(Sfd.FileName);
+            BUFF = File.ReadAllBytes(Ofd.FileName);
             this.Cript_Xor(BUFF);    //cripta la buffer src
             if (this.U.GenericDecompress(ref BUFF) != 0)
                 {
@@ -209,7 +209,7 @@ namespace MelviFen
                 return;
                 }
 
-            this.BufferToSWPC(BUFF,0, (uint)BUFF.Length, ref this.VinPin);
+            this.BufferToVinPin(BUFF,0, (uint)BUFF.Length, ref this.VinPin);
             if(!this.VinPin.Present)
                 {
                 StaticGlobals.ResetTreeMenu();
@@ -233,7 +233,7 @@ namespace MelviFen
                 {
                 scArray += Convert.ToString(this.VinPin.Pin[i],16).PadLeft(2, '0');
                 }
-            this.dataVinPinGrid[PIN_volume, 0].Value = scArray.ToUpper();
+            this.dataVinPinGrid[PIN_column, 0].Value = scArray.ToUpper();
 
             }
         }

@@ -245,7 +245,7 @@ namespace MelviFen
             dataGridViewVehicles.ClearSelection();
             
             dataGridViewVersione.Rows.Clear();
-            dataGridViewVersione.Columns[4].Visible = false; //hide the gearbox column by default
+            ColumnECUTCM.Visible = false; //hide the gearbox column by default
             // Each DisplayVersions call appends rows for one model, and shows the gearbox column
             // when one of them has gearbox data; myVersions keeps only the last model's versions.
             lockRefresh = true;
@@ -276,7 +276,7 @@ namespace MelviFen
             {
                 //turn on the gearbox column if there is a field filled
                 if (version.CambioProtocol != "")
-                    dataGridViewVersione.Columns[4].Visible = true;
+                    ColumnECUTCM.Visible = true;
                 
                 dataGridViewVersione.Rows.Add(
                     version.ID,
@@ -415,11 +415,11 @@ namespace MelviFen
             }
 
             //enable or disable buttons and other elements in base of the current list
-            bool selectionIsEmpty = dataGridViewVehicles.Rows.Count > 0;
-            buttonSaveVehicleSel.Enabled = selectionIsEmpty;
-            buttonClear.Enabled = selectionIsEmpty;
-            textBoxNote.Enabled = selectionIsEmpty;
-            ListBypass.Enabled = selectionIsEmpty;
+            bool hasVehicles = dataGridViewVehicles.Rows.Count > 0;
+            buttonSaveVehicleSel.Enabled = hasVehicles;
+            buttonClear.Enabled = hasVehicles;
+            textBoxNote.Enabled = hasVehicles;
+            ListBypass.Enabled = hasVehicles;
 
             //show the secondary ECU selection step
 
@@ -453,7 +453,7 @@ namespace MelviFen
             {
                 // Refilling selects item 0 and commits it, so any add or remove while the box is
                 // checked moves the default mark to the first vehicle in sort order.
-                DeafultVehicleList(SELECTEDLIST.Vehicles);
+                DefaultVehicleList(SELECTEDLIST.Vehicles);
             }
         }
 
@@ -609,7 +609,7 @@ namespace MelviFen
             if (ListBypass.Checked)
             {
                 //turn on and fill (if pressent) the vehicle bypass combobox
-                DeafultVehicleList(SELECTEDLIST.Vehicles);
+                DefaultVehicleList(SELECTEDLIST.Vehicles);
             }
             else
             {
@@ -625,7 +625,7 @@ namespace MelviFen
         /// Fill the default vehicle combobox with a vehicle list.
         /// </summary>
         /// <param name="SelectionList">The input vehicle list</param>
-        private void DeafultVehicleList(List<s_VEHICLE> SelectionList)
+        private void DefaultVehicleList(List<s_VEHICLE> SelectionList)
         {
             DefaultVehicleCombo.Items.Clear();
               
@@ -642,7 +642,7 @@ namespace MelviFen
             DefaultVehicleCombo.SelectedIndex = 0;
             // Setting SelectedIndex from code does not raise SelectionChangeCommitted, so the
             // handler is called directly to write bit 128 into the first vehicle.
-            new EventHandler(DefaultVehicleCombo_SelectionChangeCommitted).Invoke(this, new EventArgs());
+            DefaultVehicleCombo_SelectionChangeCommitted(this, new EventArgs());
         }
 
         /// <summary>
