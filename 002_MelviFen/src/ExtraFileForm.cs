@@ -38,10 +38,10 @@ namespace MelviFen
             StaticGlobals.SetTheme(new[] { new StaticGlobals.s_PANEL(this, this.labelTitle) });
             this.Dock = DockStyle.Fill;
 
-            VinPin.Pin = new Byte[5];
-            VinPin.Marker = new Byte[4];
+            VinPin.Pin = new Byte[(int)VINPIN_OFFSET.PIN_LENGHT];
+            VinPin.Marker = new Byte[(int)VINPIN_OFFSET.MARKER_LENGHT];
 
-            this.DeviceVin.MaxInputLength = 17;
+            this.DeviceVin.MaxInputLength = (int)VINPIN_OFFSET.VIN_LENGHT;
             this.DevicePin.MaxInputLength = 10;
 
             this.dataVinPinGrid.Rows.Add(ROW_vinPin);
@@ -92,7 +92,7 @@ namespace MelviFen
             this.VinPin.Version = this.FILE_versione;
             this.VinPin.codFile = this.FILE_section;
             this.VinPin.Vin = sVin;
-            Array.Copy(this.FILE_Marker, 0, this.VinPin.Marker, 0, 4);
+            Array.Copy(this.FILE_Marker, 0, this.VinPin.Marker, 0, (int)VINPIN_OFFSET.MARKER_LENGHT);
             //-------------------------------------------------------------
             int num_char;
             num_char = sPin.Length;
@@ -128,19 +128,19 @@ namespace MelviFen
             {
             ushort CRCVinPin;
             // Reset Buffer
-            Byte[] DataBuff = Enumerable.Repeat<byte>(0xff, 128).ToArray();
+            Byte[] DataBuff = Enumerable.Repeat<byte>(0xff, (int)VINPIN_OFFSET.SIZE).ToArray();
             //--------------------------
-            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.Version)), 0, DataBuff, 0x20, 2);
-            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.codFile)), 0, DataBuff, 0x2C, 2);
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.Version)), 0, DataBuff, (int)VINPIN_OFFSET.VERSION, (int)VINPIN_OFFSET.VERSION_LENGHT);
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(VinPin.codFile)), 0, DataBuff, (int)VINPIN_OFFSET.CODFILE, (int)VINPIN_OFFSET.CODFILE_LENGHT);
             //  Copy of VIN/PIN
             byte[] vin_data = System.Text.Encoding.ASCII.GetBytes(VinPin.Vin);
-            Array.Copy(vin_data, 0, DataBuff, 0x30, vin_data.Length);    // VIN
-            Array.Copy(VinPin.Pin, 0, DataBuff, 0x41, 5);    // PIN 
+            Array.Copy(vin_data, 0, DataBuff, (int)VINPIN_OFFSET.VIN, vin_data.Length);    // VIN
+            Array.Copy(VinPin.Pin, 0, DataBuff, (int)VINPIN_OFFSET.PIN, (int)VINPIN_OFFSET.PIN_LENGHT);    // PIN 
 
             //------------------------------
-            Array.Copy(VinPin.Marker, 0, DataBuff, 0x46, 4);    // Devic eMarker
+            Array.Copy(VinPin.Marker, 0, DataBuff, (int)VINPIN_OFFSET.MARKER, (int)VINPIN_OFFSET.MARKER_LENGHT);    // Devic eMarker
             CRCVinPin = this.Checksum5A5A(DataBuff);
-            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(CRCVinPin)), 0, DataBuff, 0x2e, 2);
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(CRCVinPin)), 0, DataBuff, (int)VINPIN_OFFSET.CKS, (int)VINPIN_OFFSET.CKS_LENGHT);
             //--------------------------
             return DataBuff;
             }
@@ -152,26 +152,26 @@ namespace MelviFen
             ushort crc=0xffff;   
             VinPin.Present = true;
             //--------------------------
-            w = BitConverter.ToUInt16(SrcBuffer, (int)Offset + 0x20);
+            w = BitConverter.ToUInt16(SrcBuffer, (int)Offset + (int)VINPIN_OFFSET.VERSION);
             VinPin.Version = CNV.ReverseUInt16(w); 
 
-            byte[] vin = new byte[17];  
-            Array.Copy(SrcBuffer, Offset + 0x30, vin, 0, 17);
+            byte[] vin = new byte[(int)VINPIN_OFFSET.VIN_LENGHT];  
+            Array.Copy(SrcBuffer, Offset + (int)VINPIN_OFFSET.VIN, vin, 0, (int)VINPIN_OFFSET.VIN_LENGHT);
             VinPin.Vin=Encoding.ASCII.GetString(vin);               
             
           
-            Array.Copy(SrcBuffer, Offset + 0x41, VinPin.Pin, 0, 5);
+            Array.Copy(SrcBuffer, Offset + (int)VINPIN_OFFSET.PIN, VinPin.Pin, 0, (int)VINPIN_OFFSET.PIN_LENGHT);
 
-            w = BitConverter.ToUInt16(SrcBuffer, (int)Offset + 0x2E);
+            w = BitConverter.ToUInt16(SrcBuffer, (int)Offset + (int)VINPIN_OFFSET.CKS);
             VinPin.Cks = CNV.ReverseUInt16(w); 
 
             //-----------------
-            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(crc)), 0, SrcBuffer, 0x2E, 2);
+            Array.Copy(BitConverter.GetBytes(CNV.ReverseUInt16(crc)), 0, SrcBuffer, (int)VINPIN_OFFSET.CKS, (int)VINPIN_OFFSET.CKS_LENGHT);
             crc = this.Checksum5A5A(SrcBuffer);
             if (crc != VinPin.Cks)
                 VinPin.Present = false;
             //---------------------
-            Array.Copy(SrcBuffer, Offset + 0x46, VinPin.Marker, 0, 4);
+            Array.Copy(SrcBuffer, Offset + (int)VINPIN_OFFSET.MARKER, VinPin.Marker, 0, (int)VINPIN_OFFSET.MARKER_LENGHT);
             }
 
         ushort Checksum5A5A(Byte[] Buff)
@@ -192,7 +192,7 @@ namespace MelviFen
         private void buttonImport_Click(object sender, EventArgs e)
             {
             Byte[] BUFF = null;
-            Byte[] MARKER = new Byte[4];
+            Byte[] MARKER = new Byte[(int)VINPIN_OFFSET.MARKER_LENGHT];
             OpenFileDialog Ofd = new OpenFileDialog();
             if (Ofd.ShowDialog() != DialogResult.OK)
                 {
@@ -217,7 +217,7 @@ namespace MelviFen
                 return;
                 }
 
-            Array.Copy(BUFF, 70, MARKER,0,4);
+            Array.Copy(BUFF, (int)VINPIN_OFFSET.MARKER, MARKER,0,(int)VINPIN_OFFSET.MARKER_LENGHT);
             if(! MARKER.SequenceEqual(this.FILE_Marker))
                 {
                 StaticGlobals.ResetTreeMenu();
