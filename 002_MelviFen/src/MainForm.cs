@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MelviFen.Properties;
+using PWGCOMMAND;
 using PWGGlobals;
 
 namespace MelviFen
@@ -30,7 +31,7 @@ namespace MelviFen
         }
 
         /// <summary>
-        /// Identifies device 0 as the master, shows it in the status line (or the device's error)
+        /// Identifies the first device as the master, shows it in the status line (or the device's error)
         /// and turns on the features of its owner's custom build.
         /// </summary>
         void ConnectMaster()
@@ -38,9 +39,9 @@ namespace MelviFen
             var pwg = StaticGlobals.PWGIII;
             pwg.SetTranslate(StaticGlobals.LOC);
             pwg.Connect();
-            int rc = pwg.IdentifyDevice(0, ref StaticGlobals.masterDevice.Info);
+            int rc = pwg.IdentifyDevice((int)PWGIII.DefaultDevice.MASTER, ref StaticGlobals.masterDevice.Info);
             if (rc == 0)
-                rc = pwg.Get_Device_Version(0, ref StaticGlobals.masterDevice.Version);
+                rc = pwg.Get_Device_Version((int)PWGIII.DefaultDevice.MASTER, ref StaticGlobals.masterDevice.Version);
             if (rc != 0)
             {
                 StaticGlobals.DisplayStatus(pwg.ErrorText(rc));

@@ -141,16 +141,16 @@ namespace PWGGlobals
         /// </summary>
         public static void ForceDatabaseConversion()
         {
-            foreach (var id in Directory.GetFiles(DBDiffDir, "*.dev").GroupBy(f => Path.GetFileName(f).Substring(0, 6)))
+            foreach (var files in Directory.GetFiles(DBDiffDir, "*.dev").GroupBy(f => Path.GetFileName(f).Substring(0, 6)))
             {
-                var package = Path.Combine(DBDiffDir, id.Key + ".pck");
+                var package = Path.Combine(DBDiffDir, files.Key + ".pck");
                 using (var zip = File.Exists(package) ? ZipFile.Read(package) : new ZipFile())
                 {
-                    foreach (var f in id)
+                    foreach (var f in files)
                         zip.UpdateEntry(Path.GetFileNameWithoutExtension(f) + ".DEV", File.ReadAllBytes(f));
                     zip.Save(package);
                 }
-                foreach (var f in id)
+                foreach (var f in files)
                     File.Delete(f);
             }
         }
