@@ -282,7 +282,7 @@ namespace MelviFen
                         if (err == (int)PWGERR.PWG_NO_ERROR)
                         {
                             // Modifica gestione backup singoli uCam: modalità compresa salvata nell'uCam
-                            Compressed = CNV.ReverseUInt16(BitConverter.ToUInt16(buffer_backup, 14)) >= (int)Backup.COMPRESSED_MASK_VALUE;
+                            Compressed = CNV.ReverseUInt16(BitConverter.ToUInt16(buffer_backup, 14)) >= Backup.COMPRESSED_MASK_VALUE;
                             // ricostruzione indice per decodifica backup
                             Indexes.BufferToINDEX(buffer_backup, 0, ref Indexes.INDEX);
 
@@ -318,7 +318,7 @@ namespace MelviFen
                             {
                                 // The engine part is decoded only if the index contains a normal
                                 // data section. The scan stops at the first match.
-                                if (SectionEntry.Type == (byte)Backup.AREA_NORMAL_DATA)
+                                if (SectionEntry.Type == Backup.AREA_NORMAL_DATA)
                                 {
                                     AssociaState = true;
                                     break;
@@ -330,7 +330,7 @@ namespace MelviFen
                             {
                                 // First throws InvalidOperationException if no entry of this type
                                 // exists. Here the loop above has already proven one is there.
-                                err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_NORMAL_DATA, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_NORMAL_DATA)).Length, ref buffer_backup);
+                                err = StaticGlobals.PWGIII.DownloadSection(0, Backup.AREA_NORMAL_DATA, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_NORMAL_DATA)).Length, ref buffer_backup);
                                 if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                 if (Compressed)
@@ -354,7 +354,7 @@ namespace MelviFen
                                 // display
                                 textBoxSN.Text = BitConverter.ToString(Indexes.DATA.CarData.SerialNumber).Replace("-", string.Empty);
                                 textBoxCustomer.Text = Indexes.DATA.CarData.CustomCode;
-                                textBoxType.Text = StaticGlobals.Common.GetEnumDescriptionFromValue((Enum)((DEV_TYPE)Indexes.DATA.CarData.PWG_Type));
+                                textBoxType.Text = StaticGlobals.Common.GetEnumDescriptionFromValue((DEV_TYPE)Indexes.DATA.CarData.PWG_Type);
                                 textBoxHW.Text = CNV.WordToVersionNumber(Indexes.DATA.CarData.PWG_HW);
                                 textBoxFW.Text = CNV.WordToVersionNumber(Indexes.DATA.CarData.PWG_SW);
                                 textBoxProtocol.Text = Convert.ToString(Indexes.DATA.CarData.PWG_Protocol) + " Ver." + CNV.WordToVersionNumber(Indexes.DATA.CarData.PWG_PRT_SW);
@@ -375,7 +375,7 @@ namespace MelviFen
                                 textBoxOriSize.Text = Indexes.DATA.CarData.OriSize.ToString();
 
                                 // Section swpc
-                                err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_SWPC, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_SWPC)).Length, ref buffer_backup);
+                                err = StaticGlobals.PWGIII.DownloadSection(0, Backup.AREA_SWPC, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_SWPC)).Length, ref buffer_backup);
                                 if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                 if (Compressed)
@@ -391,10 +391,10 @@ namespace MelviFen
                                 // The last byte of DBDIFFID equal to DATA_DBDIFFID switches the
                                 // engine unit into modify mode. That mode drives the presence
                                 // check below and the offer to download the original.
-                                modify_ECM = Indexes.DATA.CarData.DBDIFFID[(int)Backup.DB_DIFF_ID_COUNT - 1] == (byte)Backup.DATA_DBDIFFID;
+                                modify_ECM = Indexes.DATA.CarData.DBDIFFID[Backup.DB_DIFF_ID_COUNT - 1] == Backup.DATA_DBDIFFID;
 
                                 // section ori
-                                err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_ORI, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_ORI)).Length, ref buffer_backup);
+                                err = StaticGlobals.PWGIII.DownloadSection(0, Backup.AREA_ORI, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_ORI)).Length, ref buffer_backup);
                                  
                                 if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
@@ -415,7 +415,7 @@ namespace MelviFen
                                    // hold: the MD5 of the section matches the stored OriMd5, and
                                    // the SWPC data reports the file as loaded. Any other
                                    // combination marks it present.
-                                   Indexes.ORI.Present = !MD5Comp.Compare(buffer_backup, Indexes.DATA.MD5Area, Indexes.DATA.CarData.OriMd5) || Indexes.SWPC.Data.FileLoaded != (byte)Backup.VALUE_FILE_LOADED;
+                                   Indexes.ORI.Present = !MD5Comp.Compare(buffer_backup, Indexes.DATA.MD5Area, Indexes.DATA.CarData.OriMd5) || Indexes.SWPC.Data.FileLoaded != Backup.VALUE_FILE_LOADED;
                                 }
                                 // fine modifica
                                 if (!Indexes.ORI.Present)
@@ -477,7 +477,7 @@ namespace MelviFen
                             {
                                 // Same presence test for the gearbox data section. The gearbox
                                 // part is independent of the engine part.
-                                if (SectionEntry.Type == (byte)Backup.AREA_DATA_TCM)
+                                if (SectionEntry.Type == Backup.AREA_DATA_TCM)
                                 {
                                     AssociaState_TCM = true;
                                     break;
@@ -487,7 +487,7 @@ namespace MelviFen
 				            // Section data
                             if (AssociaState_TCM)
                             {
-                                err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_DATA_TCM, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_DATA_TCM)).Length, ref buffer_backup_TCM);
+                                err = StaticGlobals.PWGIII.DownloadSection(0, Backup.AREA_DATA_TCM, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_DATA_TCM)).Length, ref buffer_backup_TCM);
                                 // A failed gearbox data download ends the decoding, as a failed
                                 // download of any other section does.
                                 if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
@@ -511,7 +511,7 @@ namespace MelviFen
 								Indexes.BufferToDATA(buffer_backup_TCM, 0, ref Indexes.DATA_TCM);
 
                                 // Section swpc
-                                err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_SWPC_TCM, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_SWPC_TCM)).Length, ref buffer_backup_TCM);
+                                err = StaticGlobals.PWGIII.DownloadSection(0, Backup.AREA_SWPC_TCM, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_SWPC_TCM)).Length, ref buffer_backup_TCM);
                                 if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                 if (Compressed)
@@ -529,10 +529,10 @@ namespace MelviFen
                                 // entry both times and it is parsed twice.
                                 foreach (s_INDEX_ENTRY SectionEntry in Indexes.INDEX.SectionList)
                                 {
-                                    if (SectionEntry.Type == (byte)Backup.AREA_ASSOCIATE)
+                                    if (SectionEntry.Type == Backup.AREA_ASSOCIATE)
                                     {
                                         // Section data
-                                        err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_ASSOCIATE, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_ASSOCIATE)).Length, ref buffer_backup_TCM);
+                                        err = StaticGlobals.PWGIII.DownloadSection(0, Backup.AREA_ASSOCIATE, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_ASSOCIATE)).Length, ref buffer_backup_TCM);
                                         if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -549,12 +549,12 @@ namespace MelviFen
 
                                 // Modify mode for the gearbox is decided the same way, from its
                                 // own DATA_TCM block.
-                                modify_TCM = Indexes.DATA_TCM.CarData.DBDIFFID[(int)Backup.DB_DIFF_ID_COUNT - 1] == (byte)Backup.DATA_DBDIFFID;
+                                modify_TCM = Indexes.DATA_TCM.CarData.DBDIFFID[Backup.DB_DIFF_ID_COUNT - 1] == Backup.DATA_DBDIFFID;
 
                                 // aggiunta gestione modifica TCM //
 
                                 // Section ori
-                                err = StaticGlobals.PWGIII.DownloadSection(0, (int)Backup.AREA_ORI_TCM, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_ORI_TCM)).Length, ref buffer_backup_TCM);
+                                err = StaticGlobals.PWGIII.DownloadSection(0, Backup.AREA_ORI_TCM, (int)Indexes.INDEX.SectionList.First(x => x.Type.Equals((Byte)Backup.AREA_ORI_TCM)).Length, ref buffer_backup_TCM);
 
                                 if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
@@ -616,7 +616,7 @@ namespace MelviFen
                                 // TCM //
                                 textBoxSN2.Text = BitConverter.ToString(Indexes.DATA_TCM.CarData.SerialNumber).Replace("-", string.Empty);
                                 textBoxCustomer2.Text = Indexes.DATA_TCM.CarData.CustomCode;
-                                textBoxType2.Text = StaticGlobals.Common.GetEnumDescriptionFromValue((Enum)((DEV_TYPE)Indexes.DATA_TCM.CarData.PWG_Type));
+                                textBoxType2.Text = StaticGlobals.Common.GetEnumDescriptionFromValue((DEV_TYPE)Indexes.DATA_TCM.CarData.PWG_Type);
                                 textBoxHW2.Text = CNV.WordToVersionNumber(Indexes.DATA_TCM.CarData.PWG_HW);
                                 textBoxFW2.Text = CNV.WordToVersionNumber(Indexes.DATA_TCM.CarData.PWG_SW);
                                 textBoxProtocol2.Text = Convert.ToString(Indexes.DATA_TCM.CarData.PWG_Protocol) + " Ver." + CNV.WordToVersionNumber(Indexes.DATA_TCM.CarData.PWG_PRT_SW);
@@ -637,7 +637,7 @@ namespace MelviFen
                                 {
                                     // Same rule as for the engine unit, applied to the gearbox
                                     // sections and their own MD5 area and SWPC data.
-                                    Indexes.ORI_TCM.Present = !MD5Comp.Compare(buffer_backup_TCM, Indexes.DATA_TCM.MD5Area, Indexes.DATA_TCM.CarData.OriMd5) || Indexes.SWPC_TCM.Data.FileLoaded != (byte)Backup.VALUE_FILE_LOADED;
+                                    Indexes.ORI_TCM.Present = !MD5Comp.Compare(buffer_backup_TCM, Indexes.DATA_TCM.MD5Area, Indexes.DATA_TCM.CarData.OriMd5) || Indexes.SWPC_TCM.Data.FileLoaded != Backup.VALUE_FILE_LOADED;
                                 }
                                 // fine modifica //
                                 if (!Indexes.ORI_TCM.Present)
@@ -688,8 +688,8 @@ namespace MelviFen
 
 								switch (SectionEntry.Type)
 								{
-									case (Byte) Backup.AREA_MOD_1:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_MOD_1:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -706,8 +706,8 @@ namespace MelviFen
 										buttonAnnullaMOD1.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_DIFF_1:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_DIFF_1:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -733,8 +733,8 @@ namespace MelviFen
 										buttonAnnullaMOD1.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_MOD_2:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_MOD_2:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -751,8 +751,8 @@ namespace MelviFen
 										buttonAnnullaMOD2.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_DIFF_2:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_DIFF_2:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -772,8 +772,8 @@ namespace MelviFen
 										buttonAnnullaMOD2.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_MOD_3:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_MOD_3:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -790,8 +790,8 @@ namespace MelviFen
 										buttonAnnullaMOD3.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_DIFF_3:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_DIFF_3:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -811,8 +811,8 @@ namespace MelviFen
 										buttonAnnullaMOD3.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_MOD_4:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_MOD_4:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -829,8 +829,8 @@ namespace MelviFen
 										buttonAnnullaMOD4.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_DIFF_4:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_DIFF_4:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -850,8 +850,8 @@ namespace MelviFen
 										buttonAnnullaMOD4.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_MOD_5:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_MOD_5:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -868,8 +868,8 @@ namespace MelviFen
 										buttonAnnullaMOD5.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_DIFF_5:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_DIFF_5:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -889,8 +889,8 @@ namespace MelviFen
 										buttonAnnullaMOD5.Enabled = true;
 										break;
 
-                                    case (Byte)Backup.AREA_MOD_1_TCM:
-                                        err = StaticGlobals.PWGIII.DownloadSection(0, (int)SectionEntry.Type, (int)SectionEntry.Length, ref buffer_backup);
+                                    case Backup.AREA_MOD_1_TCM:
+                                        err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int)SectionEntry.Length, ref buffer_backup);
                                         if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -914,8 +914,8 @@ namespace MelviFen
 										buttonAnnullaMOD1_2.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_DIFF_1_TCM:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_DIFF_1_TCM:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -939,8 +939,8 @@ namespace MelviFen
 										buttonAnnullaMOD1_2.Enabled = true;
 										break;
 
-                                    case (Byte)Backup.AREA_MOD_2_TCM:
-                                        err = StaticGlobals.PWGIII.DownloadSection(0, (int)SectionEntry.Type, (int)SectionEntry.Length, ref buffer_backup);
+                                    case Backup.AREA_MOD_2_TCM:
+                                        err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int)SectionEntry.Length, ref buffer_backup);
                                         if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -961,8 +961,8 @@ namespace MelviFen
 										buttonAnnullaMOD2_2.Enabled = true;
 										break;
 
-									case (Byte) Backup.AREA_DIFF_2_TCM:
-										err = StaticGlobals.PWGIII.DownloadSection(0, (int) SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
+									case Backup.AREA_DIFF_2_TCM:
+										err = StaticGlobals.PWGIII.DownloadSection(0, SectionEntry.Type, (int) SectionEntry.Length, ref buffer_backup);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 
                                         if (Compressed)
@@ -987,7 +987,7 @@ namespace MelviFen
 									// Sections of this kind carry only a description read from the
 									// device, not the file itself. Save and Browse stay off, and
 									// the FromDb flag records that the file is not held locally.
-									case (Byte) Backup.DB_DESC_MOD_1:
+									case Backup.DB_DESC_MOD_1:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_MOD_1, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD1.Text = description;
@@ -999,7 +999,7 @@ namespace MelviFen
 
 									// Besides FromDb, IsDiff records that the data bank entry is a
 									// difference file rather than a full modified file.
-									case (Byte) Backup.DB_DESC_DIFF_1:
+									case Backup.DB_DESC_DIFF_1:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_DIFF_1, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD1.Text = description;
@@ -1010,7 +1010,7 @@ namespace MelviFen
 										MOD1IsDiff = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_MOD_2:
+									case Backup.DB_DESC_MOD_2:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_MOD_2, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD2.Text = description;
@@ -1020,7 +1020,7 @@ namespace MelviFen
 										MOD2FromDb = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_DIFF_2:
+									case Backup.DB_DESC_DIFF_2:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_DIFF_2, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD2.Text = description;
@@ -1031,7 +1031,7 @@ namespace MelviFen
 										MOD2IsDiff = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_MOD_3:
+									case Backup.DB_DESC_MOD_3:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_MOD_3, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD3.Text = description;
@@ -1041,7 +1041,7 @@ namespace MelviFen
 										MOD3FromDb = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_DIFF_3:
+									case Backup.DB_DESC_DIFF_3:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_DIFF_3, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD3.Text = description;
@@ -1052,7 +1052,7 @@ namespace MelviFen
 										MOD3IsDiff = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_MOD_4:
+									case Backup.DB_DESC_MOD_4:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_MOD_4, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD4.Text = description;
@@ -1062,7 +1062,7 @@ namespace MelviFen
 										MOD4FromDb = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_DIFF_4:
+									case Backup.DB_DESC_DIFF_4:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_DIFF_4, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD4.Text = description;
@@ -1073,7 +1073,7 @@ namespace MelviFen
 										MOD4IsDiff = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_MOD_5:
+									case Backup.DB_DESC_MOD_5:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_MOD_5, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD5.Text = description;
@@ -1083,7 +1083,7 @@ namespace MelviFen
 										MOD5FromDb = true;
 										break;
 
-									case (Byte) Backup.DB_DESC_DIFF_5:
+									case Backup.DB_DESC_DIFF_5:
 										err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_DIFF_5, ref description);
 										if (err != (int) PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
 										textBoxDescMOD5.Text = description;
@@ -1096,7 +1096,7 @@ namespace MelviFen
 
                                     // Gearbox data bank entries are also added to the pairing
                                     // list, so they can be chosen like locally decoded ones.
-                                    case (Byte) Backup.DB_DESC_MOD_1_TCM:
+                                    case Backup.DB_DESC_MOD_1_TCM:
                                         err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_MOD_1_TCM, ref description);
                                         if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
                                         textBoxDescMOD1_2.Text = description;
@@ -1110,7 +1110,7 @@ namespace MelviFen
                                         MOD1_2FromDb = true;
                                         break;
 
-                                    case (Byte)Backup.DB_DESC_DIFF_1_TCM:
+                                    case Backup.DB_DESC_DIFF_1_TCM:
                                         err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_DIFF_1_TCM, ref description);
                                         if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
                                         textBoxDescMOD1_2.Text = description;
@@ -1125,7 +1125,7 @@ namespace MelviFen
                                         MOD1_2IsDiff = true;
                                         break;
 
-                                    case (Byte)Backup.DB_DESC_MOD_2_TCM:
+                                    case Backup.DB_DESC_MOD_2_TCM:
                                         err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_MOD_2_TCM, ref description);
                                         if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
                                         textBoxDescMOD2_2.Text = description;
@@ -1139,7 +1139,7 @@ namespace MelviFen
                                         MOD2_2FromDb = true;
                                         break;
 
-                                    case (Byte)Backup.DB_DESC_DIFF_2_TCM:
+                                    case Backup.DB_DESC_DIFF_2_TCM:
                                         err = StaticGlobals.PWGIII.Read_Description(0, Backup.DB_DESC_DIFF_2_TCM, ref description);
                                         if (err != (int)PWGERR.PWG_NO_ERROR) return DecodeExit.DeviceStatus;
                                         textBoxDescMOD2_2.Text = description;
@@ -1223,7 +1223,7 @@ namespace MelviFen
 
                             // Section
 							byte [] buffer = null;
-							string description2 = "";
+							string oriFileName = "";
 
                             // The && terms bind tighter than ||. The block runs when either
                             // control unit is in modify mode and its original file is missing.
@@ -1233,10 +1233,10 @@ namespace MelviFen
                                 {
                                     if (StaticGlobals.LOC.QuestionMessage("IDS_DOWNLOAD_ORI") == DialogResult.Yes)
                                     {
-                                        // buffer and description2 are shared by the engine and
+                                        // buffer and oriFileName are shared by the engine and
                                         // gearbox requests. Each call overwrites what the previous
                                         // one left.
-                                        err = SaveFileFromDataBank(Indexes.DATA, BackUpUploaded, ref Indexes.SWPC, ref buffer, ref description2);
+                                        err = SaveFileFromDataBank(Indexes.DATA, BackUpUploaded, ref Indexes.SWPC, ref buffer, ref oriFileName);
 
                                         // Data bank codes 1 to 4 end the decoding with their
                                         // matching exit. Any other value goes on to parse the
@@ -1270,7 +1270,7 @@ namespace MelviFen
                                 {
                                     if (StaticGlobals.LOC.QuestionMessage("IDS_DOWNLOAD_ORI") == DialogResult.Yes)
                                     {
-                                        err = SaveFileFromDataBank(Indexes.DATA_TCM, BackUpUploadedTCM, ref Indexes.SWPC_TCM, ref buffer, ref description2);
+                                        err = SaveFileFromDataBank(Indexes.DATA_TCM, BackUpUploadedTCM, ref Indexes.SWPC_TCM, ref buffer, ref oriFileName);
 
                                         DecodeExit? bankExit = DataBankExit(err);
                                         if (bankExit.HasValue) return bankExit.Value;

@@ -212,7 +212,7 @@ namespace MelviFen
 
             // Every slot, ORI or MOD, must be exactly OriSize bytes. Any other length is rejected
             // before fingerprint or checksum work starts.
-            if (Data.LongLength != (long)U.DATA.CarData.OriSize)
+            if (Data.LongLength != U.DATA.CarData.OriSize)
             {
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
                 return;
@@ -229,7 +229,7 @@ namespace MelviFen
                         return;
                     // FileLoaded is set only on this prompted path. A load whose fingerprint
                     // matches does not touch it.
-                    U.SWPC.Data.FileLoaded = 1;
+                    U.SWPC.Data.FileLoaded = Backup.VALUE_FILE_LOADED;
                 }
                 else
                 {
@@ -289,7 +289,6 @@ namespace MelviFen
             textBoxDescORI.Text = Path.GetFileName(openFileDialog.FileName);
 
             buttonAnnullaORI.Enabled = true;
-            buttonAnnullaORI.Enabled = true;
             // The MOD slots stay unavailable until an ORI exists, because VerifyModForUpload and
             // the checksum step both read ORI as their reference.
             buttonBrowseMOD1.Enabled = true;
@@ -311,7 +310,7 @@ namespace MelviFen
 
             Data = File.ReadAllBytes(openFileDialog.FileName);
 
-            if (Data.LongLength != (long)U.DATA.CarData.OriSize)
+            if (Data.LongLength != U.DATA.CarData.OriSize)
             {
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
                 return;
@@ -359,7 +358,7 @@ namespace MelviFen
                 return;
 
             Data = File.ReadAllBytes(openFileDialog.FileName);
-            if (Data.LongLength != (long)U.DATA.CarData.OriSize)
+            if (Data.LongLength != U.DATA.CarData.OriSize)
             {
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
                 return;
@@ -400,7 +399,7 @@ namespace MelviFen
                 return;
 
             Data = File.ReadAllBytes(openFileDialog.FileName);
-            if (Data.LongLength != (long)U.DATA.CarData.OriSize)
+            if (Data.LongLength != U.DATA.CarData.OriSize)
             {
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
                 return;
@@ -440,7 +439,7 @@ namespace MelviFen
                 return;
 
             Data = File.ReadAllBytes(openFileDialog.FileName);
-            if (Data.LongLength != (long)U.DATA.CarData.OriSize)
+            if (Data.LongLength != U.DATA.CarData.OriSize)
             {
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
                 return;
@@ -480,7 +479,7 @@ namespace MelviFen
                 return;
 
             Data = File.ReadAllBytes(openFileDialog.FileName);
-            if (Data.LongLength != (long)U.DATA.CarData.OriSize)
+            if (Data.LongLength != U.DATA.CarData.OriSize)
             {
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
                 return;
@@ -681,16 +680,15 @@ namespace MelviFen
         {
             if (StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_DELETE_FILE", "MOD1") == DialogResult.No)
                 return;
-            // A slot that came from the database is cleared on the device rather than locally. The
-            // code is 0x30 plus the slot index for a full file, and 0x50 plus the index for a
-            // diff. For example, slot 1 gives 0x30 or 0x50, and slot 5 gives 0x34 or 0x54.
+            // A slot that came from the database is cleared on the device rather than locally: its
+            // DB_DESC_MOD section for a full file, its DB_DESC_DIFF section for a diff.
             if (MOD1FromDb)
             {
                 Int32 ret;
                 if (!MOD1IsDiff)
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x30);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_MOD_1);
                 else
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x50);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_DIFF_1);
                 // When the device clear fails, the handler returns before any flag or UI change,
                 // so the slot still shows as loaded.
                 if (ret != 0)
@@ -726,9 +724,9 @@ namespace MelviFen
             {
                 Int32 ret;
                 if (!MOD2IsDiff)
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x31);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_MOD_2);
                 else
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x51);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_DIFF_2);
                 if (ret != 0)
                 {
                     StaticGlobals.LOC.ErrorMessage("USB_REMOVE_FILE_ERR");
@@ -758,9 +756,9 @@ namespace MelviFen
             {
                 Int32 ret;
                 if (!MOD3IsDiff)
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x32);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_MOD_3);
                 else
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x52);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_DIFF_3);
                 if (ret != 0)
                 {
                     StaticGlobals.LOC.ErrorMessage("USB_REMOVE_FILE_ERR");
@@ -790,9 +788,9 @@ namespace MelviFen
             {
                 Int32 ret;
                 if (!MOD4IsDiff)
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x33);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_MOD_4);
                 else
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x53);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_DIFF_4);
                 if (ret != 0)
                 {
                     StaticGlobals.LOC.ErrorMessage("USB_REMOVE_FILE_ERR");
@@ -822,9 +820,9 @@ namespace MelviFen
             {
                 Int32 ret;
                 if (!MOD5IsDiff)
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x34);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_MOD_5);
                 else
-                    ret = StaticGlobals.PWGIII.Clear_Unique(0, 0x54);
+                    ret = StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_DIFF_5);
                 if (ret != 0)
                 {
                     StaticGlobals.LOC.ErrorMessage("USB_REMOVE_FILE_ERR");

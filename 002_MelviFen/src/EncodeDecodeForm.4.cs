@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using PWGBACKUPDEFS;
 using PWGGlobals;
 
 namespace MelviFen
@@ -15,18 +16,18 @@ namespace MelviFen
     {
         /// <summary>
         /// Reads the header of device 0 and reports whether its section index lists a section of
-        /// type 0 (ECM) or 16 (TCM). It returns false when the header read fails. As a side effect
+        /// type AREA_NORMAL_DATA (ECM) or AREA_DATA_TCM (TCM). It returns false when the header read fails. As a side effect
         /// it overwrites U.INDEX with the index just read.
         /// </summary>
         private bool CheckDataPresence(bool isECM)
         {
             bool bRetval = false;
             byte[] Blocco = null;
-            int index = -1;
+            int sectionType = -1;
             if (isECM)
-                index = 0;
+                sectionType = Backup.AREA_NORMAL_DATA;
             else
-                index = 16;
+                sectionType = Backup.AREA_DATA_TCM;
 
             // Any non-zero status means the header could not be read, so the unit is treated as
             // absent rather than raising an error.
@@ -42,7 +43,7 @@ namespace MelviFen
             // list yields false.
             foreach (PWGBACKUPDEFS.s_INDEX_ENTRY item in U.INDEX.SectionList)
             {
-                if (item.Type == index)
+                if (item.Type == sectionType)
                 {
                     bRetval = true;
                     break;
@@ -108,26 +109,26 @@ namespace MelviFen
                 {
                     switch ((int)item)
                     {
-                        case 0:
+                        case Backup.AREA_NORMAL_DATA:
                         case 3:
                         case 4:
                         case 5:
-                        case 16:
-                        case 18:
-                        case 48:
-                        case 49:
-                        case 50:
-                        case 51:
-                        case 52:
-                        case 56:
-                        case 57:
-                        case 80:
-                        case 81:
-                        case 82:
-                        case 83:
-                        case 84:
-                        case 88:
-                        case 89:
+                        case Backup.AREA_DATA_TCM:
+                        case Backup.AREA_SWPC_TCM:
+                        case Backup.DB_DESC_MOD_1:
+                        case Backup.DB_DESC_MOD_2:
+                        case Backup.DB_DESC_MOD_3:
+                        case Backup.DB_DESC_MOD_4:
+                        case Backup.DB_DESC_MOD_5:
+                        case Backup.DB_DESC_MOD_1_TCM:
+                        case Backup.DB_DESC_MOD_2_TCM:
+                        case Backup.DB_DESC_DIFF_1:
+                        case Backup.DB_DESC_DIFF_2:
+                        case Backup.DB_DESC_DIFF_3:
+                        case Backup.DB_DESC_DIFF_4:
+                        case Backup.DB_DESC_DIFF_5:
+                        case Backup.DB_DESC_DIFF_1_TCM:
+                        case Backup.DB_DESC_DIFF_2_TCM:
                             continue;
                     }
                     sts = StaticGlobals.PWGIII.Clear_Unique(0, (byte)item);
@@ -456,8 +457,7 @@ namespace MelviFen
                         if (sts != 0)
                             goto Esci;
                     }
-                    int uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.SWPC;
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)PWGBACKUPDEFS.SECTION_ID.SWPC, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -472,8 +472,7 @@ namespace MelviFen
                         if (sts != 0)
                             goto Esci;
                     }
-                    int uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.TCM_SWPC;
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)PWGBACKUPDEFS.SECTION_ID.TCM_SWPC, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -592,8 +591,7 @@ namespace MelviFen
                             goto Esci;
                     }
 
-                    int uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.ASSOCIATE;
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)PWGBACKUPDEFS.SECTION_ID.ASSOCIATE, B, B.Length);
 
                     if (sts != 0)
                         goto Esci;
@@ -720,7 +718,7 @@ namespace MelviFen
                 ext = ".ori";
             }
             if (sts != 0)
-                return 4;
+                return DATABANK_FILE_NOT_FOUND;
 
             // The temporary folder under UpdateDir is deleted recursively at the end of a
             // successful run, taking anything else inside it too.
@@ -750,35 +748,35 @@ namespace MelviFen
             }
             zf.Dispose();
 
-            byte[] mola = MS.ToArray();
+            byte[] oriFile = MS.ToArray();
             // A true result from Compare is treated as a mismatch. The file is then accepted only
             // when every byte of OriMd5 is 0xAF and the user confirms the prompt; in that case
             // FileLoaded is set on the SWPC record passed in.
-            if (MD5Comp.Compare(mola, bufferData.MD5Area, bufferData.CarData.OriMd5))
+            if (MD5Comp.Compare(oriFile, bufferData.MD5Area, bufferData.CarData.OriMd5))
             {
                 if (bufferData.CarData.OriMd5.All(x => x.Equals((byte)0xAF)))
                 {
                     if (StaticGlobals.LOC.QuestionMessage("IDS_MD5_DISABLED") == DialogResult.No)
-                        return 3;
-                    bufferSwpc.Data.FileLoaded = 1;
+                        return DATABANK_ABORTED;
+                    bufferSwpc.Data.FileLoaded = Backup.VALUE_FILE_LOADED;
                 }
                 else
                 {
                     PWGGlobals.StaticGlobals.LOC.ErrorMessage("IDS_ORI_FILE_WRONG");
-                    return 3;
+                    return DATABANK_ABORTED;
                 }
             }
             SFD.FileName = Path.GetFileNameWithoutExtension(zipF) + ext;
             if (SFD.ShowDialog().Equals(DialogResult.OK))
             {
                 FileStream F = new FileStream(SFD.FileName, FileMode.Create, FileAccess.Write);
-                F.Write(mola, 0, mola.Length);
+                F.Write(oriFile, 0, oriFile.Length);
                 F.Close();
             }
 
-            // Original receives its own copy, so later changes to mola do not reach the caller.
-            Original = new byte[mola.Length];
-            Array.Copy(mola, 0, Original, 0, mola.Length);
+            // Original receives its own copy, so later changes to oriFile do not reach the caller.
+            Original = new byte[oriFile.Length];
+            Array.Copy(oriFile, 0, Original, 0, oriFile.Length);
             FileName = Path.GetFileName(SFD.FileName);
 
             Directory.Delete(tmpPath, true);
@@ -805,15 +803,15 @@ namespace MelviFen
 
         private void buttonSaveORI2_Click(object sender, EventArgs e)
         {
-            bool isVR = false;
+            bool EcuMotore = false;
             // The boolean arguments tell SaveFile whether the data is an original (true) or a
             // modified file (false).
-            SaveFile(U.ORI_TCM.M.ToArray(), true, isVR);
+            SaveFile(U.ORI_TCM.M.ToArray(), true, EcuMotore);
         }
 
         private void buttonSaveMOD1_2_Click(object sender, EventArgs e)
         {
-            bool isVR = false;
+            bool EcuMotore = false;
 
             // When only a diff is loaded, the modified file is first rebuilt from the TCM
             // original. Without an original there is nothing to rebuild from, so the click does
@@ -824,12 +822,12 @@ namespace MelviFen
                     return;
                 U.ApplyDiff(U.ORI_TCM, ref U.MOD1_TCM, ref U.DIFF1_TCM);
             }
-            SaveFile(U.MOD1_TCM.M.ToArray(), false, isVR);
+            SaveFile(U.MOD1_TCM.M.ToArray(), false, EcuMotore);
         }
 
         private void buttonSaveMOD2_2_Click(object sender, EventArgs e)
         {
-            bool isVR = false;
+            bool EcuMotore = false;
 
             if (!U.MOD2_TCM.Present)
             {
@@ -837,7 +835,7 @@ namespace MelviFen
                     return;
                 U.ApplyDiff(U.ORI_TCM, ref U.MOD2_TCM, ref U.DIFF2_TCM);
             }
-            SaveFile(U.MOD2_TCM.M.ToArray(), false, isVR);
+            SaveFile(U.MOD2_TCM.M.ToArray(), false, EcuMotore);
         }
 
         /// <summary>
@@ -868,7 +866,7 @@ namespace MelviFen
                     {
                         if (StaticGlobals.LOC.QuestionMessage("IDS_MD5_DISABLED") == DialogResult.No)
                             return;
-                        U.SWPC_TCM.Data.FileLoaded = 1;
+                        U.SWPC_TCM.Data.FileLoaded = Backup.VALUE_FILE_LOADED;
                     }
                     else
                     {
@@ -919,7 +917,6 @@ namespace MelviFen
                 }
                 U.BufferToORI(Buffer, 0, (uint)Buffer.Length, ref U.ORI_TCM);
                 textBoxDescORI2.Text = Path.GetFileName(openFileDialog.FileName);
-                buttonAnnullaORI2.Enabled = true;
                 buttonAnnullaORI2.Enabled = true;
                 buttonBrowseMOD1_2.Enabled = true;
                 buttonBrowseMOD2_2.Enabled = true;

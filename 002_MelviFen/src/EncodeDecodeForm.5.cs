@@ -13,7 +13,7 @@ namespace MelviFen
         private void buttonBrowseMOD1_2_Click(object sender, EventArgs e)
         {
             byte[] destFile = null;
-            bool bNameOk = false;
+            bool EcuMotore = false;
             string sModName = "";
             OpenFileDialog openFileDialog = new OpenFileDialog();
             if (openFileDialog.ShowDialog() != DialogResult.OK)
@@ -22,9 +22,9 @@ namespace MelviFen
             destFile = File.ReadAllBytes(openFileDialog.FileName);
             // The file is accepted only if its length equals OriSize exactly. A shorter or longer
             // file is rejected with a message and nothing is assigned.
-            if ((long)destFile.Length != (long)this.U.DATA_TCM.CarData.OriSize)
+            if (destFile.Length != this.U.DATA_TCM.CarData.OriSize)
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
-            else if (this.VerifyModForUpload(destFile, Path.GetFileNameWithoutExtension(openFileDialog.FileName), bNameOk) == 0)
+            else if (this.VerifyModForUpload(destFile, Path.GetFileNameWithoutExtension(openFileDialog.FileName), EcuMotore) == 0)
             {
                 // Once the new file is accepted, the old description is taken out of every pairing
                 // list, so that reloading does not leave a stale entry. A rejected file leaves the
@@ -60,16 +60,16 @@ namespace MelviFen
         private void buttonBrowseMOD2_2_Click(object sender, EventArgs e)
         {
             byte[] destFile = null;
-            bool bNameOk = false;
+            bool EcuMotore = false;
             string sModName = "";
             OpenFileDialog openFileDialog = new OpenFileDialog();
             if (openFileDialog.ShowDialog() != DialogResult.OK)
                 return;
             sModName = this.textBoxDescMOD2_2.Text;
             destFile = File.ReadAllBytes(openFileDialog.FileName);
-            if ((long)destFile.Length != (long)this.U.DATA_TCM.CarData.OriSize)
+            if (destFile.Length != this.U.DATA_TCM.CarData.OriSize)
                 StaticGlobals.LOC.ErrorMessage("IDS_FILESIZE_WRONG");
-            else if (this.VerifyModForUpload(destFile, Path.GetFileNameWithoutExtension(openFileDialog.FileName), bNameOk) == 0)
+            else if (this.VerifyModForUpload(destFile, Path.GetFileNameWithoutExtension(openFileDialog.FileName), EcuMotore) == 0)
             {
                 if (sModName != "" && sModName != "NON PRESENTE")
                     this.ComboBoxRemoveItem(sModName);
@@ -96,10 +96,7 @@ namespace MelviFen
 
         private void buttonAnnullaORI2_Click(object sender, EventArgs e)
         {
-            if (StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_DELETE_FILE", new object[1]
-      {
-        (object) "ORI"
-      }) == DialogResult.No)
+            if (StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_DELETE_FILE", "ORI") == DialogResult.No)
                 return;
             // Cancelling ORI also drops both modified files and empties every pairing list, since
             // the modified files are loaded against it. Their Browse buttons are disabled until a
@@ -133,18 +130,15 @@ namespace MelviFen
 
         private void buttonAnnullaMOD1_2_Click(object sender, EventArgs e)
         {
-            if (StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_DELETE_FILE", new object[1]
-      {
-        (object) "MOD1"
-      }) == DialogResult.No)
+            if (StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_DELETE_FILE", "MOD1") == DialogResult.No)
                 return;
             if (this.MOD1_2FromDb)
             {
                 // A file that came from the device is cleared there rather than only flagged. The
-                // slot number depends on whether it was stored as a diff (88) or not (56). On a
+                // slot depends on whether it was stored as a diff or not. On a
                 // nonzero result the method returns before any state or control changes, so the
                 // entry stays listed and can be cancelled again.
-                int usbWriteErr = !this.MOD1_2IsDiff ? StaticGlobals.PWGIII.Clear_Unique(0, 56) : StaticGlobals.PWGIII.Clear_Unique(0, 88);
+                int usbWriteErr = !this.MOD1_2IsDiff ? StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_MOD_1_TCM) : StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_DIFF_1_TCM);
                 if (usbWriteErr != 0)
                 {
                     StaticGlobals.LOC.ErrorMessage("USB_REMOVE_FILE_ERR");
@@ -168,16 +162,13 @@ namespace MelviFen
 
         private void buttonAnnullaMOD2_2_Click(object sender, EventArgs e)
         {
-            if (StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_DELETE_FILE", new object[1]
-      {
-        (object) "MOD2"
-      }) == DialogResult.No)
+            if (StaticGlobals.LOC.QuestionMessage("IDS_CONFIRM_DELETE_FILE", "MOD2") == DialogResult.No)
                 return;
             if (this.MOD2_2FromDb)
             {
-                // Same as for MOD1, with slot 89 for a diff and 57 otherwise. A nonzero result
+                // Same as for MOD1, with the MOD2 slots. A nonzero result
                 // aborts with nothing changed.
-                int usbWriteErr = !this.MOD2_2IsDiff ? StaticGlobals.PWGIII.Clear_Unique(0, 57) : StaticGlobals.PWGIII.Clear_Unique(0, 89);
+                int usbWriteErr = !this.MOD2_2IsDiff ? StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_MOD_2_TCM) : StaticGlobals.PWGIII.Clear_Unique(0, Backup.DB_DESC_DIFF_2_TCM);
                 if (usbWriteErr != 0)
                 {
                     StaticGlobals.LOC.ErrorMessage("USB_REMOVE_FILE_ERR");
@@ -204,16 +195,16 @@ namespace MelviFen
         /// </summary>
         private void ComboBoxAddItem(string NameMod)
         {
-            if (!this.comboBoxAssociaFile1.Items.Contains((object)NameMod))
-                this.comboBoxAssociaFile1.Items.Add((object)NameMod);
-            if (!this.comboBoxAssociaFile2.Items.Contains((object)NameMod))
-                this.comboBoxAssociaFile2.Items.Add((object)NameMod);
-            if (!this.comboBoxAssociaFile3.Items.Contains((object)NameMod))
-                this.comboBoxAssociaFile3.Items.Add((object)NameMod);
-            if (!this.comboBoxAssociaFile4.Items.Contains((object)NameMod))
-                this.comboBoxAssociaFile4.Items.Add((object)NameMod);
-            if (!this.comboBoxAssociaFile5.Items.Contains((object)NameMod))
-                this.comboBoxAssociaFile5.Items.Add((object)NameMod);
+            if (!this.comboBoxAssociaFile1.Items.Contains(NameMod))
+                this.comboBoxAssociaFile1.Items.Add(NameMod);
+            if (!this.comboBoxAssociaFile2.Items.Contains(NameMod))
+                this.comboBoxAssociaFile2.Items.Add(NameMod);
+            if (!this.comboBoxAssociaFile3.Items.Contains(NameMod))
+                this.comboBoxAssociaFile3.Items.Add(NameMod);
+            if (!this.comboBoxAssociaFile4.Items.Contains(NameMod))
+                this.comboBoxAssociaFile4.Items.Add(NameMod);
+            if (!this.comboBoxAssociaFile5.Items.Contains(NameMod))
+                this.comboBoxAssociaFile5.Items.Add(NameMod);
             if (this.U.MOD1.Present || this.U.DIFF1.Present)
                 this.comboBoxAssociaFile1.SelectedIndex = 0;
             if (this.U.MOD2.Present || this.U.DIFF2.Present)
@@ -233,33 +224,33 @@ namespace MelviFen
         /// </summary>
         private void ComboBoxRemoveItem(string NameMod)
         {
-            if (this.comboBoxAssociaFile1.Items.Contains((object)NameMod))
+            if (this.comboBoxAssociaFile1.Items.Contains(NameMod))
             {
-                this.comboBoxAssociaFile1.Items.Remove((object)NameMod);
+                this.comboBoxAssociaFile1.Items.Remove(NameMod);
                 if (this.comboBoxAssociaFile1.Items.Count == 0)
                     this.comboBoxAssociaFile1.Text = "";
             }
-            if (this.comboBoxAssociaFile2.Items.Contains((object)NameMod))
+            if (this.comboBoxAssociaFile2.Items.Contains(NameMod))
             {
-                this.comboBoxAssociaFile2.Items.Remove((object)NameMod);
+                this.comboBoxAssociaFile2.Items.Remove(NameMod);
                 if (this.comboBoxAssociaFile2.Items.Count == 0)
                     this.comboBoxAssociaFile2.Text = "";
             }
-            if (this.comboBoxAssociaFile3.Items.Contains((object)NameMod))
+            if (this.comboBoxAssociaFile3.Items.Contains(NameMod))
             {
-                this.comboBoxAssociaFile3.Items.Remove((object)NameMod);
+                this.comboBoxAssociaFile3.Items.Remove(NameMod);
                 if (this.comboBoxAssociaFile3.Items.Count == 0)
                     this.comboBoxAssociaFile3.Text = "";
             }
-            if (this.comboBoxAssociaFile4.Items.Contains((object)NameMod))
+            if (this.comboBoxAssociaFile4.Items.Contains(NameMod))
             {
-                this.comboBoxAssociaFile4.Items.Remove((object)NameMod);
+                this.comboBoxAssociaFile4.Items.Remove(NameMod);
                 if (this.comboBoxAssociaFile4.Items.Count == 0)
                     this.comboBoxAssociaFile4.Text = "";
             }
-            if (!this.comboBoxAssociaFile5.Items.Contains((object)NameMod))
+            if (!this.comboBoxAssociaFile5.Items.Contains(NameMod))
                 return;
-            this.comboBoxAssociaFile5.Items.Remove((object)NameMod);
+            this.comboBoxAssociaFile5.Items.Remove(NameMod);
             if (this.comboBoxAssociaFile5.Items.Count != 0)
                 return;
             this.comboBoxAssociaFile5.Text = "";
@@ -267,43 +258,44 @@ namespace MelviFen
 
         /// <summary>
         /// Maps a description back to a section number. The MOD1 box is checked before MOD2, so if
-        /// both boxes hold the same text, MOD1 wins. For example, a match on MOD1 gives 72 when
-        /// DIFF1_TCM is present and 40 otherwise. No match gives 0.
+        /// both boxes hold the same text, MOD1 wins. For example, a match on MOD1 gives AREA_DIFF_1_TCM
+        /// when DIFF1_TCM is present and AREA_MOD_1_TCM otherwise. No match gives 0.
         /// </summary>
         private byte SearchModTcmFromDesc(string DescFile)
         {
             if (this.U.DIFF1_TCM.Present)
             {
                 if (string.Compare(DescFile, this.textBoxDescMOD1_2.Text) == 0)
-                    return 72;
+                    return Backup.AREA_DIFF_1_TCM;
             }
             else if (string.Compare(DescFile, this.textBoxDescMOD1_2.Text) == 0)
-                return 40;
+                return Backup.AREA_MOD_1_TCM;
             if (this.U.DIFF2_TCM.Present)
             {
                 if (string.Compare(DescFile, this.textBoxDescMOD2_2.Text) == 0)
-                    return 73;
+                    return Backup.AREA_DIFF_2_TCM;
             }
             else if (string.Compare(DescFile, this.textBoxDescMOD2_2.Text) == 0)
-                return 41;
+                return Backup.AREA_MOD_2_TCM;
             return 0;
         }
 
         /// <summary>
-        /// This is the reverse of SearchModTcmFromDesc. 72 or 40 yields the MOD1 description, and
-        /// 73 or 41 yields the MOD2 description. Any other section leaves DescFile empty.
+        /// This is the reverse of SearchModTcmFromDesc. AREA_DIFF_1_TCM or AREA_MOD_1_TCM yields the
+        /// MOD1 description, and AREA_DIFF_2_TCM or AREA_MOD_2_TCM the MOD2 description. Any other
+        /// section leaves DescFile empty.
         /// </summary>
         private void SearchModTcmFromSection(int nSection, ref string DescFile)
         {
             DescFile = "";
-            if (nSection == 72 || nSection == 40)
-                DescFile = string.Copy(this.textBoxDescMOD1_2.Text);
-            if (nSection != 73)
+            if (nSection == Backup.AREA_DIFF_1_TCM || nSection == Backup.AREA_MOD_1_TCM)
+                DescFile = this.textBoxDescMOD1_2.Text;
+            if (nSection != Backup.AREA_DIFF_2_TCM)
             {
-                if (nSection != 41)
+                if (nSection != Backup.AREA_MOD_2_TCM)
                     return;
             }
-            DescFile = string.Copy(this.textBoxDescMOD2_2.Text);
+            DescFile = this.textBoxDescMOD2_2.Text;
         }
 
         /// <summary>
@@ -319,11 +311,11 @@ namespace MelviFen
             // If the text matches neither description, SectionTCM becomes 0 and Md5_TCM is left as
             // it was.
             this.U.ASSOCIATE.EcmTcm[Index].SectionTCM = this.SearchModTcmFromDesc(comboText);
-            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == 40 || this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == 72)
+            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == Backup.AREA_MOD_1_TCM || this.U.ASSOCIATE.EcmTcm[Index].SectionTCM == Backup.AREA_DIFF_1_TCM)
                 this.MD5Comp.Calculate(this.U.MOD1_TCM.M.ToArray(), AreaMd5Tcm, ref this.U.ASSOCIATE.EcmTcm[Index].Md5_TCM);
-            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != 41)
+            if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != Backup.AREA_MOD_2_TCM)
             {
-                if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != 73)
+                if (this.U.ASSOCIATE.EcmTcm[Index].SectionTCM != Backup.AREA_DIFF_2_TCM)
                     return;
             }
             this.MD5Comp.Calculate(this.U.MOD2_TCM.M.ToArray(), AreaMd5Tcm, ref this.U.ASSOCIATE.EcmTcm[Index].Md5_TCM);
