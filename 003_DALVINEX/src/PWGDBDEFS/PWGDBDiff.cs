@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
-using ZCompression;
+using Ionic;
 
 namespace PWGDBDEFS
 {
@@ -1456,14 +1456,13 @@ namespace PWGDBDEFS
             MemoryStream StreamToCompress = new MemoryStream(Data);
 
             MemoryStream ZipStream = new MemoryStream();
-            Byte[] InputBuf = Data;
 
             Compressed[0] = (Byte)(StreamToCompress.Length >> 16);
             Compressed[1] = (Byte)(StreamToCompress.Length >> 8);
             Compressed[2] = (Byte)(StreamToCompress.Length);
 
             //Calcola CRC
-            uint CRC = (uint)new ZCompression.Crc.CRC32().GetCrc32(StreamToCompress);
+            uint CRC = (uint)new Ionic.Crc.CRC32().GetCrc32(StreamToCompress);
             Compressed[3] = (Byte)(CRC >> 24);
             Compressed[4] = (Byte)(CRC >> 16);
             Compressed[5] = (Byte)(CRC >> 8);
@@ -1475,11 +1474,11 @@ namespace PWGDBDEFS
                 //copia modulo compressione dato e incapsula una variabile di stream 
                 //che è l'obbiettivo della compressione nel ns F.Op
                 //all'interuzione del flusso salva quello nella variabile ZipStream
-                using (Stream ZIP = new ZCompression.Zlib.ZlibStream(ZipStream,
-                                                                    ZCompression.Zlib.CompressionMode.Compress,
-                                                                    ZCompression.Zlib.CompressionLevel.Level6, true))
+                using (Stream ZIP = new Ionic.Zlib.ZlibStream(ZipStream,
+                                                              Ionic.Zlib.CompressionMode.Compress,
+                                                              Ionic.Zlib.CompressionLevel.Level6, true))
                 {
-                    ZIP.Write(InputBuf, 0, InputBuf.Length);
+                    ZIP.Write(Data, 0, Data.Length);
                     ZIP.Close();
                 }
 
@@ -1511,7 +1510,7 @@ namespace PWGDBDEFS
         {
             int Error = 0;
 
-            ZCompression.Crc.CRC32 Crc = new ZCompression.Crc.CRC32();
+            Ionic.Crc.CRC32 Crc = new Ionic.Crc.CRC32();
             byte[] Compressed = new byte[8];
             byte[] tutto = Input.ToArray();
 
@@ -1544,7 +1543,7 @@ namespace PWGDBDEFS
             try
             {
                 //decomprime il contenuto di unzip scrivendolo in outputStream
-                Stream InflateStream = new ZCompression.Zlib.ZlibStream(outputStream, ZCompression.Zlib.CompressionMode.Decompress, ZCompression.Zlib.CompressionLevel.Level6, true);
+                Stream InflateStream = new Ionic.Zlib.ZlibStream(outputStream, Ionic.Zlib.CompressionMode.Decompress, Ionic.Zlib.CompressionLevel.Level6, true);
                 InflateStream.Write(unzip, 0, unzip.Length);
 
                 //calcolo il crc dello stream di destinazione
