@@ -218,7 +218,7 @@ namespace MelviFen
                         }
                         uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.MOD1;
                     }
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, uploadSection, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -255,7 +255,7 @@ namespace MelviFen
                         }
                         uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.MOD2;
                     }
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, uploadSection, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -291,7 +291,7 @@ namespace MelviFen
                         }
                         uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.MOD3;
                     }
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, uploadSection, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -327,7 +327,7 @@ namespace MelviFen
                         }
                         uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.MOD4;
                     }
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, uploadSection, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -363,7 +363,7 @@ namespace MelviFen
                         }
                         uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.MOD5;
                     }
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, uploadSection, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -402,7 +402,7 @@ namespace MelviFen
                         }
                         uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.TCM_MOD1;
                     }
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, uploadSection, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
@@ -439,7 +439,7 @@ namespace MelviFen
                         }
                         uploadSection = (int)PWGBACKUPDEFS.SECTION_ID.TCM_MOD2;
                     }
-                    sts = StaticGlobals.PWGIII.UploadSection(0, (byte)uploadSection, B, B.Length);
+                    sts = StaticGlobals.PWGIII.UploadSection(0, uploadSection, B, B.Length);
                     if (sts != 0)
                         goto Esci;
                 }
