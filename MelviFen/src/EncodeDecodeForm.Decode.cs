@@ -1159,9 +1159,9 @@ namespace MelviFen
                             {
                                 panelAssocia.Enabled = true;
 
-                                string fileToSearch = "";
+                                string tcmDescription = "";
 
-                                // fileToSearch is reused by reference for all five slots. Each of the first
+                                // tcmDescription is reused by reference for all five slots. Each of the first
                                 // Occorrenze EcmTcm entries names its engine MOD in SectionECM (MODk or DIFFk)
                                 // and feeds that MOD's combo box; a box that no entry names stays empty.
                                 ComboBox[] comboBoxAssociaFile = { comboBoxAssociaFile1, comboBoxAssociaFile2, comboBoxAssociaFile3, comboBoxAssociaFile4, comboBoxAssociaFile5 };
@@ -1171,8 +1171,8 @@ namespace MelviFen
                                     {
                                         if (EcmTcm.SectionECM == Backup.AREA_MOD_1 + k || EcmTcm.SectionECM == Backup.AREA_DIFF_1 + k)
                                         {
-                                            SearchModTcmFromSection(EcmTcm.SectionTCM, ref fileToSearch);
-                                            comboBoxAssociaFile[k].Text = fileToSearch;
+                                            SearchModTcmFromSection(EcmTcm.SectionTCM, ref tcmDescription);
+                                            comboBoxAssociaFile[k].Text = tcmDescription;
                                         }
                                     }
                                     comboBoxAssociaFile[k].Enabled = true;

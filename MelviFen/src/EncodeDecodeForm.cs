@@ -35,7 +35,8 @@ namespace MelviFen {
         private Byte TcmManual    = 0xC0;
 
         /// <summary>
-        /// Starts false; nothing in this part of the class changes it.
+        /// Whether the backup's sections are compressed, as its header tells when it is decoded;
+        /// the sections an encoding uploads are compressed the same way.
         /// </summary>
         private bool Compressed   = false;
 
