@@ -16,8 +16,8 @@ namespace MelviFen
     {
         /// <summary>
         /// Reads the header of device 0 and reports whether its section index lists a section of
-        /// type AREA_NORMAL_DATA (ECM) or AREA_DATA_TCM (TCM). It returns false when the header read fails. As a side effect
-        /// it overwrites U.INDEX with the index just read.
+        /// type AREA_NORMAL_DATA (ECM) or AREA_DATA_TCM (TCM). It returns false when the header
+        /// read fails. As a side effect it overwrites U.INDEX with the index just read.
         /// </summary>
         private bool CheckDataPresence(bool isECM)
         {
